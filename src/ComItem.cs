@@ -1,0 +1,9 @@
+//道具类型
+public enum ComItem
+{
+    Gold,
+    Diamond,
+    Energy,
+    Fruit,
+    RebornPill
+}

@@ -1,0 +1,6 @@
+public interface IModule
+{
+    void Setup();
+
+    void Uninstall();
+}
