@@ -137,6 +137,7 @@ public class GamePanel : AbstractPanel
     
     void Update()
     {
+        DropRewardMove.UpdateAll(Time.deltaTime);
 
         //测试 胜利界面
         if (Input.GetKeyDown(KeyCode.R))

@@ -56,6 +56,7 @@ public class GameSceneManager : SingletonNoMono<GameSceneManager>
         }
 
         SingletonNoMono<EffectManager>.Instance.DataUpdate(deltaTime);	
+        DelayUtil.Instance.DataUpdate(deltaTime);
     }
 
 

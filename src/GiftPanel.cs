@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BaseLib;
 using UnityEngine;
 using UnityEngine.UI;
 

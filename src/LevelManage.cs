@@ -71,7 +71,7 @@ public class LevelManage : MonoBehaviour {
                     }
                     //在boss的话， 直接判断boss
                     if (m_bossMonster != null) {
-                        if (m_bossMonster.behaviour == (int)BehaviourType.Death) {
+                        if (m_bossMonster.behaviour == (int)BehaviourType.DEATH) {
                             List<Monster> lstMonster = LoadMonsterEditor.Instance.GetLstMonster();
                             foreach (Monster item in lstMonster)
                             {

@@ -119,7 +119,7 @@ public class LoadMonsterEditor : MonoBehaviour
         {
             m_iCurLevel = _levelId;
             curParagraph = m_dicEditorLevel[_levelId].m_lstParagraph[m_iCurParagraph];
-            m_fLimitPoint = curParagraph.m_fLimitPoint;
+            m_fLimitPoint = (float)curParagraph.m_fLimitPoint;
             if (limitPointColObj == null)
             {
                 limitPointColObj = new GameObject("limitPointColObj");
@@ -166,8 +166,8 @@ public class LoadMonsterEditor : MonoBehaviour
         for(int i = 0; i < curParagraph.m_lstBarrier.Count; i ++)
         {
             TestEditorBarrier _testBarrier = curParagraph.m_lstBarrier[i];
-            Vector3 _position = new Vector3(_testBarrier.pos[0] , _testBarrier.pos[1] , _testBarrier.pos[2]);
-            Vector3 _angle = new Vector3(_testBarrier.angle[0] , _testBarrier.angle[1] , _testBarrier.angle[2]);
+            Vector3 _position = new Vector3((float)_testBarrier.pos[0] , (float)_testBarrier.pos[1] , (float)_testBarrier.pos[2]);
+            Vector3 _angle = new Vector3((float)_testBarrier.angle[0] , (float)_testBarrier.angle[1] , (float)_testBarrier.angle[2]);
             MonsterData _data = MonsterData.SetKeyGetData(_testBarrier.barrierId);
 
             GameObject _object = SingletonNoMono<ResourceManager>.Instance.CreateGameObject("Prefabs/Barrier/" + _data.model);
@@ -189,7 +189,7 @@ public class LoadMonsterEditor : MonoBehaviour
             TestRound _testRound = curParagraph.m_lstRound[i];
             // Each round waits m_fCreateTime after the previous round finished spawning, not from
             // the start of the paragraph.
-            yield return new WaitForSeconds(_testRound.m_fCreateTime);
+            yield return new WaitForSeconds((float)_testRound.m_fCreateTime);
             DynamicLevelData _dyLevelData = DataCenter.Instance.Get_LevelData();
 
             foreach (TestEditorMonster _testMonster in _testRound.m_lstMonster)
@@ -198,8 +198,8 @@ public class LoadMonsterEditor : MonoBehaviour
                 // for this paragraph.
                 if (SingletonNoMono<RoleService>.Instance.GetPlayer() == null)
                     yield break;
-                Vector3 _position = new Vector3(_testMonster.pos[0], _testMonster.pos[1], _testMonster.pos[2]);
-                Vector3 _angle = new Vector3(_testMonster.angle[0], _testMonster.angle[1], _testMonster.angle[2]);
+                Vector3 _position = new Vector3((float)_testMonster.pos[0], (float)_testMonster.pos[1], (float)_testMonster.pos[2]);
+                Vector3 _angle = new Vector3((float)_testMonster.angle[0], (float)_testMonster.angle[1], (float)_testMonster.angle[2]);
                 MonsterData _data = MonsterData.SetKeyGetData(_testMonster.m_iMonsterId);
                 if (_data == null)
                 {

@@ -65,7 +65,7 @@ public class PlayerData : LocalDataBase<PlayerData>
         {
             // The debug build opens levels 0-19 of models 0 and 1 with 1 star and complete 1, and
             // sets large currency. Otherwise only level 0 of each model is open, with no stars.
-            if (AndroidCaller.Instance.GameUseFor == AndroidCaller.GAME_USE_FOR.GAME_USE_FOR_DEBUG)
+            if (AndroidCaller.Instance.GameUseFor == AndroidCaller.GameUse.GAME_USE_FOR_DEBUG)
             {
                 for (int i = 0; i < 2; ++i)
                 {

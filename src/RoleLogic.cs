@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public interface IRoleLogic
-{
-    void Init();
-    void DataUpdate(float deltaTime);
-    void Exit();
-}
-
 public class RoleLogic : IRoleLogic
 {
     protected IRole role;

@@ -33,7 +33,7 @@ public class UIManager : Singleton<UIManager>
 	    }
 
 	    root = ui.transform.Find(UI_ROOT);
-	    if (camera == null)
+	    if (root == null)
 	    {
 	        throw new System.Exception("Can't Find The UI Root!");
 	    }

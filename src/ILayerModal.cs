@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a panel that UIManager puts on the "Modal" sorting layer when it is loaded.
+/// </summary>
+public interface ILayerModal
+{
+}

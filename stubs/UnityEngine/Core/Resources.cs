@@ -1,0 +1,66 @@
+// Stand-in for UnityEngine.Resources and TextAsset (not Unity): text assets from the Resources folder beside the
+// program; any other asset (prefab, sprite, clip) the project doesn't ship is a blank placeholder, one per path.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        public string text { get; internal set; }
+    }
+
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return Load(path, typeof(T)) as T;
+        }
+
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static Object Load(string path, Type type)
+        {
+            string key = type.Name + ":" + path;
+            Object asset;
+            if (s_Cache.TryGetValue(key, out asset)) return asset;
+            string file = FindFile(path);
+            if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
+            {
+                string text = File.ReadAllText(file);
+                if (text.Length > 0 && text[0] == '\uFEFF') text = text.Substring(1);
+                asset = new TextAsset { text = text };
+            }
+            else if (type == typeof(Object) || type == typeof(GameObject))
+            {
+                asset = new GameObject(Path.GetFileName(path), true, true);
+            }
+            else if (type == typeof(TextAsset) || !typeof(Object).IsAssignableFrom(type) || type.IsAbstract
+                || typeof(Component).IsAssignableFrom(type))
+            {
+                return null;
+            }
+            else
+            {
+                asset = (Object)Activator.CreateInstance(type, true);
+            }
+            asset.name = Path.GetFileName(path);
+            s_Cache[key] = asset;
+            return asset;
+        }
+
+        static string FindFile(string path)
+        {
+            string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
+            if (!Directory.Exists(dir)) return null;
+            foreach (string f in Directory.GetFiles(dir, Path.GetFileName(path) + ".*")) return f;
+            return null;
+        }
+    }
+}

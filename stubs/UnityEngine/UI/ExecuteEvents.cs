@@ -1,0 +1,123 @@
+// Stand-in for UnityEngine.EventSystems.ExecuteEvents (not Unity): delivers an event to the enabled handlers on an object.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.EventSystems
+{
+    public static class ExecuteEvents
+    {
+        public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
+
+        public static T ValidateEventData<T>(BaseEventData data) where T : class
+        {
+            T t = data as T;
+            if (t == null)
+            {
+                throw new ArgumentException(string.Format("Invalid type: {0} passed to event expecting {1}", data == null ? "null" : data.GetType().ToString(), typeof(T)));
+            }
+            return t;
+        }
+
+        public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } =
+            (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } =
+            (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } =
+            (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } =
+            (h, d) => h.OnPointerEnter(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } =
+            (h, d) => h.OnPointerExit(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IBeginDragHandler> beginDragHandler { get; } =
+            (h, d) => h.OnBeginDrag(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IDragHandler> dragHandler { get; } =
+            (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IEndDragHandler> endDragHandler { get; } =
+            (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
+
+        // Handlers on target: components implementing T, Behaviours only when active and enabled.
+        private static List<T> GetEventList<T>(GameObject go) where T : IEventSystemHandler
+        {
+            List<T> results = new List<T>();
+            if (go == null || !go.activeInHierarchy)
+            {
+                return results;
+            }
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                if (!(c is T))
+                {
+                    continue;
+                }
+                Behaviour b = c as Behaviour;
+                if (b != null && !b.isActiveAndEnabled)
+                {
+                    continue;
+                }
+                results.Add((T)(object)c);
+            }
+            return results;
+        }
+
+        // As in Unity: every handler is called (an exception is logged and the rest still run);
+        // true if the target had at least one handler.
+        public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
+        {
+            List<T> handlers = GetEventList<T>(target);
+            foreach (T handler in handlers)
+            {
+                try
+                {
+                    functor(handler, eventData);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e);
+                }
+            }
+            return handlers.Count > 0;
+        }
+
+        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
+        {
+            return GetEventList<T>(go).Count > 0;
+        }
+
+        // The object itself or its nearest ancestor that handles T, as the input module picks the press target.
+        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
+        {
+            if (root == null)
+            {
+                return null;
+            }
+            Transform t = root.transform;
+            while (t != null)
+            {
+                if (CanHandleEvent<T>(t.gameObject))
+                {
+                    return t.gameObject;
+                }
+                t = t.parent;
+            }
+            return null;
+        }
+
+        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
+        {
+            if (root == null)
+            {
+                return null;
+            }
+            Transform t = root.transform;
+            while (t != null)
+            {
+                if (Execute(t.gameObject, eventData, callbackFunction))
+                {
+                    return t.gameObject;
+                }
+                t = t.parent;
+            }
+            return null;
+        }
+    }
+}

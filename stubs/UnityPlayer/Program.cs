@@ -1,0 +1,139 @@
+// The start program (not Unity): plays the part of Unity's player and no more. It sets the persistent data
+// folder, makes the first scene's one object (GameInterface), runs frames of 1/30 s and reads typed commands:
+//   frames N | click PATH | down PATH | key NAME | hold NAME N | send OBJECT METHOD ARG | show | quit
+// Usage: dotnet run --project stubs/UnityPlayer -- [data folder] < commands.txt
+using System;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+static class Program
+{
+    const float FrameTime = 1f / 30f;
+
+    static int Main(string[] args)
+    {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Console.OutputEncoding = Encoding.UTF8;
+        Engine.Boot(args.Length > 0 ? args[0] : System.IO.Path.Combine(Environment.CurrentDirectory, "save"));
+        new GameObject("GameInterface").AddComponent<GameInterface>();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#")) continue;
+            Console.WriteLine("> " + line.Trim());
+            if (words[0] == "quit") break;
+            try
+            {
+                Run(words);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("command failed: " + e.Message);
+            }
+        }
+        Engine.Quit();
+        return 0;
+    }
+
+    static void Run(string[] w)
+    {
+        switch (w[0])
+        {
+            case "frames":
+                Frames(int.Parse(w[1]));
+                break;
+            case "click":
+            case "down":
+                Tap(w[1], w[0] == "click");
+                break;
+            case "key":
+                Hold(w[1], 1);
+                break;
+            case "hold":
+                Hold(w[1], int.Parse(w[2]));
+                break;
+            case "send":
+                GameObject target = GameObject.Find(w[1]);
+                if (target == null) Console.WriteLine("no object " + w[1]);
+                else target.SendMessage(w[2], w.Length > 3 ? w[3] : "", SendMessageOptions.DontRequireReceiver);
+                break;
+            case "show":
+                Show();
+                break;
+            default:
+                Console.WriteLine("unknown command " + w[0]);
+                break;
+        }
+    }
+
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++) Engine.Frame(FrameTime);
+    }
+
+    static void Hold(string name, int frames)
+    {
+        KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+        Input.SetKeyHeld(key, true);
+        Frames(frames);
+        Input.SetKeyHeld(key, false);
+        Frames(1);
+    }
+
+    // A tap as the EventSystem delivers it: press on the object, then release and click.
+    static void Tap(string path, bool click)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null)
+        {
+            Console.WriteLine("no active object at " + path);
+            return;
+        }
+        var data = new PointerEventData(EventSystem.current);
+        ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
+        if (!click) return;
+        ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
+        ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
+    }
+
+    // The screen as text: each active panel under the canvas, its visible texts and its buttons.
+    static void Show()
+    {
+        GameObject canvas = GameObject.Find("UICamera/Canvas");
+        if (canvas == null)
+        {
+            Console.WriteLine("no canvas");
+            return;
+        }
+        foreach (Transform panel in canvas.transform)
+        {
+            if (!panel.gameObject.activeInHierarchy) continue;
+            Console.WriteLine("[" + panel.name + "]");
+            ShowTree(panel, "");
+        }
+    }
+
+    static void ShowTree(Transform t, string path)
+    {
+        foreach (Transform child in t)
+        {
+            if (!child.gameObject.activeInHierarchy) continue;
+            string p = path + child.name;
+            var text = child.GetComponents<UnityEngine.UI.Text>();
+            if (text.Length > 0 && text[0].enabled && !string.IsNullOrEmpty(text[0].text)) Console.WriteLine("  " + p + ": " + text[0].text);
+            foreach (Component c in child.GetComponents<Component>())
+            {
+                if (c is IPointerClickHandler || c is IPointerDownHandler)
+                {
+                    Console.WriteLine("  " + p + " (button)");
+                    break;
+                }
+            }
+            ShowTree(child, p + "/");
+        }
+    }
+}
