@@ -17,8 +17,7 @@ public class LocalDataBase<T> where T : new()
     }
 
     /// <summary>
-    /// Returns the saved record, or new T() (the new-player defaults) when nothing is saved or the
-    /// save cannot be read.
+    /// Returns the saved record, or new T() (the new-player defaults) when nothing is saved.
     /// </summary>
     public static T Load()
     {
@@ -26,15 +25,7 @@ public class LocalDataBase<T> where T : new()
         {
             return new T();
         }
-        try
-        {
-            return JsonMapper.ToObject<T>(PlayerPrefs.GetString(SaveKey));
-        }
-        catch (Exception e)
-        {
-            Debug.LogError("LocalDataBase: can't read the save of " + SaveKey + ": " + e.Message);
-            return new T();
-        }
+        return JsonMapper.ToObject<T>(PlayerPrefs.GetString(SaveKey));
     }
 
     public void Save()

@@ -184,37 +184,31 @@ namespace UnityEngine
             foreach (Transform child in go.m_Transform.m_Children) Collect(child.gameObject, list, includeInactive);
         }
 
-        // Finds an active object by name, or by path from a root object ("A/B/C").
+        // Finds an active object by name, or by path ("A/B/C" starts at any object named A, "/A/B/C" at a root).
         public static GameObject Find(string name)
         {
-            string path = name.TrimStart('/');
-            int slash = path.IndexOf('/');
+            bool rooted = name.StartsWith("/");
+            string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
             foreach (GameObject root in Engine.Roots())
             {
-                if (slash < 0)
+                foreach (GameObject start in Named(root, parts[0], rooted))
                 {
-                    GameObject hit = FindByName(root, path);
-                    if (hit != null) return hit;
-                }
-                else if (root.name == path.Substring(0, slash) && root.activeInHierarchy)
-                {
-                    Transform t = root.m_Transform.FindExisting(path.Substring(slash + 1));
+                    Transform t = parts.Length == 1 ? start.m_Transform : start.m_Transform.FindExisting(parts[1]);
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                 }
             }
             return null;
         }
 
-        static GameObject FindByName(GameObject go, string name)
+        static IEnumerable<GameObject> Named(GameObject go, string name, bool rootOnly)
         {
-            if (!go.activeInHierarchy) return null;
-            if (go.name == name) return go;
-            foreach (Transform c in go.m_Transform.m_Children)
+            if (!go.activeInHierarchy) yield break;
+            if (go.name == name) yield return go;
+            if (rootOnly) yield break;
+            foreach (Transform c in go.m_Transform.m_Children.ToArray())
             {
-                GameObject hit = FindByName(c.gameObject, name);
-                if (hit != null) return hit;
+                foreach (GameObject hit in Named(c.gameObject, name, false)) yield return hit;
             }
-            return null;
         }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)

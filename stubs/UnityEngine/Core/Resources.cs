@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Resources and TextAsset (not Unity): text assets from the Resources folder beside the
 // program; any other asset (prefab, sprite, clip) the project doesn't ship is a blank placeholder, one per path.
+// A placeholder prefab carries the project's MonoBehaviour of the same name, if there is one (Prefabs/UI/Payment).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,7 +40,10 @@ namespace UnityEngine
             }
             else if (type == typeof(Object) || type == typeof(GameObject))
             {
-                asset = new GameObject(Path.GetFileName(path), true, true);
+                var prefab = new GameObject(Path.GetFileName(path), true, true);
+                Type script = ScriptNamed(prefab.name);
+                if (script != null) prefab.AddComponent(script);
+                asset = prefab;
             }
             else if (type == typeof(TextAsset) || !typeof(Object).IsAssignableFrom(type) || type.IsAbstract
                 || typeof(Component).IsAssignableFrom(type))
@@ -53,6 +57,16 @@ namespace UnityEngine
             asset.name = Path.GetFileName(path);
             s_Cache[key] = asset;
             return asset;
+        }
+
+        static Type ScriptNamed(string name)
+        {
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(name, false);
+                if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract) return t;
+            }
+            return null;
         }
 
         static string FindFile(string path)
