@@ -29,10 +29,8 @@ public class GameScene : AbsScene
         Singleton<UIManager>.Instance.ShowPanel("GamePanel", null);
 
         levelData = DataCenter.Instance.Get_LevelData();
-        // The time limit and the displayed countdown both come from level entry 1, whatever the
-        // current level is.
-        levelData.pGameTime = LevelData.SetKeyGetData(1).gameTime;
-        m_GameTimer = Timer.CreateTimer(LevelData.SetKeyGetData(1).gameTime, GameTmOverHandler, null);
+        levelData.pGameTime = LevelData.SetKeyGetData(levelId).gameTime;
+        m_GameTimer = Timer.CreateTimer(LevelData.SetKeyGetData(levelId).gameTime, GameTmOverHandler, null);
         // Each one-second tick lowers pGameTime and broadcasts it, e.g. a 60 s limit counts down
         // to 0.
         m_GameTimer.SetIntervalCallback(1, TimeCountHandler);
@@ -65,7 +63,7 @@ public class GameScene : AbsScene
         AudioManager.Instance.ClearAllAudio();
 
         DynamicLevelData levelData = DataCenter.Instance.Get_LevelData();
-        levelData.pDicChangeUIHpId.Clear();
+        levelData.pDicCreateUIHpId.Clear();
         levelData.pDicChangeUIHpId.Clear();
         levelData.pLstDestroyUIHpId.Clear();
 
