@@ -92,6 +92,7 @@ public class GameSceneManager : SingletonNoMono<GameSceneManager>
         }
 
 		m_CurScene = m_SceneDic[sceneName];
+		mySceneName = sceneName;
 	
 		Singleton<UIManager>.Instance.ShowPanel("LoadingPanel");
 
