@@ -211,6 +211,9 @@ public class RoleInfoPanel : AbstractPanel {
 			string[] propList = gd.value.Split('*');
 			int coinType = int.Parse(propList[0]);
 			int value = int.Parse((propList[1]));
+			// The Buy click reads the price back from these labels.
+			m_GoldTxt.SetText(value.ToString());
+			m_DimandTxt.SetText(value.ToString());
 			if(coinType == 0)
 			{
 				m_GoldTxt.transform.parent.gameObject.SetActive(true);

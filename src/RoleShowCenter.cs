@@ -1,10 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
+using LitJson;
 
 /// <summary>
 /// The hero shown in the menus, shared by MainPanel, RolePanel and RoleInfoPanel. roleList index =
-/// RoleInfo.id = index into PlayerData.pRoleLv. Sprite names are looked up under "UITextrues/"
-/// and effects under "Prefabs/DLEffects/" by the panels.
+/// RoleInfo.id = index into PlayerData.pRoleLv; the rows are in DataBase/RoleShowData. Sprite
+/// names are looked up under "UITextrues/" and effects under "Prefabs/DLEffects/" by the panels.
 /// </summary>
 public class RoleShowCenter
 {
@@ -34,7 +35,10 @@ public class RoleShowCenter
         }
     }
 
-    private static readonly string[] ROLE_KEYS = { "1101", "2101", "3101", "4101", "5101", "6101" };
+    /// <summary>
+    /// One row per hero, in PlayerData.pRoleLv order; effArray is '*'-separated (empty: none).
+    /// </summary>
+    private const string ROLE_SHOW_DATA_PATH = "DataBase/RoleShowData";
 
     public List<RoleInfo> roleList = new List<RoleInfo>();
 
@@ -43,15 +47,21 @@ public class RoleShowCenter
 
     public RoleShowCenter()
     {
-        for (int i = 0; i < ROLE_KEYS.Length; i++)
+        string[] rows = ConfigLoadJson.LoadJson(ROLE_SHOW_DATA_PATH);
+        for (int i = 0; i < rows.Length; i++)
         {
+            if (rows[i].Trim().Length == 0)
+            {
+                continue;
+            }
+            JsonData jd = JsonMapper.ToObject(rows[i]);
             RoleInfo info = new RoleInfo();
-            info.id = i;
-            info.key = ROLE_KEYS[i];
-            info.nameSrc = "RoleName_" + info.key;
-            info.descSrc = "RoleDesc_" + info.key;
-            info.nameSrc2 = "RoleName2_" + info.key;
-            info.effArray = new string[0];
+            info.id = roleList.Count;
+            info.key = jd["key"].ToString();
+            info.nameSrc = jd["nameSrc"].ToString();
+            info.descSrc = jd["descSrc"].ToString();
+            info.nameSrc2 = jd["nameSrc2"].ToString();
+            info.effArray = DataReader.SplitStringToStringList(jd["effArray"].ToString(), '*').ToArray();
             roleList.Add(info);
         }
     }

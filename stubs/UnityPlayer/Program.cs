@@ -88,7 +88,7 @@ static class Program
     static void Tap(string path, bool click)
     {
         GameObject go = GameObject.Find(path);
-        if (go == null)
+        if (go == null || !go.activeInHierarchy)
         {
             Console.WriteLine("no active object at " + path);
             return;

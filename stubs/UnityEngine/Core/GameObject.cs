@@ -184,7 +184,8 @@ namespace UnityEngine
             foreach (Transform child in go.m_Transform.m_Children) Collect(child.gameObject, list, includeInactive);
         }
 
-        // Finds an active object by name, or by path from a root object ("A/B/C").
+        // Finds an active object by name, or by path from an active root object ("A/B/C"); as in Unity, the
+        // path below the root is walked like Transform.Find, so it reaches objects under inactive parents.
         public static GameObject Find(string name)
         {
             string path = name.TrimStart('/');
@@ -199,7 +200,7 @@ namespace UnityEngine
                 else if (root.name == path.Substring(0, slash) && root.activeInHierarchy)
                 {
                     Transform t = root.m_Transform.FindExisting(path.Substring(slash + 1));
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                    if (t != null) return t.gameObject;
                 }
             }
             return null;
