@@ -8,11 +8,11 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-static class Program
+public static class Program
 {
     const float FrameTime = 1f / 30f;
 
-    static int Main(string[] args)
+    public static int Main(string[] args)
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;

@@ -1,4 +1,5 @@
-// Runs the start program as a child process with typed commands and a fresh data folder.
+// Runs the start program as a child process with typed commands and a fresh data folder; a battle runs through
+// SceneHost, the start program with the battle scene's camera rig (paid: the billing stand-in answers paid).
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -9,9 +10,10 @@ namespace Game.Tests
     {
         public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
-        public string Run(string commands)
+        public string Run(string commands, bool battleScene = false, bool paid = false)
         {
-            var psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll") + "\" \"" + DataDir + "\"")
+            string program = battleScene || paid ? "SceneHost.dll" : "UnityPlayer.dll";
+            var psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, program) + "\" \"" + DataDir + "\"" + (paid ? " --paid" : ""))
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,

@@ -14,8 +14,17 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        public string name { get; internal set; }
+    }
+
     public static class SceneManager
     {
+        public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
         static AsyncOperation s_Loading;
         static string s_Active = "";
 
@@ -39,6 +48,7 @@ namespace UnityEngine.SceneManagement
             s_Active = op.m_Scene;
             op.progress = 1f;
             op.isDone = true;
+            if (sceneLoaded != null) sceneLoaded(new Scene { name = op.m_Scene }, LoadSceneMode.Single);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
