@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.GameObject (not Unity): hierarchy, activation, components, Find, SendMessage.
-// Objects made from a blank placeholder prefab (m_Placeholder) add a component that is asked for and missing.
+// Objects made from a blank placeholder prefab (m_Placeholder) add a component that is asked for and missing, and a
+// script added there finds its empty serialized references as blank parts: an engine component on the same object
+// when it has none, else a blank child named after the field (GameObject and Transform fields: that child).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -116,8 +118,33 @@ namespace UnityEngine
                 return m_Transform;
             }
             Component c = AttachComponent(type);
+            if (m_Placeholder) FillBlankParts(c);
             if (activeInHierarchy) Engine.Wake(c);
             return c;
+        }
+
+        static int s_FillDepth;
+
+        void FillBlankParts(Component c)
+        {
+            if (c.GetType().Assembly == typeof(GameObject).Assembly || s_FillDepth > 2) return;
+            s_FillDepth++;
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    if (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || f.GetValue(c) != null) continue;
+                    if (ft == typeof(GameObject)) f.SetValue(c, m_Transform.Find(f.Name).gameObject);
+                    else if (ft == typeof(Transform)) f.SetValue(c, m_Transform.Find(f.Name));
+                    else if (CanAdd(ft) && !ft.IsAssignableFrom(c.GetType()) && !c.GetType().IsAssignableFrom(ft))
+                    {
+                        bool onSelf = ft.Assembly == typeof(GameObject).Assembly && Lookup(ft) == null;
+                        f.SetValue(c, onSelf ? AddComponent(ft) : m_Transform.Find(f.Name).gameObject.GetComponent(ft));
+                    }
+                }
+            }
+            s_FillDepth--;
         }
 
         // Looks a component up; in a placeholder tree a missing one is added (blank prefab content).
