@@ -94,10 +94,10 @@ public class RoleInfoPanel : AbstractPanel {
 		RoleChange(RoleShowCenter.Instance.GetShowRole());
 
 		// Only the first show moves the effect under RolePanel's Role node; afterwards its parent
-		// differs and this is skipped. That path must exist when the panel first shows.
+		// differs and this is skipped. RolePanel is still hidden here, so it is found below the UI root.
 		if(m_upgradeEffObj.transform.parent == transform)
 		{
-			Transform target = GameObject.Find("UICamera/Canvas/RolePanel/Role").transform;
+			Transform target = Singleton<UIManager>.Instance.root.Find("RolePanel/Role");
 			m_upgradeEffObj.transform.parent = target;
 			m_upgradeEffObj.transform.localPosition = Vector3.zero;
 			m_upgradeEffObj.transform.localScale = Vector3.one;
@@ -211,6 +211,9 @@ public class RoleInfoPanel : AbstractPanel {
 			string[] propList = gd.value.Split('*');
 			int coinType = int.Parse(propList[0]);
 			int value = int.Parse((propList[1]));
+			// The Buy click reads the price back from these labels.
+			m_GoldTxt.SetText(value.ToString());
+			m_DimandTxt.SetText(value.ToString());
 			if(coinType == 0)
 			{
 				m_GoldTxt.transform.parent.gameObject.SetActive(true);
