@@ -100,7 +100,8 @@ public static class Program
         ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
     }
 
-    // The screen as text: each active panel under the canvas, its visible texts and its buttons.
+    // The screen as text: each active panel under the canvas, its visible texts, bars and buttons; then the scene's
+    // characters (objects with a CharacterController) and where they stand.
     static void Show()
     {
         GameObject canvas = GameObject.Find("UICamera/Canvas");
@@ -115,6 +116,10 @@ public static class Program
             Console.WriteLine("[" + panel.name + "]");
             ShowTree(panel, "");
         }
+        var characters = Engine.Live<CharacterController>();
+        if (characters.Count == 0) return;
+        Console.WriteLine("[Scene]");
+        foreach (CharacterController c in characters) Console.WriteLine("  " + c.name + " " + c.transform.position);
     }
 
     static void ShowTree(Transform t, string path)
@@ -125,6 +130,8 @@ public static class Program
             string p = path + child.name;
             var text = child.GetComponents<UnityEngine.UI.Text>();
             if (text.Length > 0 && text[0].enabled && !string.IsNullOrEmpty(text[0].text)) Console.WriteLine("  " + p + ": " + text[0].text);
+            var image = child.GetComponents<UnityEngine.UI.Image>();
+            if (image.Length > 0 && image[0].enabled && image[0].fillAmount < 1f) Console.WriteLine("  " + p + ": fill " + image[0].fillAmount.ToString("0.00"));
             foreach (Component c in child.GetComponents<Component>())
             {
                 if (c is IPointerClickHandler || c is IPointerDownHandler)
