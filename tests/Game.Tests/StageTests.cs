@@ -1,9 +1,13 @@
-// Stage select and entering a battle (issue 5), through the start program.
-// PassSelectLevel.parent and m_effTrans are filled in the prefab editor, so picking a stage button cannot run here:
-// the tests start from the stage a save holds, as stage select leaves it (pLevelConfigId 1 = Common stage 1).
-// The Game2 scene's camera rig (CameraManager.cs:133-136) is scene content, so GameScene.Setup stops there and
-// GamePanel never shows: the in-battle tests are skipped until that rig exists.
+// Stage select and entering a battle (issue 5), through the start program; battles run in SceneHost (the Game2
+// scene's camera rig, CameraManager.cs:133-136, is scene content).
+// PassSelectLevel.parent (the stage buttons) is filled in the prefab editor, so stage select stops at
+// PassSelectLevel.cs:26 and picking a stage cannot run here: the tests start from the stage a save holds, as stage
+// select leaves it (pLevelConfigId 1 = Common stage 1).
+// The battle clock is seen where the game reads it: WinPanel (opened by GamePanel's own R key) gives the time task
+// (complete bit 2, saved in pLstSelectLevelData "mode|stage|stars|complete") when at most 120 s have passed.
+using System;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 using System.Collections.Generic;
 using Xunit;
@@ -12,18 +16,22 @@ namespace Game.Tests
 {
     public class StageTests
     {
+        const string Stage1 = "{\"pLevelConfigId\":1,\"pLevelId\":0,\"pLevelModelId\":0,\"pIsGuid\":false}";
         const string ToStageSelect = "frames 150\nclick UICamera/Canvas/BeginPanel/StartButton\nframes 30\n"
             + "click UICamera/Canvas/MainPanel/Btn/BtnBegin\nframes 10\n";
         const string ToBattle = ToStageSelect + "click UICamera/Canvas/PassSelectPanel/BtnFight\nframes 10\n"
             + "click UICamera/Canvas/ChallengePanel/BtnFight\nframes 200\n";
-        const string InBattleSkip = "GameScene.Setup stops at the Game2 scene's camera rig (CameraManager.cs:133-136, scene content)";
+        const string Pause = "click UICamera/Canvas/GamePanel/BtnPause\nframes 5\n";
+        const string Wait123s = "frames 3700\nshow\n";
+        // GamePanel's R key opens WinPanel, which saves the stage's tasks.
+        const string Win = "key R\nframes 5\n";
 
         static string Run(PlayerRun run, string playerData, string commands)
         {
             Directory.CreateDirectory(run.DataDir);
             File.WriteAllText(Path.Combine(run.DataDir, "PlayerPrefs.json"),
                 JsonSerializer.Serialize(new Dictionary<string, string> { { "PlayerData", playerData } }));
-            return run.Run(commands);
+            return run.Run(commands, battleScene: true);
         }
 
         static string After(string output, string command)
@@ -31,56 +39,92 @@ namespace Game.Tests
             return output.Substring(output.LastIndexOf("> " + command + "\n"));
         }
 
+        // The screen printed by the n-th show.
+        static string Shown(string output, int n)
+        {
+            string block = output.Split("> show\n")[n + 1];
+            int end = block.IndexOf("\n> ");
+            return end < 0 ? block : block.Substring(0, end);
+        }
+
+        static bool TimeTaskDone(PlayerRun run)
+        {
+            string playerData = JsonDocument.Parse(run.Prefs).RootElement.GetProperty("PlayerData").GetString();
+            string stage = JsonDocument.Parse(playerData).RootElement.GetProperty("pLstSelectLevelData").EnumerateArray()
+                .Select(e => e.GetString()).Single(s => s.StartsWith("0|0|"));
+            return (int.Parse(stage.Split('|')[3]) & 2) != 0;
+        }
+
         [Fact]
-        public void FightFromChallengePanelLoadsGame2WithTheShownHero()
+        public void FightFromChallengePanelEntersTheBattleWithItsHudAndClock()
         {
             using (var run = new PlayerRun())
             {
-                string output = Run(run, "{\"pLevelConfigId\":1}", ToStageSelect
+                string output = Run(run, Stage1, ToStageSelect
                     + "click UICamera/Canvas/PassSelectPanel/BtnFight\nframes 10\nshow\n"
-                    + "click UICamera/Canvas/ChallengePanel/BtnFight\nframes 3\nshow\nframes 200\nshow\n");
-                string challenge = After(output, "click UICamera/Canvas/PassSelectPanel/BtnFight");
-                Assert.Contains("[ChallengePanel]", challenge);
-                Assert.Contains("[RolePanel]", challenge);
-                string loading = After(output, "frames 3");
-                Assert.Contains("[LoadingPanel]", loading);
-                Assert.DoesNotContain("[MainPanel]", loading);
-                Assert.DoesNotContain("[ChallengePanel]", loading);
-                string loaded = After(output, "frames 200");
-                Assert.DoesNotContain("[LoadingPanel]", loaded);
-                // ChallengePanel handed the battle a hero whose RoleData row exists (pId).
-                Assert.DoesNotContain("SetPlayerProperty", loaded);
+                    + "click UICamera/Canvas/ChallengePanel/BtnFight\nframes 3\nshow\nframes 200\nshow\n" + Wait123s + Win);
+                Assert.Contains("[ChallengePanel]", Shown(output, 0));
+                Assert.Contains("[RolePanel]", Shown(output, 0));
+                Assert.Contains("[LoadingPanel]", Shown(output, 1));
+                Assert.DoesNotContain("[MainPanel]", Shown(output, 1));
+                string hud = Shown(output, 2);
+                Assert.DoesNotContain("[LoadingPanel]", hud);
+                foreach (string part in new[] { "[GamePanel]", "AttackBtn (button)", "Skill1 (button)", "Skill2 (button)",
+                    "Skill3 (button)", "BtnPause (button)", "PanelPlayer/GoldNum: 0", "ItemPickUp/Num: 0", "1101(Clone)" })
+                    Assert.Contains(part, hud);
+                Assert.Contains("当期关卡ID = 1", output);
+                Assert.False(TimeTaskDone(run));
             }
         }
 
-        [Fact(Skip = InBattleSkip)]
-        public void PauseStopsTheBattleAndContinueResumesIt()
+        [Fact]
+        public void PauseStopsMonstersCooldownsAndClockAndContinueResumesThem()
         {
             using (var run = new PlayerRun())
             {
-                string output = Run(run, "{\"pLevelConfigId\":1}", ToBattle + "show\n"
-                    + "click UICamera/Canvas/GamePanel/BtnPause\nframes 5\nshow\n"
-                    + "click UICamera/Canvas/PausePanel/BtnContinue\nframes 5\nshow\n");
-                Assert.Contains("BtnPause (button)", After(output, "frames 200"));
-                Assert.Contains("[PausePanel]", After(output, "click UICamera/Canvas/GamePanel/BtnPause"));
-                string resumed = After(output, "click UICamera/Canvas/PausePanel/BtnContinue");
+                string output = Run(run, Stage1, ToBattle + "click UICamera/Canvas/GamePanel/Skill1\nframes 5\n" + Pause
+                    + "show\n" + Wait123s + "click UICamera/Canvas/PausePanel/BtnContinue\nframes 60\nshow\n" + Win);
+                string paused = Shown(output, 0);
+                Assert.Contains("[PausePanel]", paused);
+                Assert.Contains("[Scene]", paused);
+                Assert.Equal(paused, Shown(output, 1));
+                string resumed = Shown(output, 2);
                 Assert.DoesNotContain("[PausePanel]", resumed);
-                Assert.Contains("[GamePanel]", resumed);
+                Func<string, string> cooldown = s => s.Split('\n').Single(l => l.Contains("Skill1/CDImg"));
+                Assert.NotEqual(cooldown(paused), cooldown(resumed));
+                Assert.NotEqual(paused.Substring(paused.IndexOf("[Scene]")), resumed.Substring(resumed.IndexOf("[Scene]")));
+                Assert.True(TimeTaskDone(run));
             }
         }
 
-        [Fact(Skip = InBattleSkip)]
-        public void BackFromPauseReturnsToMainPanel()
+        [Fact]
+        public void RestartReloadsGame2AndBackReturnsToMainPanel()
         {
             using (var run = new PlayerRun())
             {
-                string output = Run(run, "{\"pLevelConfigId\":1}", ToBattle
-                    + "click UICamera/Canvas/GamePanel/BtnPause\nframes 5\n"
-                    + "click UICamera/Canvas/PausePanel/BtnBack\nframes 300\nshow\n");
-                string back = After(output, "click UICamera/Canvas/PausePanel/BtnBack");
+                string output = Run(run, Stage1, ToBattle + Pause + "click UICamera/Canvas/PausePanel/BtnRestart\nframes 3\nshow\n"
+                    + "frames 200\nshow\n" + Pause + "click UICamera/Canvas/PausePanel/BtnBack\nframes 200\nshow\n");
+                Assert.Contains("[LoadingPanel]", Shown(output, 0));
+                Assert.DoesNotContain("[PausePanel]", Shown(output, 0));
+                Assert.Contains("BtnPause (button)", Shown(output, 1));
+                Assert.Equal(2, output.Split("当期关卡ID = 1").Length - 1);
+                string back = Shown(output, 2);
                 Assert.Contains("[MainPanel]", back);
-                Assert.DoesNotContain("[GamePanel]", back);
-                Assert.DoesNotContain("[BeginPanel]", back);
+                foreach (string gone in new[] { "[GamePanel]", "[PausePanel]", "[BeginPanel]", "1101(Clone)" })
+                    Assert.DoesNotContain(gone, back);
+            }
+        }
+
+        // Stage select leaves Common stage 3 chosen (position 2 saved for mode 0): the fight is that stage.
+        [Fact]
+        public void TheSavedStageIsTheStageFought()
+        {
+            using (var run = new PlayerRun())
+            {
+                string output = Run(run, "{\"pLevelConfigId\":3,\"pLevelId\":2,\"pLevelModelId\":0,\"pIsGuid\":false,"
+                    + "\"plstSelectLevelId\":[2,0],\"pLstSelectLevelData\":[\"0|0|1|1\",\"0|1|1|1\",\"0|2|0|0\",\"1|0|0|0\"]}", ToBattle + "show\n");
+                Assert.Contains("当期关卡ID = 3", output);
+                Assert.Contains("[GamePanel]", Shown(output, 0));
             }
         }
 
@@ -92,7 +136,7 @@ namespace Game.Tests
         {
             using (var run = new PlayerRun())
             {
-                string output = Run(run, "{\"pLevelConfigId\":1,\"pLstSelectLevelData\":" + openStages + "}", ToStageSelect
+                string output = Run(run, "{\"pLevelConfigId\":1,\"pIsGuid\":false,\"pLstSelectLevelData\":" + openStages + "}", ToStageSelect
                     + "click UICamera/Canvas/PassSelectPanel/BtnSwitch\nframes 5\nshow\n");
                 Assert.Equal(tip, After(output, "click UICamera/Canvas/PassSelectPanel/BtnSwitch").Contains("通关第3关后解锁哦"));
             }
