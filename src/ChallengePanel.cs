@@ -45,10 +45,7 @@ public class ChallengePanel : AbstractPanel
     private void Fight()
     {
         RoleShowCenter.RoleInfo info = RoleShowCenter.Instance.GetShowRole();
-        PlayerData playerData = DataCenter.Instance.Get_PlayerData();
-        int roleId = int.Parse(info.key);
-        int level = playerData.pRoleLv[info.id] % 100;
-        if (level < 1)
+        if (DataCenter.Instance.Get_PlayerData().pRoleLv[info.id] % 100 < 1)
         {
             // RolePanel's arrows can show a hero that is still locked.
             TipPanel tipPanel = (TipPanel)Singleton<UIManager>.Instance.ShowPanel(NameDef.TipPanel);
@@ -63,10 +60,7 @@ public class ChallengePanel : AbstractPanel
             return;
         }
 
-        DynamicLevelData levelData = new DynamicLevelData();
-        levelData.pId = roleId * 100 + level;
-        levelData.pPlayerSrcId = roleId;
-        DataCenter.Instance.Set_LevelData(levelData);
+        SetFightRole();
 
         // As the tutorial's own fight start: every menu panel is closed before the game loads.
         Hide();
@@ -79,5 +73,19 @@ public class ChallengePanel : AbstractPanel
         Singleton<UIManager>.Instance.HidePanel(NameDef.PassSelectPanel);
         Singleton<UIManager>.Instance.HidePanel(NameDef.MainPanel);
         SingletonNoMono<GameSceneManager>.Instance.LoadNextScene(NameDef.Game);
+    }
+
+    /// <summary>
+    /// A fresh battle state for the shown hero at its level. The tutorial's own fight start (GuidPanel steps 4
+    /// and 13) bypasses Fight and hands it on too.
+    /// </summary>
+    public static void SetFightRole()
+    {
+        RoleShowCenter.RoleInfo info = RoleShowCenter.Instance.GetShowRole();
+        int roleId = int.Parse(info.key);
+        DynamicLevelData levelData = new DynamicLevelData();
+        levelData.pId = roleId * 100 + DataCenter.Instance.Get_PlayerData().pRoleLv[info.id] % 100;
+        levelData.pPlayerSrcId = roleId;
+        DataCenter.Instance.Set_LevelData(levelData);
     }
 }

@@ -251,7 +251,7 @@ public partial class GuidPanel : AbstractPanel
             if (m_iOrderId == 10)
             {
                 //开启角色升级界面
-                GameObject.Find("UICamera/Canvas/RoleInfoPanel/BtnUpgrade").SetActive(true);
+                GameObject.Find("UICamera/Canvas/RoleInfoPanel").transform.Find("BtnUpgrade").gameObject.SetActive(true);
 
                 btnUpgrade.gameObject.SetActive(false);
 
@@ -272,7 +272,7 @@ public partial class GuidPanel : AbstractPanel
             // Step 9 is reached by the dialogue click at step 8.
             if (m_iOrderId == 9)
             {
-                GameObject.Find("MainPanel/Btn/BtnRole").SetActive(true);
+                GameObject.Find("MainPanel/Btn").transform.Find("BtnRole").gameObject.SetActive(true);
 
                 btnRole.gameObject.SetActive(false);
 
@@ -298,7 +298,7 @@ public partial class GuidPanel : AbstractPanel
             {
                 btnClose.gameObject.SetActive(false);
                 //Win界面的关闭按钮
-                GameObject.Find("UICamera/Canvas/WinPanel/BtnClose").SetActive(true);
+                GameObject.Find("UICamera/Canvas/WinPanel").transform.Find("BtnClose").gameObject.SetActive(true);
                 //关闭胜利界面
                 Singleton<UIManager>.Instance.HidePanel("WinPanel");
                 SingletonNoMono<GameSceneManager>.Instance.TimeResume();
@@ -346,7 +346,7 @@ public partial class GuidPanel : AbstractPanel
             // The first pass (steps 2-4) and the second pass (11-13) share these branches.
             if (m_iOrderId == 2 || m_iOrderId == 11)
             {
-                GameObject.Find("MainPanel/Btn/BtnBegin").SetActive(true);
+                GameObject.Find("MainPanel/Btn").transform.Find("BtnBegin").gameObject.SetActive(true);
 
                 Singleton<UIManager>.Instance.ShowPanel("PassSelectPanel");
 
@@ -361,7 +361,7 @@ public partial class GuidPanel : AbstractPanel
             }
             else if (m_iOrderId == 3 || m_iOrderId == 12)
             {
-                GameObject.Find("UICamera/Canvas/PassSelectPanel/BtnFight").SetActive(true);
+                GameObject.Find("UICamera/Canvas/PassSelectPanel").transform.Find("BtnFight").gameObject.SetActive(true);
 
                 Singleton<UIManager>.Instance.ShowPanel("ChallengePanel");
                 Singleton<UIManager>.Instance.ShowPanel("RolePanel");
@@ -377,7 +377,7 @@ public partial class GuidPanel : AbstractPanel
             {
                 // Only step 13 clears the guide flag. Step 4 loads the level with the guide still
                 // on and leaves the step counter unchanged.
-                GameObject.Find("UICamera/Canvas/ChallengePanel/BtnFight").SetActive(true);
+                GameObject.Find("UICamera/Canvas/ChallengePanel").transform.Find("BtnFight").gameObject.SetActive(true);
                 
                 Singleton<UIManager>.Instance.HidePanel("DemoPanel");
                 Singleton<UIManager>.Instance.HidePanel("ChallengePanel");
@@ -388,6 +388,7 @@ public partial class GuidPanel : AbstractPanel
                 Singleton<UIManager>.Instance.HidePanel("PassSelectPanel");
                 Singleton<UIManager>.Instance.HidePanel("RolePanel");
                 Singleton<UIManager>.Instance.HidePanel("MainPanel");
+                ChallengePanel.SetFightRole();
                 SingletonNoMono<GameSceneManager>.Instance.LoadNextScene("Game2");
 
                 Singleton<UIManager>.Instance.HidePanel("GuidPanel");

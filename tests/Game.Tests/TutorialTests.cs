@@ -1,0 +1,100 @@
+// The tutorial (issue 9, GuidPanel): from a new save the player presses, step by step, the button the overlay
+// highlights (each press is checked against the GuidPanel buttons `show` lists just before it). Battles run in SceneHost.
+// Prefab content that no code gives: PassSelectLevel.parent[] (PassSelectLevel.cs:14) holds the stage buttons, so
+// showing PassSelectPanel throws at PassSelectLevel.cs:26 (as Unity would) and the tutorial's stage select cannot set
+// pLevelConfigId (PassSelectLevel.cs:57, 74): the save holds stage 1 as it would set it, and at steps 2 and 11 the
+// first press stops in that throw with the panel left open, so the highlighted button is pressed again.
+// The win comes from GamePanel's own R key (GamePanel.cs:143-152), which opens WinPanel at step 7 as the real win does.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class TutorialTests
+    {
+        const string Start = "frames 150\nclick UICamera/Canvas/BeginPanel/StartButton\nframes 30\n";
+        const string Guid = "UICamera/Canvas/GuidPanel/";
+
+        // The highlighted button of each step and what the player does after pressing it.
+        static readonly string[][] Steps =
+        {
+            new[] { "BtnDialogue", "frames 2" },                                     // 0
+            new[] { "BtnDialogue", "frames 2" },                                     // 1
+            new[] { "BtnBegin", "frames 5\nclick " + Guid + "BtnBegin\nframes 5" },  // 2: MainPanel → stage select
+            new[] { "BtnBegin", "frames 5" },                                        // 3: → ChallengePanel
+            new[] { "BtnBegin", "frames 200\nhold LeftArrow 10\nframes 2" },         // 4: fight; 5: move
+            new[] { "BtnAttack", "frames 30" },                                      // 6: monsters come
+            new[] { "BtnSkill1", "frames 30\nkey R\nframes 5" },                     // skill; win
+            new[] { "BtnClose", "frames 200" },                                      // 7: back to the menu
+            new[] { "BtnDialogue", "frames 5" },                                     // 8
+            new[] { "BtnRole", "frames 5" },                                         // 9
+            new[] { "BtnUpgrade", "frames 5\nclick UICamera/Canvas/RoleInfoPanel/BtnClose\nframes 5" }, // 10: free
+            new[] { "BtnBegin", "frames 5\nclick " + Guid + "BtnBegin\nframes 5" },  // 11
+            new[] { "BtnBegin", "frames 5" },                                        // 12
+            new[] { "BtnBegin", "frames 200" },                                      // 13: second fight
+        };
+
+        static void Seed(PlayerRun run, string playerData)
+        {
+            Directory.CreateDirectory(run.DataDir);
+            File.WriteAllText(Path.Combine(run.DataDir, "PlayerPrefs.json"),
+                JsonSerializer.Serialize(new Dictionary<string, string> { { "PlayerData", playerData } }));
+        }
+
+        // The screen printed by the n-th show.
+        static string Shown(string output, int n)
+        {
+            string block = output.Split("> show\n")[n + 1];
+            int end = block.IndexOf("\n> ");
+            return end < 0 ? block : block.Substring(0, end);
+        }
+
+        static string Overlay(string screen)
+        {
+            int at = screen.IndexOf("[GuidPanel]");
+            if (at < 0) return "";
+            int end = screen.IndexOf("\n[", at + 1);
+            return end < 0 ? screen.Substring(at) : screen.Substring(at, end - at);
+        }
+
+        [Fact]
+        public void NewSaveRunsTheTutorialToItsEndAndARestartDoesNotStartItAgain()
+        {
+            using (var run = new PlayerRun())
+            {
+                Seed(run, "{\"pLevelConfigId\":1}");
+                string output = run.Run(Start + string.Concat(Steps.Select(s => "show\nclick " + Guid + s[0] + "\n" + s[1] + "\n"))
+                    + "show\n", battleScene: true);
+                for (int i = 0; i < Steps.Length; i++)
+                    Assert.Contains("  " + Steps[i][0] + " (button)", Overlay(Shown(output, i)));
+                Assert.Contains("[GamePanel]", Shown(output, Steps.Length));
+                Assert.Equal("", Overlay(Shown(output, Steps.Length)));
+                Assert.Equal(2, output.Split("当期关卡ID = 1").Length - 1);
+                JsonElement saved = JsonDocument.Parse(JsonDocument.Parse(run.Prefs).RootElement.GetProperty("PlayerData").GetString()).RootElement;
+                Assert.False(saved.GetProperty("pIsGuid").GetBoolean());
+                Assert.Equal(2, saved.GetProperty("pGuidId").GetInt32());
+                Assert.Equal(110102, saved.GetProperty("pRoleLv")[0].GetInt32());
+                Assert.Equal(0, saved.GetProperty("pGold").GetInt32());
+
+                string again = run.Run(Start + "show\n");
+                Assert.Contains("[MainPanel]", Shown(again, 0));
+                Assert.Equal("", Overlay(Shown(again, 0)));
+            }
+        }
+
+        [Fact]
+        public void SavedGuidId1ResumesAtStep8()
+        {
+            using (var run = new PlayerRun())
+            {
+                Seed(run, "{\"pGuidId\":1}");
+                string guid = Overlay(Shown(run.Run(Start + "show\n"), 0));
+                Assert.Contains("DialogueFrame/Text: 敌人会越来越强大", guid);
+                Assert.Contains("BtnDialogue (button)", guid);
+            }
+        }
+    }
+}
