@@ -48,6 +48,10 @@ public class GiftBtnPanel : AbstractPanel {
         {
             BtnAtShow = 挑战界面的礼包按钮;
         }
+        for (int i = 0; i < BtnAtShow.Count; i++)
+        {
+            BtnAtShow[i].SetActive(true);
+        }
     }
 
 

@@ -127,15 +127,10 @@ public class ItemConfig : MonoBehaviour {
         data.pRoleLv[roleId] = roleLv;
         DataCenter.Instance.Set_PlayerData(data);
 
-        if (UIManager.Instance.IsShow(NameDef.MainPanel))
+        // The hero panels only redraw: their own BuyRole would raise the level a second time.
+        if (UIManager.Instance.IsShow(NameDef.MainPanel) || UIManager.Instance.IsShow(NameDef.RoleInfoPanel))
         {
-            MainPanel main = (MainPanel)UIManager.Instance.GetPanel(NameDef.MainPanel);
-            main.BuyRole();
-        }
-        if (UIManager.Instance.IsShow(NameDef.RoleInfoPanel))
-        {
-            RoleInfoPanel main = (RoleInfoPanel)UIManager.Instance.GetPanel(NameDef.RoleInfoPanel);
-            main.BuyRole();
+            RoleShowCenter.Instance.SetRoleNext(0);
         }
 
 

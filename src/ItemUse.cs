@@ -28,11 +28,13 @@ public class ItemUse : MonoBehaviour {
         string str="";
         PlayerData data = DataCenter.Instance.Get_PlayerData();
         TipPanel.GiftDelegate action=null;
+        // An item there is enough of adds no line to the tip and no offer.
         foreach (ItemUse.Element e in 消耗种类)
         {
             switch (e.类型)
             {
                 case Item.金币:
+                    if (data.pGold >= e.数量) break;
                     isEnoughItem = isEnoughItem && data.pGold >= e.数量;
                     str += "\n金币数量不足";
                     action = () =>
@@ -41,6 +43,7 @@ public class ItemUse : MonoBehaviour {
                     };
                     break;
                 case Item.钻石:
+                    if (data.pDiamond >= e.数量) break;
                     isEnoughItem = isEnoughItem && data.pDiamond >= e.数量;
                     str += "\n钻石数量不足";
                     action = () =>
@@ -49,6 +52,7 @@ public class ItemUse : MonoBehaviour {
                     };
                     break;
                 case Item.体力:
+                    if (data.pEnergy >= e.数量) break;
                     isEnoughItem = isEnoughItem && data.pEnergy >= e.数量;
                     str += "\n体力数量不足";
                     action = () =>
@@ -57,6 +61,7 @@ public class ItemUse : MonoBehaviour {
                     };
                     break;
                 case Item.水果:
+                    if (data.pFruit >= e.数量) break;
                     isEnoughItem = isEnoughItem && data.pFruit >= e.数量;
 
                     str += "\n水果数量不足";

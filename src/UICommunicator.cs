@@ -142,6 +142,6 @@ public class UICommunicator : MonoBehaviour {
         {
             ActivityOnlineCtl.instance.AddCharsFirst = str.Substring(0, 1);
         }
-        Debug.LogError("AddCharsThird=" + ActivityOnlineCtl.instance.AddCharsThird + " AddCharsSecond=" + ActivityOnlineCtl.instance.AddCharsSecond + " AddCharsFirst=" + ActivityOnlineCtl.instance.AddCharsFifth);
+        Debug.LogError("AddCharsThird=" + ActivityOnlineCtl.instance.AddCharsThird + " AddCharsSecond=" + ActivityOnlineCtl.instance.AddCharsSecond + " AddCharsFifth=" + ActivityOnlineCtl.instance.AddCharsFifth);
     }
 }

@@ -61,7 +61,8 @@ namespace UnityEngine
 
         static Type ScriptNamed(string name)
         {
-            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            // The game's scripts in this stand-in's own load context (a test may host a second copy of the game).
+            foreach (System.Reflection.Assembly a in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies)
             {
                 Type t = a.GetType(name, false);
                 if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract) return t;
