@@ -6,7 +6,7 @@ using UnityEngine;
 /// the default its callers expect, and the reports and host screens do nothing. Payment talks to
 /// the Java side itself (PayConfig).
 /// </summary>
-public class AndroidCaller
+public class AndroidCaller : Singleton<AndroidCaller>
 {
     /// <summary>
     /// Kind of build. BUSINEZZ is the commercial build; GAME_USE_FOR_DEBUG opens every level and
@@ -17,20 +17,6 @@ public class AndroidCaller
         BUSINEZZ,
         TELECOM,
         GAME_USE_FOR_DEBUG,
-    }
-
-    private static AndroidCaller s_Instance;
-
-    public static AndroidCaller Instance
-    {
-        get
-        {
-            if (s_Instance == null)
-            {
-                s_Instance = new AndroidCaller();
-            }
-            return s_Instance;
-        }
     }
 
     /// <summary>

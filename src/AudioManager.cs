@@ -7,22 +7,8 @@ using System.Collections.Generic;
 /// that has finished. The sources sit on a GameObject kept across scene loads. The player's
 /// settings decide: no music while PlayerData.playMusic is off, no sounds while playSound is off.
 /// </summary>
-public class AudioManager
+public class AudioManager : Singleton<AudioManager>
 {
-    private static AudioManager s_Instance;
-
-    public static AudioManager Instance
-    {
-        get
-        {
-            if (s_Instance == null)
-            {
-                s_Instance = new AudioManager();
-            }
-            return s_Instance;
-        }
-    }
-
     private GameObject m_Root;
     private AudioSource m_Background;
     private List<AudioSource> m_lstSound = new List<AudioSource>();

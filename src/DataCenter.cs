@@ -4,22 +4,8 @@ using UnityEngine;
 /// Holds the live player save and the state of the current battle. Callers change the returned
 /// objects in place; the setters save and tell the listeners (event names in NameDef).
 /// </summary>
-public class DataCenter
+public class DataCenter : Singleton<DataCenter>
 {
-    private static DataCenter s_Instance;
-
-    public static DataCenter Instance
-    {
-        get
-        {
-            if (s_Instance == null)
-            {
-                s_Instance = new DataCenter();
-            }
-            return s_Instance;
-        }
-    }
-
     private PlayerData m_PlayerData;
     private DynamicLevelData m_LevelData;
 

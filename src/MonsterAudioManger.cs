@@ -6,22 +6,8 @@ using System.Collections.Generic;
 /// "Audio/{name}" and play on pooled AudioSources of a GameObject kept across scene loads,
 /// reusing one that has finished. No sounds while PlayerData.playSound is off.
 /// </summary>
-public class MonsterAudioManger
+public class MonsterAudioManger : Singleton<MonsterAudioManger>
 {
-    private static MonsterAudioManger s_Instance;
-
-    public static MonsterAudioManger Instance
-    {
-        get
-        {
-            if (s_Instance == null)
-            {
-                s_Instance = new MonsterAudioManger();
-            }
-            return s_Instance;
-        }
-    }
-
     private GameObject m_Root;
     private List<AudioSource> m_lstSound = new List<AudioSource>();
 

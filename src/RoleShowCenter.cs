@@ -7,7 +7,7 @@ using LitJson;
 /// RoleInfo.id = index into PlayerData.pRoleLv; the rows are in DataBase/RoleShowData. Sprite
 /// names are looked up under "UITextrues/" and effects under "Prefabs/DLEffects/" by the panels.
 /// </summary>
-public class RoleShowCenter
+public class RoleShowCenter : Singleton<RoleShowCenter>
 {
     public class RoleInfo
     {
@@ -20,20 +20,6 @@ public class RoleShowCenter
     }
 
     public delegate void RoleChangeListen(RoleInfo info);
-
-    private static RoleShowCenter s_Instance;
-
-    public static RoleShowCenter Instance
-    {
-        get
-        {
-            if (s_Instance == null)
-            {
-                s_Instance = new RoleShowCenter();
-            }
-            return s_Instance;
-        }
-    }
 
     /// <summary>
     /// One row per hero, in PlayerData.pRoleLv order; effArray is '*'-separated (empty: none).
