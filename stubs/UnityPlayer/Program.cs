@@ -101,7 +101,7 @@ public static class Program
     }
 
     // The screen as text: each active panel under the canvas, its visible texts, bars and buttons; then the scene's
-    // characters (objects with a CharacterController) and where they stand.
+    // characters (objects with a CharacterController), where they stand and the texts above them.
     static void Show()
     {
         GameObject canvas = GameObject.Find("UICamera/Canvas");
@@ -119,7 +119,15 @@ public static class Program
         var characters = Engine.Live<CharacterController>();
         if (characters.Count == 0) return;
         Console.WriteLine("[Scene]");
-        foreach (CharacterController c in characters) Console.WriteLine("  " + c.name + " " + c.transform.position);
+        foreach (CharacterController c in characters)
+        {
+            Console.WriteLine("  " + c.name + " " + c.transform.position);
+            // The texts shown above it (damage numbers), as on screen.
+            foreach (var t in c.GetComponentsInChildren<UnityEngine.UI.Text>())
+            {
+                if (t.enabled && !string.IsNullOrEmpty(t.text)) Console.WriteLine("    " + t.name + ": " + t.text);
+            }
+        }
     }
 
     static void ShowTree(Transform t, string path)

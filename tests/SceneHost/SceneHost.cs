@@ -1,6 +1,7 @@
 // Test fixture (not game code): the start program, plus what the battle scene "Game2" would hold that the code looks
 // up and that no code makes: the scene camera rig "Camera" with its camera child (CameraManager.SetUp,
 // CameraManager.cs:133-147). With --paid the billing stand-in answers paid: a test's own call, never the start program.
+// "send TestHand ..." is a test's own hand in a battle (see TestHand).
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -12,6 +13,7 @@ static class SceneHost
         if (Array.IndexOf(args, "--paid") >= 0) AndroidJavaObject.PaymentAnswersPaid = true;
         SceneManager.sceneLoaded += (scene, mode) =>
         {
+            if (GameObject.Find("TestHand") == null) UnityEngine.Object.DontDestroyOnLoad(new GameObject("TestHand").AddComponent<TestHand>().gameObject);
             if (scene.name != "Game2") return;
             var rig = new GameObject("Camera");
             var eye = new GameObject("Main Camera");
@@ -22,7 +24,37 @@ static class SceneHost
             settings.m_FOV = 40f;
             settings.m_InitialPos = new Vector3(0f, 3f, 13f);
             settings.m_InitialRotate = Quaternion.Euler(10f, 180f, 0f);
+            // Shield charges asked for before the fight are on the level data before the hero spawns (GameScene.Setup).
+            if (TestHand.s_Shield > 0) DataCenter.Instance.Get_LevelData().pDefenseCount = TestHand.s_Shield;
         };
         return Program.Main(new[] { args[0] });
+    }
+}
+
+// A test's own calls, for what no code reaches in the stand-in: a monster's hit reaching the hero (its trigger path
+// is prefab content: the attack box's trigger collider, the hero's "Player" tag), shield charges (nothing in src
+// sets pDefenseCount), and the hero's attack and crit rate (the damage formula's branches need chosen values).
+public class TestHand : MonoBehaviour
+{
+    internal static int s_Shield;
+
+    // "send TestHand Shield 2" before the fight: two shield charges for the next battle.
+    void Shield(string count)
+    {
+        s_Shield = int.Parse(count);
+    }
+
+    // "send TestHand Strike 50": a monster's hit of 50 on the hero, as Monster.AtkColDispose gives it.
+    void Strike(string hp)
+    {
+        SingletonNoMono<RoleService>.Instance.GetPlayer().Strike(int.Parse(hp), 1, 0, true);
+    }
+
+    // "send TestHand Stats 0 100": the hero's attack and crit rate (percent) from now on.
+    void Stats(string attackAndCrit)
+    {
+        string[] v = attackAndCrit.Split(' ');
+        DataCenter.Instance.Get_LevelData().pAttack = int.Parse(v[0]);
+        DataCenter.Instance.Get_LevelData().pCritRate = int.Parse(v[1]);
     }
 }
