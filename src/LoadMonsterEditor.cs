@@ -322,6 +322,8 @@ public class LoadMonsterEditor : MonoBehaviour
         m_bIsCheckLoadNext = false;
         DynamicLevelData _dyLevelData = DataCenter.Instance.Get_LevelData();
         _dyLevelData.pIsShowBossHp = false;
+        // The battle's pickups are counted once (WinPanel); a replay (Again, Restart) starts from none.
+        _dyLevelData.pGetCoins = _dyLevelData.pGetFruits = 0;
         DataCenter.Instance.Set_LevelData(_dyLevelData);
         GetLstMonster().Clear();
         GetLstBarrier().Clear();

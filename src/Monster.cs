@@ -737,7 +737,7 @@ public class Monster : Role
 
     public void SetRepelState(float _needTime)
     {
-        m_fLerpRotNeedTime = _needTime;
+        m_fRepelTime = _needTime;
         m_fCurRepelTime = 0;
     }
 

@@ -73,6 +73,7 @@ public class MonsterSkillData
             t_CreateModel.animName = jd["animName"].ToString();
             t_CreateModel.skillType = byte.Parse(jd["skillType"].ToString());
             t_CreateModel.colliderType = byte.Parse(jd["colliderType"].ToString());
+            t_CreateModel.storageTime = float.Parse(jd["storageTime"].ToString());
             // atkRange holds a position part and a size part separated by '|'. Each part is a
             // '*'-separated float list, as in "0*1*2|1*1*1".
             List<string> mLstAtkRange = DataReader.SplitStringToStringList(jd["atkRange"].ToString(), '|');
