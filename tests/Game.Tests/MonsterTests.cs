@@ -19,7 +19,7 @@ namespace Game.Tests
             + "frames 5\nclick UICamera/Canvas/PassSelectPanel/BtnFight\nframes 5\nclick UICamera/Canvas/ChallengePanel/BtnFight\nframes 150\n";
 
         // The hero starts at x 0; RightArrow walks it 0.1 a frame towards the monsters (-x), Left/Up/Down as named below.
-        const string ToParagraph1 = "hold RightArrow 110\n", ToParagraph2 = "hold RightArrow 250\n";
+        internal const string ToParagraph1 = "hold RightArrow 110\n", ToParagraph2 = "hold RightArrow 250\n";
 
         // A walk round a loop of about 5 by 6 back to the same spot, drawing monsters in and picking coins up.
         const string Sweep = "frames 30\nhold UpArrow 25\nhold RightArrow 30\nhold DownArrow 50\nhold LeftArrow 60\nhold UpArrow 50\n"
@@ -38,7 +38,7 @@ namespace Game.Tests
             return string.Concat(Enumerable.Repeat(one, rounds));
         }
 
-        static string ClearParagraph()
+        internal static string ClearParagraph()
         {
             return Fight(1) + Sweep + Fight(1) + Sweep + Fight(1);
         }

@@ -4,7 +4,8 @@
 // showing PassSelectPanel throws at PassSelectLevel.cs:26 (as Unity would) and the tutorial's stage select cannot set
 // pLevelConfigId (PassSelectLevel.cs:57, 74): the save holds stage 1 as it would set it, and at steps 2 and 11 the
 // first press stops in that throw with the panel left open, so the highlighted button is pressed again.
-// The win comes from GamePanel's own R key (GamePanel.cs:143-152), which opens WinPanel at step 7 as the real win does.
+// The first battle is won by play (as in MonsterTests): the monsters the tutorial's attack step brings in (stage 1's
+// two paragraphs) are fought down until WinPanel opens with the overlay's BtnClose.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -25,9 +26,10 @@ namespace Game.Tests
             new[] { "BtnDialogue", "frames 2" },                                     // 1
             new[] { "BtnBegin", "frames 5\nclick " + Guid + "BtnBegin\nframes 5" },  // 2: MainPanel → stage select
             new[] { "BtnBegin", "frames 5" },                                        // 3: → ChallengePanel
-            new[] { "BtnBegin", "frames 200\nhold LeftArrow 10\nframes 2" },         // 4: fight; 5: move
+            new[] { "BtnBegin", "frames 200\nhold RightArrow 10\nframes 2" },        // 4: fight; 5: move
             new[] { "BtnAttack", "frames 30" },                                      // 6: monsters come
-            new[] { "BtnSkill1", "frames 30\nkey R\nframes 5" },                     // skill; win
+            new[] { "BtnSkill1", "frames 100\n" + MonsterTests.ToParagraph1 + MonsterTests.ClearParagraph() // skill; the fight
+                + MonsterTests.ToParagraph2 + MonsterTests.ClearParagraph() + "frames 150" },
             new[] { "BtnClose", "frames 200" },                                      // 7: back to the menu
             new[] { "BtnDialogue", "frames 5" },                                     // 8
             new[] { "BtnRole", "frames 5" },                                         // 9
@@ -70,6 +72,7 @@ namespace Game.Tests
                     + "show\n", battleScene: true);
                 for (int i = 0; i < Steps.Length; i++)
                     Assert.Contains("  " + Steps[i][0] + " (button)", Overlay(Shown(output, i)));
+                Assert.Contains("[WinPanel]", Shown(output, 7));
                 Assert.Contains("[GamePanel]", Shown(output, Steps.Length));
                 Assert.Equal("", Overlay(Shown(output, Steps.Length)));
                 Assert.Equal(2, output.Split("当期关卡ID = 1").Length - 1);
@@ -77,7 +80,9 @@ namespace Game.Tests
                 Assert.False(saved.GetProperty("pIsGuid").GetBoolean());
                 Assert.Equal(2, saved.GetProperty("pGuidId").GetInt32());
                 Assert.Equal(110102, saved.GetProperty("pRoleLv")[0].GetInt32());
-                Assert.Equal(0, saved.GetProperty("pGold").GetInt32());
+                // The win's coins, as TreasurePanel showed them before the upgrade, which is free.
+                Assert.Contains("  Gold/Num: " + saved.GetProperty("pGold").GetInt32() + "\n", Shown(output, 10));
+                Assert.True(saved.GetProperty("pGold").GetInt32() > 0);
 
                 string again = run.Run(Start + "show\n");
                 Assert.Contains("[MainPanel]", Shown(again, 0));
