@@ -13,7 +13,6 @@ namespace UnityEngine
 {
     public enum WrapMode
     {
-        Default = 0,
         Once = 1,
         Loop = 2
     }
@@ -22,7 +21,7 @@ namespace UnityEngine
     {
         internal const float ClipLength = 1f;
 
-        public float frameRate { get; set; } = 30f;
+        public float frameRate { get; } = 30f;
 
         public float length
         {

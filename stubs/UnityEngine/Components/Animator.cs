@@ -31,13 +31,11 @@ namespace UnityEngine
     {
         readonly string m_Name;
         readonly float m_NormalizedTime;
-        readonly float m_Length;
 
-        internal AnimatorStateInfo(string name, float normalizedTime, float length)
+        internal AnimatorStateInfo(string name, float normalizedTime)
         {
             m_Name = name;
             m_NormalizedTime = normalizedTime;
-            m_Length = length;
         }
 
         public bool IsName(string name)
@@ -49,11 +47,6 @@ namespace UnityEngine
         public float normalizedTime
         {
             get { return m_NormalizedTime; }
-        }
-
-        public float length
-        {
-            get { return m_Length; }
         }
     }
 
@@ -148,7 +141,7 @@ namespace UnityEngine
 
         AnimatorStateInfo Info(string state, float time)
         {
-            return new AnimatorStateInfo(state, time / ClipLength, ClipLength);
+            return new AnimatorStateInfo(state, time / ClipLength);
         }
 
         void ChangeState(string next)

@@ -4,23 +4,20 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         // Clips are blank placeholders of a fixed length.
-        public float length { get; internal set; } = 1f;
+        public float length { get; } = 1f;
     }
 
     public sealed class AudioSource : Behaviour
     {
         private bool m_Playing;
-        private bool m_Paused;
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public float volume { get; set; } = 1f;
-        public bool mute { get; set; }
         public float time { get; set; }
 
         public bool isPlaying
         {
-            get { return m_Playing && !m_Paused; }
+            get { return m_Playing; }
         }
 
         public void Play()
@@ -30,28 +27,13 @@ namespace UnityEngine
                 return;
             }
             m_Playing = true;
-            m_Paused = false;
             time = 0f;
         }
 
         public void Stop()
         {
             m_Playing = false;
-            m_Paused = false;
             time = 0f;
-        }
-
-        public void Pause()
-        {
-            if (m_Playing)
-            {
-                m_Paused = true;
-            }
-        }
-
-        public void UnPause()
-        {
-            m_Paused = false;
         }
 
         // Audio runs on real time (not timeScale); a clip that does not loop stops at its end.

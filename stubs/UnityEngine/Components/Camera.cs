@@ -6,10 +6,7 @@ namespace UnityEngine
     public enum CameraClearFlags
     {
         Skybox = 1,
-        Color = 2,
         SolidColor = 2,
-        Depth = 3,
-        Nothing = 4,
     }
 
     public sealed class Camera : Behaviour
@@ -23,7 +20,6 @@ namespace UnityEngine
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public int cullingMask { get; set; } = -1;
         public RenderTexture targetTexture { get; set; }
-        public float depth { get; set; }
 
         // As in Unity: the first enabled camera whose GameObject is tagged "MainCamera".
         public static Camera main

@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine.ParticleSystem (not Unity): play state and the legacy settings the project reads, with the
-// defaults of a new system in Unity (looping, duration and start lifetime 5 s, no delay, emission on, playing on
-// awake); nothing is simulated or drawn. Simulate leaves the system paused, as in Unity.
+// Stand-in for UnityEngine.ParticleSystem (not Unity): the legacy settings the project reads, with the defaults of a
+// new system in Unity (looping, duration and start lifetime 5 s, no delay, emission on); nothing is simulated or drawn,
+// so Play, Stop and Simulate change nothing.
 namespace UnityEngine
 {
     public sealed class ParticleSystem : Component
@@ -20,7 +20,6 @@ namespace UnityEngine
             public bool enabled
             {
                 get { return m_System.m_EmissionEnabled; }
-                set { m_System.m_EmissionEnabled = value; }
             }
         }
 
@@ -29,32 +28,27 @@ namespace UnityEngine
             get { return new EmissionModule(this); }
         }
 
-        public bool loop { get; set; } = true;
+        public bool loop { get; } = true;
 
-        public float startDelay { get; set; }
+        public float startDelay { get; }
 
-        public float startLifetime { get; set; } = 5f;
+        public float startLifetime { get; } = 5f;
 
         public float duration
         {
             get { return m_Duration; }
         }
 
-        public bool isPlaying { get; private set; } = true;
-
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
 
         public void Simulate(float t, bool withChildren, bool restart)
         {
-            isPlaying = false;
         }
     }
 }

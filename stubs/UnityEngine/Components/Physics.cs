@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
 
-        public bool isTrigger { get; set; }
+        public bool isTrigger { get; }
 
         // World axis-aligned box of the shape.
         public virtual Bounds bounds
@@ -91,11 +91,11 @@ namespace UnityEngine
     // Unity's CharacterController counts as a non-trigger collider; its capsule stays upright whatever the rotation.
     public class CharacterController : Collider
     {
-        public Vector3 center { get; set; }
+        public Vector3 center { get; }
 
-        public float radius { get; set; } = 0.5f;
+        public float radius { get; } = 0.5f;
 
-        public float height { get; set; } = 2f;
+        public float height { get; } = 2f;
 
         public override Bounds bounds
         {

@@ -1,8 +1,6 @@
 // Stand-in for UnityEngine renderers, meshes, materials and textures (not Unity): state only, nothing is drawn.
 // Renderer.material gives the renderer its own copy of its material on first access, as Unity does; a renderer with no
 // material (a blank placeholder) gets a blank one.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -45,7 +43,6 @@ namespace UnityEngine
                 if (m_Mesh == null) m_Mesh = new Mesh();
                 return m_Mesh;
             }
-            set { m_Mesh = value; }
         }
     }
 
@@ -68,8 +65,6 @@ namespace UnityEngine
     public class Material : Object
     {
         internal Renderer m_Owner;
-        readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-        readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 
         internal Material()
         {
@@ -79,32 +74,17 @@ namespace UnityEngine
         {
             name = source.name;
             mainTexture = source.mainTexture;
-            foreach (var p in source.m_Colors) m_Colors[p.Key] = p.Value;
-            foreach (var p in source.m_Floats) m_Floats[p.Key] = p.Value;
         }
 
         public Texture mainTexture { get; set; }
 
+        // Nothing is drawn, so shader properties are not kept.
         public void SetColor(string name, Color value)
         {
-            m_Colors[name] = value;
-        }
-
-        public Color GetColor(string name)
-        {
-            Color c;
-            return m_Colors.TryGetValue(name, out c) ? c : default(Color);
         }
 
         public void SetFloat(string name, float value)
         {
-            m_Floats[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            float f;
-            return m_Floats.TryGetValue(name, out f) ? f : 0f;
         }
     }
 
@@ -113,10 +93,6 @@ namespace UnityEngine
         protected Texture()
         {
         }
-
-        public int width { get; set; }
-
-        public int height { get; set; }
     }
 
     public enum RenderTextureFormat
@@ -129,8 +105,6 @@ namespace UnityEngine
     {
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
-            this.width = width;
-            this.height = height;
         }
 
         public bool Create()

@@ -1,7 +1,6 @@
-// Stand-in for the Java side of UnityEngine.AndroidJavaClass (not Unity, not Android). Calls are recorded and answer
-// the type's default. The billing service com.Funny.PaymentCtl.order(code) answers unpaid: like the Java side's
-// UnitySendMessage, "PayFaid" reaches the GameObject "Payment" on the next frame. Only a test's own call
-// (PaymentAnswersPaid) makes it answer "PaySuccess".
+// Stand-in for the Java side of UnityEngine.AndroidJavaClass (not Unity, not Android). Calls are recorded. The billing
+// service com.Funny.PaymentCtl.order(code) answers unpaid: like the Java side's UnitySendMessage, "PayFaid" reaches the
+// GameObject "Payment" on the next frame. Only a test's own call (PaymentAnswersPaid) makes it answer "PaySuccess".
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -20,31 +19,9 @@ namespace UnityEngine
             m_ClassName = className;
         }
 
-        public void Call(string methodName, params object[] args)
-        {
-            Record(methodName, args);
-        }
-
-        public T Call<T>(string methodName, params object[] args)
-        {
-            Record(methodName, args);
-            return default(T);
-        }
-
         public void CallStatic(string methodName, params object[] args)
         {
             Record(methodName, args);
-        }
-
-        public T CallStatic<T>(string methodName, params object[] args)
-        {
-            Record(methodName, args);
-            return default(T);
-        }
-
-        public T GetStatic<T>(string fieldName)
-        {
-            return default(T);
         }
 
         void Record(string methodName, object[] args)

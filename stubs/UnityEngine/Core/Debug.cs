@@ -45,11 +45,9 @@ namespace UnityEngine
     {
         public static string persistentDataPath = "";
 
-        public static bool isQuitting { get; private set; }
-
+        // The host ends the program (Engine.Quit); there is nothing to do here.
         public static void Quit()
         {
-            isQuitting = true;
         }
 
         public static string dataPath

@@ -91,11 +91,6 @@ namespace UnityEngine
             foreach (Transform c in go.m_Transform.m_Children) CollectActive(c.gameObject, list);
         }
 
-        public bool CompareTag(string t)
-        {
-            return tag == t;
-        }
-
         internal Component AttachComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type, true);

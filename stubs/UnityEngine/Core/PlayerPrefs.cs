@@ -1,7 +1,5 @@
-// Stand-in for UnityEngine.PlayerPrefs (not Unity): strings, ints and floats kept in one JSON file under
-// Application.persistentDataPath.
+// Stand-in for UnityEngine.PlayerPrefs (not Unity): strings kept in one JSON file under Application.persistentDataPath.
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text.Json;
 
@@ -34,11 +32,6 @@ namespace UnityEngine
             return s_Values.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            s_Values.Remove(key);
-        }
-
         public static void SetString(string key, string value)
         {
             s_Values[key] = value;
@@ -48,28 +41,6 @@ namespace UnityEngine
         {
             string v;
             return s_Values.TryGetValue(key, out v) ? v : defaultValue;
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            s_Values[key] = value.ToString(CultureInfo.InvariantCulture);
-        }
-
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            int v;
-            return int.TryParse(GetString(key, null), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            s_Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            float v;
-            return float.TryParse(GetString(key, null), NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
         }
     }
 }

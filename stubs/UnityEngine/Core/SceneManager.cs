@@ -14,7 +14,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
@@ -26,12 +26,6 @@ namespace UnityEngine.SceneManagement
         public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         static AsyncOperation s_Loading;
-        static string s_Active = "";
-
-        internal static string ActiveName
-        {
-            get { return s_Active; }
-        }
 
         internal static void Tick()
         {
@@ -45,7 +39,6 @@ namespace UnityEngine.SceneManagement
             if (!op.allowSceneActivation) return;
             s_Loading = null;
             Engine.UnloadScene();
-            s_Active = op.m_Scene;
             op.progress = 1f;
             op.isDone = true;
             if (sceneLoaded != null) sceneLoaded(new Scene { name = op.m_Scene }, LoadSceneMode.Single);

@@ -10,9 +10,6 @@ namespace UnityEngine
 
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
-        public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static int frameCount { get { return Engine.FrameCount; } }
 
         public static float deltaTime
         {
@@ -24,16 +21,9 @@ namespace UnityEngine
             get { return s_Unscaled; }
         }
 
-        public static float realtimeSinceStartup
-        {
-            get { return unscaledTime; }
-        }
-
         internal static void BeginFrame(float dt)
         {
             s_Unscaled = dt;
-            time += dt * timeScale;
-            unscaledTime += dt;
         }
     }
 
@@ -41,7 +31,6 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_Want = new HashSet<KeyCode>();
 
         /// <summary>The host's side (not Unity API): the key is held from the next frame on until released.</summary>
@@ -59,18 +48,13 @@ namespace UnityEngine
             }
             foreach (KeyCode k in new List<KeyCode>(s_Held))
             {
-                if (!s_Want.Contains(k))
-                {
-                    s_Held.Remove(k);
-                    s_Up.Add(k);
-                }
+                if (!s_Want.Contains(k)) s_Held.Remove(k);
             }
         }
 
         internal static void EndFrame()
         {
             s_Down.Clear();
-            s_Up.Clear();
         }
 
         public static bool GetKey(KeyCode key)
@@ -82,16 +66,11 @@ namespace UnityEngine
         {
             return s_Down.Contains(key);
         }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return s_Up.Contains(key);
-        }
     }
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Return = 13, Escape = 27, Space = 32,
         Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276

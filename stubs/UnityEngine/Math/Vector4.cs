@@ -33,17 +33,6 @@ namespace UnityEngine
                     default: throw new IndexOutOfRangeException("Invalid Vector4 index!");
                 }
             }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    case 3: w = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Vector4 index!");
-                }
-            }
         }
 
         public override string ToString()
