@@ -19,7 +19,7 @@ namespace Game.Tests
 {
     public class GiftTests
     {
-        const string ToMainMenu = "frames 150\nclick UICamera/Canvas/BeginPanel/StartButton\nframes 30\n";
+        const string ToMainMenu = PlayerRun.ToMainMenu;
 
         // --- through the start program (its billing answers unpaid) ---
 

@@ -12,9 +12,7 @@ namespace Game.Tests
 {
     public class HeroBattleTests
     {
-        const string Save = "{\"PlayerData\":\"{\\\"pLevelConfigId\\\":1,\\\"pLevelId\\\":0,\\\"pLevelModelId\\\":0,\\\"pIsGuid\\\":false}\"}";
-        const string ToFight = "click UICamera/Canvas/BeginPanel/StartButton\nframes 30\nclick UICamera/Canvas/MainPanel/Btn/BtnBegin\nframes 5\n"
-            + "click UICamera/Canvas/PassSelectPanel/BtnFight\nframes 5\nclick UICamera/Canvas/ChallengePanel/BtnFight\nframes 150\n"
+        const string ToFight = "click UICamera/Canvas/BeginPanel/StartButton\nframes 30\n" + PlayerRun.MenuToBattle
             + "click UICamera/Canvas/SignPanel/BtnClose\n";
         // Into the first round's monsters, which then come within reach.
         const string ToMonsters = "hold RightArrow 90\nframes 90\n";
@@ -24,8 +22,7 @@ namespace Game.Tests
         {
             using (var p = new PlayerRun())
             {
-                Directory.CreateDirectory(p.DataDir);
-                File.WriteAllText(Path.Combine(p.DataDir, "PlayerPrefs.json"), Save);
+                p.Seed("{\"pLevelConfigId\":1,\"pLevelId\":0,\"pLevelModelId\":0,\"pIsGuid\":false}");
                 string o = p.Run("frames 150\n" + beforeFight + ToFight + commands, battleScene: true);
                 return o.Split("> show");
             }

@@ -11,17 +11,10 @@ namespace Game.Tests
 {
     public class HeroMenuTests
     {
-        const string Start = "frames 150\nclick UICamera/Canvas/BeginPanel/StartButton\nframes 30\n";
+        const string Start = PlayerRun.ToMainMenu;
         const string Role = "click UICamera/Canvas/MainPanel/Btn/BtnRole\nframes 3\n";
         const string RoleLeft = "click UICamera/Canvas/RolePanel/BtnLeft\n";
         const string Lv4 = "410100,510100,610100]";
-
-        static void Seed(PlayerRun p, string playerData)
-        {
-            Directory.CreateDirectory(p.DataDir);
-            File.WriteAllText(Path.Combine(p.DataDir, "PlayerPrefs.json"),
-                JsonSerializer.Serialize(new Dictionary<string, string> { { "PlayerData", playerData } }));
-        }
 
         static JsonElement Saved(PlayerRun p)
         {
@@ -43,7 +36,7 @@ namespace Game.Tests
         {
             using (var p = new PlayerRun())
             {
-                Seed(p, "{\"pRoleLv\":[110103,210105,310100," + Lv4 + "}");
+                p.Seed("{\"pRoleLv\":[110103,210105,310100," + Lv4 + "}");
                 string o = p.Run(Start + "click UICamera/Canvas/MainPanel/Role/BtnRight\nclick UICamera/Canvas/MainPanel/Role/BtnRight\n"
                     + "click UICamera/Canvas/MainPanel/Role/BtnLeft\nshow\n" + Role + RoleLeft + "show\n" + RoleLeft + "show\n");
                 string[] screens = o.Split("> show");
@@ -65,7 +58,7 @@ namespace Game.Tests
         {
             using (var p = new PlayerRun())
             {
-                Seed(p, save);
+                p.Seed(save);
                 string o = After(p.Run(Start + Role + "click UICamera/Canvas/RoleInfoPanel/BtnUpgrade\nframes 3\nshow\n"
                     + "click UICamera/Canvas/TipPanel/BtnOk\nframes 3\n"), "> click UICamera/Canvas/RoleInfoPanel/BtnUpgrade");
                 foreach (string line in expected.Split('|')) Assert.Contains(line, o);
@@ -91,7 +84,7 @@ namespace Game.Tests
         {
             using (var p = new PlayerRun())
             {
-                Seed(p, "{\"pDiamond\":500}");
+                p.Seed("{\"pDiamond\":500}");
                 string toHero4 = Start + Role + RoleLeft + RoleLeft + RoleLeft + "frames 2\n";
                 string o = p.Run(toHero4 + "show\nclick UICamera/Canvas/RoleInfoPanel/BtnBuy\nframes 3\n");
                 Assert.Contains("BtnBuy/Diamond/Num: 100", After(o, "> show"));
@@ -123,7 +116,7 @@ namespace Game.Tests
             using (var p = new PlayerRun())
             {
                 string before = DateTime.Now.AddMinutes(-20).ToString(CultureInfo.InvariantCulture);
-                Seed(p, "{\"pEnergy\":5,\"energyTime\":\"" + before + "\"}");
+                p.Seed("{\"pEnergy\":5,\"energyTime\":\"" + before + "\"}");
                 string screen = After(p.Run(Start + "click UICamera/Canvas/TreasurePanel/Food\nframes 3\nshow\n"), "> show");
                 Assert.Contains("Food/Num: 6", screen);
                 Assert.Matches(@"Food/Time: (09|10):\d\d", screen);

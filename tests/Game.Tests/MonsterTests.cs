@@ -15,8 +15,7 @@ namespace Game.Tests
 {
     public class MonsterTests
     {
-        const string Battle = "frames 150\nclick UICamera/Canvas/BeginPanel/StartButton\nframes 30\nclick UICamera/Canvas/MainPanel/Btn/BtnBegin\n"
-            + "frames 5\nclick UICamera/Canvas/PassSelectPanel/BtnFight\nframes 5\nclick UICamera/Canvas/ChallengePanel/BtnFight\nframes 150\n";
+        const string Battle = PlayerRun.ToMainMenu + PlayerRun.MenuToBattle;
 
         // The hero starts at x 0; RightArrow walks it 0.1 a frame towards the monsters (-x), Left/Up/Down as named below.
         internal const string ToParagraph1 = "hold RightArrow 110\n", ToParagraph2 = "hold RightArrow 250\n";
@@ -45,10 +44,7 @@ namespace Game.Tests
 
         static string[] Screens(PlayerRun p, int stage, string commands)
         {
-            Directory.CreateDirectory(p.DataDir);
-            string save = "{\"pLevelConfigId\":" + stage + ",\"pLevelId\":" + (stage - 1) + ",\"pLevelModelId\":0,\"pIsGuid\":false}";
-            File.WriteAllText(Path.Combine(p.DataDir, "PlayerPrefs.json"),
-                JsonSerializer.Serialize(new Dictionary<string, string> { { "PlayerData", save } }));
+            p.Seed("{\"pLevelConfigId\":" + stage + ",\"pLevelId\":" + (stage - 1) + ",\"pLevelModelId\":0,\"pIsGuid\":false}");
             return p.Run(Battle + "show\n" + commands, battleScene: true).Split("> show").Skip(1).ToArray();
         }
 

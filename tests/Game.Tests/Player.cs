@@ -8,7 +8,19 @@ namespace Game.Tests
 {
     public sealed class PlayerRun : IDisposable
     {
+        public const string ToMainMenu = "frames 150\nclick UICamera/Canvas/BeginPanel/StartButton\nframes 30\n";
+        public const string MenuToBattle = "click UICamera/Canvas/MainPanel/Btn/BtnBegin\nframes 5\n"
+            + "click UICamera/Canvas/PassSelectPanel/BtnFight\nframes 5\nclick UICamera/Canvas/ChallengePanel/BtnFight\nframes 150\n";
+
         public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>A player's earlier save: the PlayerData fields given as JSON.</summary>
+        public void Seed(string playerData)
+        {
+            Directory.CreateDirectory(DataDir);
+            File.WriteAllText(Path.Combine(DataDir, "PlayerPrefs.json"),
+                System.Text.Json.JsonSerializer.Serialize(new System.Collections.Generic.Dictionary<string, string> { { "PlayerData", playerData } }));
+        }
 
         public string Run(string commands, bool battleScene = false, bool paid = false)
         {

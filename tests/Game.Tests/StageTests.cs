@@ -28,9 +28,7 @@ namespace Game.Tests
 
         static string Run(PlayerRun run, string playerData, string commands)
         {
-            Directory.CreateDirectory(run.DataDir);
-            File.WriteAllText(Path.Combine(run.DataDir, "PlayerPrefs.json"),
-                JsonSerializer.Serialize(new Dictionary<string, string> { { "PlayerData", playerData } }));
+            run.Seed(playerData);
             return run.Run(commands, battleScene: true);
         }
 

@@ -16,7 +16,7 @@ namespace Game.Tests
 {
     public class TutorialTests
     {
-        const string Start = "frames 150\nclick UICamera/Canvas/BeginPanel/StartButton\nframes 30\n";
+        const string Start = PlayerRun.ToMainMenu;
         const string Guid = "UICamera/Canvas/GuidPanel/";
 
         // The highlighted button of each step and what the player does after pressing it.
@@ -39,13 +39,6 @@ namespace Game.Tests
             new[] { "BtnBegin", "frames 200" },                                      // 13: second fight
         };
 
-        static void Seed(PlayerRun run, string playerData)
-        {
-            Directory.CreateDirectory(run.DataDir);
-            File.WriteAllText(Path.Combine(run.DataDir, "PlayerPrefs.json"),
-                JsonSerializer.Serialize(new Dictionary<string, string> { { "PlayerData", playerData } }));
-        }
-
         // The screen printed by the n-th show.
         static string Shown(string output, int n)
         {
@@ -67,7 +60,7 @@ namespace Game.Tests
         {
             using (var run = new PlayerRun())
             {
-                Seed(run, "{\"pLevelConfigId\":1}");
+                run.Seed("{\"pLevelConfigId\":1}");
                 string output = run.Run(Start + string.Concat(Steps.Select(s => "show\nclick " + Guid + s[0] + "\n" + s[1] + "\n"))
                     + "show\n", battleScene: true);
                 for (int i = 0; i < Steps.Length; i++)
@@ -95,7 +88,7 @@ namespace Game.Tests
         {
             using (var run = new PlayerRun())
             {
-                Seed(run, "{\"pGuidId\":1}");
+                run.Seed("{\"pGuidId\":1}");
                 string guid = Overlay(Shown(run.Run(Start + "show\n"), 0));
                 Assert.Contains("DialogueFrame/Text: 敌人会越来越强大", guid);
                 Assert.Contains("BtnDialogue (button)", guid);
