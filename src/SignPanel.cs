@@ -11,13 +11,9 @@ public class SignPanel : AbstractPanel
     private const int SIGN_DAYS = 7;
     private const long DAY_SECONDS = 24 * 3600;
 
-    // The reward of each day: its kind and amount (for a hero, the index into pRoleLv).
-    private static readonly ItemConfig.Item[] DAY_ITEMS =
-    {
-        ItemConfig.Item.金币, ItemConfig.Item.角色, ItemConfig.Item.钻石, ItemConfig.Item.体力,
-        ItemConfig.Item.金币, ItemConfig.Item.复活, ItemConfig.Item.钻石
-    };
-    private static readonly int[] DAY_NUMS = { 1000, 2, 20, 10, 3000, 1, 50 };
+    // The second day's sign-in unlocks hero 2 (MainPanel's tip); the other days' rewards are prefab content.
+    private const int ROLE_DAY = 1;
+    private const int ROLE_INDEX = 2;
 
     private UIButton btnSign;
     private UIButton btnClose;
@@ -71,36 +67,16 @@ public class SignPanel : AbstractPanel
             return;
         }
         int day = playerData.pSignCount;
-        int num = DAY_NUMS[day];
-        bool roleUnlocked = false;
-        switch (DAY_ITEMS[day])
+        bool roleUnlocked = day == ROLE_DAY && playerData.pRoleLv[ROLE_INDEX] % 100 <= 0;
+        if (roleUnlocked)
         {
-            case ItemConfig.Item.金币:
-                playerData.pGold += num;
-                break;
-            case ItemConfig.Item.钻石:
-                playerData.pDiamond += num;
-                break;
-            case ItemConfig.Item.体力:
-                playerData.pEnergy += num;
-                break;
-            case ItemConfig.Item.复活:
-                playerData.pRebornPill += num;
-                break;
-            case ItemConfig.Item.角色:
-                // A hero that is already owned stays as it is.
-                if (playerData.pRoleLv[num] % 100 <= 0)
-                {
-                    playerData.pRoleLv[num]++;
-                    roleUnlocked = true;
-                }
-                break;
+            playerData.pRoleLv[ROLE_INDEX]++;
         }
         playerData.pSignCount++;
         playerData.pSureSign = false;
         playerData.pTimeStamp = GetTimeStamp();
         DataCenter.Instance.Set_PlayerData(playerData);
-        Debug.Log("签到第" + (day + 1) + "天:" + DAY_ITEMS[day] + ":" + num);
+        Debug.Log("签到第" + (day + 1) + "天");
 
         if (roleUnlocked)
         {
