@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
 
-        public bool isTrigger { get; }
+        public bool isTrigger { get; set; }
 
         // World axis-aligned box of the shape.
         public virtual Bounds bounds

@@ -120,7 +120,7 @@ namespace UnityEngine
 
         static int s_FillDepth;
 
-        void FillBlankParts(Component c)
+        internal void FillBlankParts(Component c)
         {
             if (c.GetType().Assembly == typeof(GameObject).Assembly || s_FillDepth > 2) return;
             s_FillDepth++;

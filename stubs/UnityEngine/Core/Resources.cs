@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Resources and TextAsset (not Unity): text assets from the Resources folder beside the
 // program; any other asset (prefab, sprite, clip) the project doesn't ship is a blank placeholder, one per path.
 // A placeholder prefab carries the project's MonoBehaviour of the same name, if there is one (Prefabs/UI/Payment).
+// A prefab with a view file (`<path>.view.json`) is built from it (View.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,7 +33,14 @@ namespace UnityEngine
             Object asset;
             if (s_Cache.TryGetValue(key, out asset)) return asset;
             string file = FindFile(path);
-            if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
+            bool view = file != null && file.EndsWith(".view.json");
+            if (view && (type == typeof(Object) || type == typeof(GameObject)))
+            {
+                asset = View.Build(Path.GetFileName(path), File.ReadAllText(file), ComponentNamed);
+                Type script = ScriptNamed(asset.name);
+                if (script != null && ((GameObject)asset).Lookup(script) == null) ((GameObject)asset).AddComponent(script);
+            }
+            else if (file != null && !view && (type == typeof(Object) || type == typeof(TextAsset)))
             {
                 string text = File.ReadAllText(file);
                 if (text.Length > 0 && text[0] == '\uFEFF') text = text.Substring(1);
@@ -61,11 +69,17 @@ namespace UnityEngine
 
         static Type ScriptNamed(string name)
         {
+            Type t = ComponentNamed(name);
+            return t != null && typeof(MonoBehaviour).IsAssignableFrom(t) ? t : null;
+        }
+
+        static Type ComponentNamed(string name)
+        {
             // The game's scripts in this stand-in's own load context (a test may host a second copy of the game).
             foreach (System.Reflection.Assembly a in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies)
             {
                 Type t = a.GetType(name, false);
-                if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract) return t;
+                if (t != null && t.Assembly != typeof(Resources).Assembly && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) return t;
             }
             return null;
         }
