@@ -7,10 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class CreateJsonLevelEditor
 {
-    /// <summary>
-    /// This is not initialised, so a fresh instance serialises it as null.
-    /// </summary>
-    public List<TestLevel> m_lstLevel;
+    public List<TestLevel> m_lstLevel = new List<TestLevel>();
 }
 
 public class TestLevel
