@@ -22,7 +22,7 @@ namespace Game.Tests
         {
             using (var p = new PlayerRun())
             {
-                p.Seed("{\"pLevelConfigId\":1,\"pLevelId\":0,\"pLevelModelId\":0,\"pIsGuid\":false}");
+                p.Seed("{\"pIsGuid\":false}");
                 string o = p.Run("frames 150\n" + beforeFight + ToFight + commands, battleScene: true);
                 return o.Split("> show");
             }

@@ -44,7 +44,9 @@ namespace Game.Tests
 
         static string[] Screens(PlayerRun p, int stage, string commands)
         {
-            p.Seed("{\"pLevelConfigId\":" + stage + ",\"pLevelId\":" + (stage - 1) + ",\"pLevelModelId\":0,\"pIsGuid\":false}");
+            // Common stages 1..stage open, the last one chosen (stage select picks it).
+            string open = string.Concat(Enumerable.Range(0, stage).Select(i => "\"0|" + i + "|0|0\","));
+            p.Seed("{\"pIsGuid\":false,\"plstSelectLevelId\":[" + (stage - 1) + ",0],\"pLstSelectLevelData\":[" + open + "\"1|0|0|0\"]}");
             return p.Run(Battle + "show\n" + commands, battleScene: true).Split("> show").Skip(1).ToArray();
         }
 

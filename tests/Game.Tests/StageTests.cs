@@ -1,8 +1,7 @@
 // Stage select and entering a battle (issue 5), through the start program; battles run in SceneHost (the Game2
 // scene's camera rig, CameraManager.cs:133-136, is scene content).
-// PassSelectLevel.parent (the stage buttons) is filled in the prefab editor, so stage select stops at
-// PassSelectLevel.cs:26 and picking a stage cannot run here: the tests start from the stage a save holds, as stage
-// select leaves it (pLevelConfigId 1 = Common stage 1).
+// Stage select's buttons are PassSelectPanel's view (src/Resources/Prefabs/UI/PassSelectPanel.view.json); a save
+// holds the open stages ("mode|stage|stars|complete") and each mode's chosen stage, and stage select picks it.
 // The battle clock is seen where the game reads it: WinPanel (opened by GamePanel's own R key) gives the time task
 // (complete bit 2, saved in pLstSelectLevelData "mode|stage|stars|complete") when at most 120 s have passed.
 using System;
@@ -16,11 +15,13 @@ namespace Game.Tests
 {
     public class StageTests
     {
-        const string Stage1 = "{\"pLevelConfigId\":1,\"pLevelId\":0,\"pLevelModelId\":0,\"pIsGuid\":false}";
+        // Past the tutorial, nothing chosen yet: stage select picks Common stage 1.
+        const string Stage1 = "{\"pIsGuid\":false}";
         const string ToStageSelect = "frames 150\nclick UICamera/Canvas/BeginPanel/StartButton\nframes 30\n"
             + "click UICamera/Canvas/MainPanel/Btn/BtnBegin\nframes 10\n";
         const string ToBattle = ToStageSelect + "click UICamera/Canvas/PassSelectPanel/BtnFight\nframes 10\n"
             + "click UICamera/Canvas/ChallengePanel/BtnFight\nframes 200\n";
+        const string Content = "UICamera/Canvas/PassSelectPanel/ModelCommon/PassScrollView/Content/";
         const string Pause = "click UICamera/Canvas/GamePanel/BtnPause\nframes 5\n";
         const string Wait123s = "frames 3700\nshow\n";
         // GamePanel's R key opens WinPanel, which saves the stage's tasks.
@@ -119,14 +120,28 @@ namespace Game.Tests
         {
             using (var run = new PlayerRun())
             {
-                string output = Run(run, "{\"pLevelConfigId\":3,\"pLevelId\":2,\"pLevelModelId\":0,\"pIsGuid\":false,"
-                    + "\"plstSelectLevelId\":[2,0],\"pLstSelectLevelData\":[\"0|0|1|1\",\"0|1|1|1\",\"0|2|0|0\",\"1|0|0|0\"]}", ToBattle + "show\n");
+                string output = Run(run, "{\"pIsGuid\":false,\"plstSelectLevelId\":[2,0],\"pLstSelectLevelData\":[\"0|0|1|1\",\"0|1|1|1\",\"0|2|0|0\",\"1|0|0|0\"]}", ToBattle + "show\n");
                 Assert.Contains("当期关卡ID = 3", output);
                 Assert.Contains("[GamePanel]", Shown(output, 0));
             }
         }
 
-        // Elite opens once Common has a fourth open stage (key 3); before that the switch shows a tip.
+        // Common stages 1-4 open: a tap on open stage 2 picks it, one on locked stage 5 (no button) does nothing.
+        [Fact]
+        public void TappingAnOpenStagePicksItALockedOneDoesNot()
+        {
+            using (var run = new PlayerRun())
+            {
+                string output = Run(run, "{\"pIsGuid\":false,\"pLstSelectLevelData\":[\"0|0|1|1\",\"0|1|1|1\",\"0|2|1|1\",\"0|3|0|0\",\"1|0|0|0\"]}",
+                    ToStageSelect + "show\nclick " + Content + "LevelItem_2\nclick " + Content + "LevelItem_5\n" + ToBattle.Substring(ToStageSelect.Length));
+                Assert.Contains("Content/LevelItem_4 (button)", Shown(output, 0));
+                Assert.DoesNotContain("Content/LevelItem_5 (button)", Shown(output, 0));
+                Assert.Contains("当期关卡ID = 2", output);
+            }
+        }
+
+        // Elite opens once Common has a fourth open stage (key 3); before that the switch shows a tip, after it the
+        // elite stages (halfway through the 1 s switch).
         [Theory]
         [InlineData("[\"0|0|1|1\",\"0|1|1|1\",\"0|2|0|0\",\"1|0|0|0\"]", true)]
         [InlineData("[\"0|0|1|1\",\"0|1|1|1\",\"0|2|1|1\",\"0|3|0|0\",\"1|0|0|0\"]", false)]
@@ -134,9 +149,10 @@ namespace Game.Tests
         {
             using (var run = new PlayerRun())
             {
-                string output = Run(run, "{\"pLevelConfigId\":1,\"pIsGuid\":false,\"pLstSelectLevelData\":" + openStages + "}", ToStageSelect
-                    + "click UICamera/Canvas/PassSelectPanel/BtnSwitch\nframes 5\nshow\n");
+                string output = Run(run, "{\"pIsGuid\":false,\"pLstSelectLevelData\":" + openStages + "}", ToStageSelect
+                    + "click UICamera/Canvas/PassSelectPanel/BtnSwitch\nframes 20\nshow\n");
                 Assert.Equal(tip, After(output, "click UICamera/Canvas/PassSelectPanel/BtnSwitch").Contains("通关第3关后解锁哦"));
+                Assert.Equal(!tip, Shown(output, 0).Contains("ModelElite/PassScrollView/Content/LevelItem_1 (button)"));
             }
         }
     }

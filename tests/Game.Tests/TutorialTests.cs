@@ -1,9 +1,6 @@
 // The tutorial (issue 9, GuidPanel): from a new save the player presses, step by step, the button the overlay
 // highlights (each press is checked against the GuidPanel buttons `show` lists just before it). Battles run in SceneHost.
-// Prefab content that no code gives: PassSelectLevel.parent[] (PassSelectLevel.cs:14) holds the stage buttons, so
-// showing PassSelectPanel throws at PassSelectLevel.cs:26 (as Unity would) and the tutorial's stage select cannot set
-// pLevelConfigId (PassSelectLevel.cs:57, 74): the save holds stage 1 as it would set it, and at steps 2 and 11 the
-// first press stops in that throw with the panel left open, so the highlighted button is pressed again.
+// Stage select (PassSelectPanel's view) picks the stage the tutorial highlights (PassSelectLevel.cs:57, 74).
 // The first battle is won by play (as in MonsterTests): the monsters the tutorial's attack step brings in (stage 1's
 // two paragraphs) are fought down until WinPanel opens with the overlay's BtnClose.
 using System.Collections.Generic;
@@ -24,7 +21,7 @@ namespace Game.Tests
         {
             new[] { "BtnDialogue", "frames 2" },                                     // 0
             new[] { "BtnDialogue", "frames 2" },                                     // 1
-            new[] { "BtnBegin", "frames 5\nclick " + Guid + "BtnBegin\nframes 5" },  // 2: MainPanel → stage select
+            new[] { "BtnBegin", "frames 5" },                                        // 2: MainPanel → stage select
             new[] { "BtnBegin", "frames 5" },                                        // 3: → ChallengePanel
             new[] { "BtnBegin", "frames 200\nhold RightArrow 10\nframes 2" },        // 4: fight; 5: move
             new[] { "BtnAttack", "frames 30" },                                      // 6: monsters come
@@ -34,7 +31,7 @@ namespace Game.Tests
             new[] { "BtnDialogue", "frames 5" },                                     // 8
             new[] { "BtnRole", "frames 5" },                                         // 9
             new[] { "BtnUpgrade", "frames 5\nclick UICamera/Canvas/RoleInfoPanel/BtnClose\nframes 5" }, // 10: free
-            new[] { "BtnBegin", "frames 5\nclick " + Guid + "BtnBegin\nframes 5" },  // 11
+            new[] { "BtnBegin", "frames 5" },                                        // 11
             new[] { "BtnBegin", "frames 5" },                                        // 12
             new[] { "BtnBegin", "frames 200" },                                      // 13: second fight
         };
@@ -60,7 +57,6 @@ namespace Game.Tests
         {
             using (var run = new PlayerRun())
             {
-                run.Seed("{\"pLevelConfigId\":1}");
                 string output = run.Run(Start + string.Concat(Steps.Select(s => "show\nclick " + Guid + s[0] + "\n" + s[1] + "\n"))
                     + "show\n", battleScene: true);
                 for (int i = 0; i < Steps.Length; i++)
@@ -68,7 +64,8 @@ namespace Game.Tests
                 Assert.Contains("[WinPanel]", Shown(output, 7));
                 Assert.Contains("[GamePanel]", Shown(output, Steps.Length));
                 Assert.Equal("", Overlay(Shown(output, Steps.Length)));
-                Assert.Equal(2, output.Split("当期关卡ID = 1").Length - 1);
+                // The highlighted stage: stage 1, then the second open one (PassSelectLevel.cs:70).
+                Assert.Equal(new[] { "1", "2" }, output.Split("当期关卡ID = ").Skip(1).Select(s => s.Split('\n')[0]));
                 JsonElement saved = JsonDocument.Parse(JsonDocument.Parse(run.Prefs).RootElement.GetProperty("PlayerData").GetString()).RootElement;
                 Assert.False(saved.GetProperty("pIsGuid").GetBoolean());
                 Assert.Equal(2, saved.GetProperty("pGuidId").GetInt32());
