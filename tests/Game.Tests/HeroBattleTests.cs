@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -28,8 +29,8 @@ namespace Game.Tests
             }
         }
 
-        // The numbers above the characters of one screen: (character, "Text(Clone)" or "TextCrit(Clone)", value).
-        static List<Tuple<string, string, int>> Numbers(string screen)
+        // The numbers above the monsters (or the hero) of one screen: (character, "Text(Clone)" or "TextCrit(Clone)", value).
+        internal static List<Tuple<string, string, int>> Numbers(string screen, bool hero = false)
         {
             var list = new List<Tuple<string, string, int>>();
             string who = null;
@@ -38,7 +39,7 @@ namespace Game.Tests
                 Match c = Regex.Match(line, @"^  (\S+) \(");
                 if (c.Success) who = c.Groups[1].Value;
                 Match n = Regex.Match(line, @"^    (Text\S*): (\d+)$");
-                if (n.Success) list.Add(Tuple.Create(who, n.Groups[1].Value, int.Parse(n.Groups[2].Value)));
+                if (n.Success && (who == "1101(Clone)") == hero) list.Add(Tuple.Create(who, n.Groups[1].Value, int.Parse(n.Groups[2].Value)));
             }
             return list;
         }
@@ -112,16 +113,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShieldTakesHitsThenHpFallsToDeath()
+        public void ShieldChargesTakeTheMonstersHits()
         {
-            // Two shield charges bought before the fight: the first two hits show nothing and cost no hp.
-            string[] s = Battle("send TestHand Strike 50\nsend TestHand Strike 50\nframes 1\nshow\nsend TestHand Strike 50\nframes 1\nshow\n"
-                + "send TestHand Strike 549\nframes 90\nshow\nsend TestHand Strike 1\nframes 90\nshow\n", "send TestHand Shield 2\n");
-            Assert.Empty(Numbers(s[1]));
-            Assert.Contains("1101(Clone) (0.0, 0.0, 0.0)\n    Text(Clone): 50", s[2].Replace("\r", ""));
-            // 600 - 50 - 549 leaves 1 hp; the last point lost opens the reborn panel.
-            Assert.DoesNotContain("[RebornPanel]", s[3]);
-            Assert.Contains("[RebornPanel]", s[4]);
+            // Charges asked for before the fight (nothing in the game sells them): each monster hit uses one, costs no hp
+            // and shows no number, so 20 s among the monsters leave no number above the hero.
+            string[] s = Battle(ToMonsters + string.Concat(Enumerable.Repeat("frames 30\nshow\n", 20)), "send TestHand Shield 100\n");
+            Assert.All(s.Skip(1), screen => Assert.Empty(Numbers(screen, true)));
         }
     }
 }

@@ -1,8 +1,8 @@
 // Monsters, barriers, drops, winning and losing a stage (issue 7). Each job runs through SceneHost (the start program
 // with the battle scene's camera rig) from a save seeded at a stage, as a player's earlier save. The hero fights with
 // the combo and the skill keys; monsters come to it by their AI (trace within 3.5), so a fight ends with a sweep over
-// the paragraph. Monsters' hits on the hero need prefab content (the hero's "Player" tag, trigger attack boxes), so a
-// loss comes from "send TestHand Strike N": Player.Strike as the monsters call it (SceneHost).
+// the paragraph. Monsters hit the hero with their own swings (their views: trigger attack boxes, the hero's "Player" tag).
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -42,11 +42,11 @@ namespace Game.Tests
             return Fight(1) + Sweep + Fight(1) + Sweep + Fight(1);
         }
 
-        static string[] Screens(PlayerRun p, int stage, string commands)
+        static string[] Screens(PlayerRun p, int stage, string commands, string save = "")
         {
             // Common stages 1..stage open, the last one chosen (stage select picks it).
             string open = string.Concat(Enumerable.Range(0, stage).Select(i => "\"0|" + i + "|0|0\","));
-            p.Seed("{\"pIsGuid\":false,\"plstSelectLevelId\":[" + (stage - 1) + ",0],\"pLstSelectLevelData\":[" + open + "\"1|0|0|0\"]}");
+            p.Seed("{" + save + "\"pIsGuid\":false,\"plstSelectLevelId\":[" + (stage - 1) + ",0],\"pLstSelectLevelData\":[" + open + "\"1|0|0|0\"]}");
             return p.Run(Battle + "show\n" + commands, battleScene: true).Split("> show").Skip(1).ToArray();
         }
 
@@ -60,6 +60,13 @@ namespace Game.Tests
         {
             return Regex.Matches(screen, @"^  (\S+) \((-?[\d.]+),", RegexOptions.Multiline)
                 .Select(m => (m.Groups[1].Value, float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToList();
+        }
+
+        // Whether a monster shows a number of this hit: base x 0.95..1.05 (a crit, "TextCrit", 1.5 times that), rounded up.
+        static bool Struck(string screen, double baseValue)
+        {
+            return HeroBattleTests.Numbers(screen)
+                .Any(n => Math.Abs(n.Item3 / (n.Item2 == "TextCrit(Clone)" ? 1.5 : 1) - baseValue) <= baseValue * 0.05 + 1);
         }
 
         [Fact]
@@ -91,17 +98,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CrateBreaksAfterThreeHitsAndDropsTwoCoins()
+        public void HitThreeAndSkillTwoBreakTheCrateAndStrikeMonsters()
         {
             using (var p = new PlayerRun())
             {
-                // Stage 3's crate (9001, hp 3) stands at (-5, 0, 2); the hero goes next to it and hits it (a press mid-swing
-                // queues the next hit, one a swing), then walks over the ground around it.
-                string hit = "down UICamera/Canvas/GamePanel/AttackBtn\nframes 15\n";
-                string[] s = Screens(p, 3, "hold RightArrow 49\nhold DownArrow 4\n" + hit + hit + "show\n" + hit + hit + "frames 60\n"
-                    + "hold LeftArrow 20\nhold DownArrow 12\nhold RightArrow 40\nhold DownArrow 16\nhold LeftArrow 40\nframes 60\nshow\n");
+                // Stage 3's crate (9001, hp 3) stands at (-5, 0, 2). From x -2.5 it is beyond hits 1 and 2 (reach 2, 2.2) but
+                // in the boxes of hit 3 and skill 2 (layer 10): hit 3 takes one point, skill 2's two hits the rest, and its
+                // two coins (10001) drop there.
+                string hit = "down UICamera/Canvas/GamePanel/AttackBtn\nframes 15\n", skill2 = "click UICamera/Canvas/GamePanel/Skill2\n";
+                string[] s = Screens(p, 3, "hold RightArrow 25\n" + hit + hit + hit + "frames 30\nshow\n" + skill2 + "frames 24\nshow\n"
+                    + "hold RightArrow 60\nframes 150\n" + hit + hit + hit + "show\nframes 40\n" + skill2 + "frames 12\nshow\n");
                 Assert.DoesNotContain(Characters(s[1]), c => c.name == "10001");
-                Assert.Contains("PanelPlayer/GoldNum: 2", s[2]);
+                Assert.Equal(2, Characters(s[2]).Count(c => c.name == "10001" && Math.Abs(c.x + 5) < 2));
+                // Among the monsters (their layer-9 bodies): hit 3 (SkillData 110103, hurtRate 0.3) and, its cooldown over,
+                // skill 2 (110122, hurtRate 0.8) on the hero's attack 60.
+                Assert.True(Struck(s[3], 78));
+                Assert.True(Struck(s[4], 108));
             }
         }
 
@@ -128,22 +140,59 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DeathOpensRebornPanelThePillRevivesWithFullHpThenCloseLoses()
+        public void MonstersHitTheHeroToRebornPanelThePillRevivesWithFullHpThenCloseLoses()
         {
             using (var p = new PlayerRun())
             {
-                string[] s = Screens(p, 1, "send UICommunicator ActivityGift 20005:1\nsend TestHand Strike 300\nsend TestHand Strike 300\nframes 90\nshow\n"
-                    + "click UICamera/Canvas/RebornPanel/BtnReborn\nframes 5\nsend TestHand Strike 599\nframes 90\nshow\n"
-                    + "send TestHand Strike 1\nframes 90\nshow\nclick UICamera/Canvas/RebornPanel/BtnClose\nframes 5\nshow\n");
-                Assert.Contains("[RebornPanel]", s[1]);
-                Assert.Contains("MoneyReborn/Bottom2/Num: 1", s[1]);
-                Assert.Contains("BtnReborn (button)", s[1]);
-                // Revived with all 600 HP: 599 leaves it standing, one more point kills it again, now without a pill.
-                Assert.DoesNotContain("[RebornPanel]", s[2]);
-                Assert.Contains("[RebornPanel]", s[3]);
-                Assert.DoesNotContain("BtnReborn (button)", s[3]);
+                // The hero stands among round 1's monsters and takes their hits (Goblin 30, Wolf 35) until its 600 hp are gone.
+                string stand = string.Concat(Enumerable.Repeat("frames 30\nshow\n", 60));
+                string[] s = Screens(p, 1, "send UICommunicator ActivityGift 20005:1\nhold RightArrow 70\n" + stand
+                    + "click UICamera/Canvas/RebornPanel/BtnReborn\nframes 150\nshow\nframes 1800\nshow\n"
+                    + "click UICamera/Canvas/RebornPanel/BtnClose\nframes 5\nshow\n");
+                int dead = Array.FindIndex(s, x => x.Contains("[RebornPanel]"));
+                Assert.InRange(dead, 2, 60);
+                Assert.Contains(s.Take(dead), x => HeroBattleTests.Numbers(x, true).Any(n => n.Item3 == 30 || n.Item3 == 35));
+                Assert.Contains("MoneyReborn/Bottom2/Num: 1", s[dead]);
+                Assert.Contains("BtnReborn (button)", s[dead]);
+                // Revived with all 600 HP: 5 s among them leave it standing; later they kill it again, now without a pill.
+                Assert.DoesNotContain("[RebornPanel]", s[61]);
+                Assert.Contains("[RebornPanel]", s[62]);
+                Assert.DoesNotContain("BtnReborn (button)", s[62]);
                 Assert.Equal(0, Saved(p).GetProperty("pRebornPill").GetInt32());
-                Assert.Contains("[LosePanel]", s[4]);
+                Assert.Contains("[LosePanel]", s[63]);
+            }
+        }
+
+        [Fact]
+        public void BossChasesTheHeroAttacksInItsOrderAndItsDeathWinsWithTheStagesCoinsAndFruit()
+        {
+            using (var p = new PlayerRun())
+            {
+                // Stage 5's last paragraph brings the boss (1005: Attack1, Skill1, Skill2, Attack2 hit 80, 120, 100, 90) once
+                // paragraph 2 is cleared. A level-20 hero (attack 300, hp 3000) clears it, steps back and waits, then kills it.
+                string watch = string.Concat(Enumerable.Repeat("frames 15\nshow\n", 60));
+                string kill = string.Concat(Enumerable.Repeat("hold RightArrow 12\n" + Attacks(10), 6));
+                string o = string.Join("> show", Screens(p, 5, ToParagraph1 + ClearParagraph() + ToParagraph2 + Fight(1) + Sweep
+                    + "hold RightArrow 50\n" + Fight(1) + Sweep + "hold LeftArrow 150\n" + watch + kill + "frames 300\nshow\n",
+                    "\"pRoleLv\":[110120,210100,310100,410100],\"pGold\":0,\"pFruit\":0,"));
+                Assert.DoesNotContain("Exception", o);
+                string[] s = o.Split("> show");
+                Assert.Contains(s, x => Characters(x).Any(c => c.name.StartsWith("105") && Math.Abs(c.x - Characters(x).First().x) < 3));
+                // The boss's numbers above the hero, each once: the order goes round.
+                var hits = new List<int>();
+                foreach (string x in s)
+                {
+                    foreach (var n in HeroBattleTests.Numbers(x, true).Where(n => n.Item3 >= 80))
+                    {
+                        if (hits.Count == 0 || hits[hits.Count - 1] != n.Item3) hits.Add(n.Item3);
+                    }
+                }
+                Assert.Contains("80,120,100,90,80", string.Join(",", hits));
+                // Its death wins; the win screen counts up the stage's pickups, as saved.
+                JsonElement saved = Saved(p);
+                Assert.Contains("[WinPanel]\n  GoldNum: " + saved.GetProperty("pGold").GetInt32() + "\n  FruitNum: "
+                    + saved.GetProperty("pFruit").GetInt32() + "\n", s[s.Length - 1]);
+                Assert.True(saved.GetProperty("pFruit").GetInt32() > 0);
             }
         }
     }

@@ -31,9 +31,8 @@ static class SceneHost
     }
 }
 
-// A test's own calls, for what no code reaches in the stand-in: a monster's hit reaching the hero (its trigger path
-// is prefab content: the attack box's trigger collider, the hero's "Player" tag), shield charges (nothing in src
-// sets pDefenseCount), and the hero's attack and crit rate (the damage formula's branches need chosen values).
+// A test's own calls, for what no code reaches: shield charges (nothing in src sets pDefenseCount) and the hero's attack
+// and crit rate (the damage formula's branches need chosen values).
 public class TestHand : MonoBehaviour
 {
     internal static int s_Shield;
@@ -42,12 +41,6 @@ public class TestHand : MonoBehaviour
     void Shield(string count)
     {
         s_Shield = int.Parse(count);
-    }
-
-    // "send TestHand Strike 50": a monster's hit of 50 on the hero, as Monster.AtkColDispose gives it.
-    void Strike(string hp)
-    {
-        SingletonNoMono<RoleService>.Instance.GetPlayer().Strike(int.Parse(hp), 1, 0, true);
     }
 
     // "send TestHand Stats 0 100": the hero's attack and crit rate (percent) from now on.
