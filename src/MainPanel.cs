@@ -100,6 +100,7 @@ public class MainPanel : AbstractPanel
         // The treasure panel is shown along with this one; every route back here below shows it
         // again as well.
         Singleton<UIManager>.Instance.ShowPanel("TreasurePanel");
+        Singleton<UIManager>.Instance.ShowPanel(NameDef.GiftBtnPanel, NameDef.MainPanel);
         RoleShowCenter.Instance.SetRoleChangeListen(RoleChange);
         // Tutorial progress decides where the guide starts: step 0 for pGuidId 0 and step 8 for
         // pGuidId 1. For pGuidId 2 the first hero is forced into view.

@@ -2,8 +2,7 @@
 // The billing stand-in answers unpaid; a paid answer is only ever set here, by a test's own call. Such a test hosts
 // the game in this process as the start program does, inside a load context of its own, so the game's static state
 // and the paid answer live and die with that one test (InGame.Enter re-runs the test method in a fresh context).
-// The offers under GiftPanel/Panel with their PayConfig/ItemConfig values are prefab content the editor gives and the
-// placeholder prefab lacks: InGame places them in it, as the editor would.
+// The offers, gift buttons and costs are the shipped views (src/Resources/Prefabs/UI/*.view.json).
 using System;
 using System.Globalization;
 using System.IO;
@@ -68,8 +67,59 @@ namespace Game.Tests
                 string output = player.Run(ToMainMenu + "click UICamera/Canvas/MainPanel/Btn/BtnRole\nframes 2\nclick UICamera/Canvas/RoleInfoPanel/BtnUpgrade\nframes 2\nshow\nclick UICamera/Canvas/TipPanel/BtnOk\nframes 2\nshow");
                 int ok = output.IndexOf("> click UICamera/Canvas/TipPanel/BtnOk", StringComparison.Ordinal);
                 Assert.Contains("Content: 金币数量不足", output.Substring(0, ok));
-                Assert.Contains("没有可弹出的礼包:货物 -1 2", output.Substring(ok));
+                Assert.Contains("礼包队列1:金币礼包", output.Substring(ok));
                 Assert.DoesNotContain("[TipPanel]", output.Substring(ok));
+            }
+        }
+
+        [Fact]
+        public void EachScreensGiftButtonOpensItsOffer()
+        {
+            using (var player = new PlayerRun())
+            {
+                const string Close = "click UICamera/Canvas/GiftPanel/BtnClose\n";
+                string output = player.Run(ToMainMenu + "show\n" + Close + "click UICamera/Canvas/GiftBtnPanel/Btns/加比纳\n" + Close
+                    + "click UICamera/Canvas/MainPanel/Btn/BtnBegin\nframes 5\nclick UICamera/Canvas/GiftBtnPanel/Btns/体力礼包\n" + Close
+                    + "click UICamera/Canvas/PassSelectPanel/BtnFight\nframes 5\nclick UICamera/Canvas/GiftBtnPanel/Btns/金币礼包\n"
+                    + "click UICamera/Canvas/GiftBtnPanel/Btns/加比纳\n");
+                // The tutorial's start offers 新手礼包; each screen then has its own buttons only.
+                Assert.Contains("Panel/新手礼包/PriceTip/PriceNum: 0.1", output);
+                foreach (string offer in new[] { "新手礼包", "加比纳", "体力礼包", "金币礼包" }) Assert.Contains("礼包队列0:" + offer, output);
+                Assert.Contains("no active object at UICamera/Canvas/GiftBtnPanel/Btns/加比纳", output);
+            }
+        }
+
+        [Fact]
+        public void FightSpendsItsEnergyOrOffersItWhenShort()
+        {
+            using (var player = new PlayerRun())
+            {
+                player.Seed("{\"pIsGuid\":false,\"pEnergy\":0}");
+                string fight = "click UICamera/Canvas/ChallengePanel/BtnFight\nframes 5\n";
+                string output = player.Run(ToMainMenu + "click UICamera/Canvas/MainPanel/Btn/BtnBegin\nframes 5\n"
+                    + "click UICamera/Canvas/PassSelectPanel/BtnFight\nframes 5\n" + fight + "show\nclick UICamera/Canvas/TipPanel/BtnOk\nframes 2\n"
+                    + "click UICamera/Canvas/GiftPanel/BtnClose\nsend UICommunicator ActivityGift 20003:1\n" + fight);
+                Assert.Contains("体力数量不足", output);
+                Assert.Contains("礼包队列0:体力礼包", output);
+                Assert.Contains("资源是否足够=True", output);
+                Assert.Contains("\\u0022pEnergy\\u0022:0", player.Prefs);
+            }
+        }
+
+        [Fact]
+        public void BoughtReviveListsItsItemsAndClosingRevives()
+        {
+            using (var player = new PlayerRun())
+            {
+                player.Seed("{\"pIsGuid\":false}");
+                string output = player.Run(ToMainMenu + PlayerRun.MenuToBattle + "send TestHand Strike 300\nsend TestHand Strike 300\nframes 90\n"
+                    + "click UICamera/Canvas/RebornPanel/BtnBuy\nframes 2\nshow\nclick UICamera/Canvas/GetPanel/BtnClose\nframes 5\nshow\n", paid: true);
+                string[] s = output.Split("> show");
+                Assert.Contains("[GetPanel]", s[1]);
+                Assert.Contains("Panel/Item/Num: +1", s[1]);
+                Assert.DoesNotContain("[RebornPanel]", s[1]);
+                Assert.DoesNotContain("[GetPanel]", s[2]);
+                Assert.Contains("\\u0022pRebornPill\\u0022:1", player.Prefs);
             }
         }
 
@@ -98,11 +148,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShowGiftQueuesTheOfferThatFitsOrSaysThereIsNone()
+        public void ShowGiftQueuesTheOfferThatFits()
         {
             if (InGame.Enter(paid: false)) return;
             InGame.Start();
-            Assert.False(GiftManager.Instance.ShowGift(GiftManager.PopGiftEvent.Event.货物, -1, GiftManager.PopGiftEvent.Arg.ENERY));
             Assert.True(GiftManager.Instance.ShowGift(GiftManager.PopGiftEvent.Event.战斗界面, -1, 1));
             Assert.True(InGame.Visible("GiftPanel/Panel/新手礼包"));
             Assert.False(InGame.Visible("GiftPanel/Panel/复活礼包"));
@@ -151,7 +200,7 @@ namespace Game.Tests
             InGame.Click("GiftPanel/BtnClose");
             for (int i = 0; i < 3; i++) InGame.Click("MainPanel/Role/BtnRight");
             InGame.Click("MainPanel/Btn/BtnBegin");
-            Assert.True(InGame.Visible("GiftPanel/Panel/角色礼包"));
+            Assert.True(InGame.Visible("GiftPanel/Panel/角色礼包3"));
             InGame.Click("GiftPanel/BtnPay");
             Assert.Equal(410101, InGame.Data.pRoleLv[3]);
         }
@@ -163,7 +212,7 @@ namespace Game.Tests
             InGame.Start();
             InGame.Click("GiftPanel/BtnClose");
             for (int i = 0; i < 4; i++) InGame.Click("MainPanel/Role/BtnRight");
-            InGame.Click("MainPanel/Btn/BtnBegin");
+            InGame.Click("GiftBtnPanel/Btns/加比纳");
             InGame.Click("GiftPanel/BtnPay");
             Assert.Equal("钻石数量不足", InGame.Text("TipPanel/Content"));
             Assert.Equal(510100, InGame.Data.pRoleLv[4]);
@@ -174,17 +223,6 @@ namespace Game.Tests
             Assert.Equal(510101, InGame.Data.pRoleLv[4]);
             Assert.False(InGame.Visible("GiftPanel"));
             Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.StartsWith("com.Funny.PaymentCtl.order"));
-        }
-
-        [Fact]
-        public void ChallengeGiftButtonOpensItsOffer()
-        {
-            if (InGame.Enter(paid: false)) return;
-            InGame.Start();
-            InGame.Click("GiftPanel/BtnClose");
-            Singleton<UIManager>.Instance.ShowPanel("ChallengePanel");
-            InGame.Click("GiftBtnPanel/Btns/金币礼包");
-            Assert.True(InGame.Visible("GiftPanel/Panel/金币礼包"));
         }
 
         [Fact]
@@ -284,8 +322,7 @@ namespace Game.Tests
 
         /// <summary>
         /// Outside a game context: runs the calling test method again in a fresh one (and checks that the game logged no
-        /// exception) and returns true. Inside: places the editor's prefab content, boots the game with the billing
-        /// answer the test asks for and returns false.
+        /// exception) and returns true. Inside: boots the game with the billing answer the test asks for and returns false.
         /// </summary>
         public static bool Enter(bool paid, [CallerMemberName] string test = null, params object[] args)
         {
@@ -328,30 +365,9 @@ namespace Game.Tests
             s_Log = new StringWriter();
             Console.SetOut(s_Log);
             AndroidJavaObject.PaymentAnswersPaid = paid;
-            Transform offers = Resources.Load<GameObject>("Prefabs/UI/GiftPanel").transform.Find("Panel");
-            Offer(offers, "新手礼包", 2, "新手礼包", ItemConfig.Item.水果, "10");
-            Offer(offers, "金币礼包", 3, null, ItemConfig.Item.金币, "5000");
-            Offer(offers, "钻石礼包", 4, null, ItemConfig.Item.钻石, "300");
-            Offer(offers, "复活礼包", 5, null, ItemConfig.Item.复活, "5");
-            Offer(offers, "角色礼包", 6, null, ItemConfig.Item.角色, "3");
-            offers.Find("加比纳");
-            GameObject buttons = Resources.Load<GameObject>("Prefabs/UI/GiftBtnPanel");
-            buttons.GetComponent<GiftBtnPanel>().挑战界面的礼包按钮.Add(buttons.transform.Find("Btns/金币礼包").gameObject);
             Engine.Boot(s_Dir);
             new GameObject("GameInterface").AddComponent<GameInterface>();
             Frames(150);
-        }
-
-        static void Offer(Transform offers, string name, int payCode, string once, params object[] items)
-        {
-            GameObject offer = offers.Find(name).gameObject;
-            offer.AddComponent<PayConfig>().计费点 = payCode;
-            ItemConfig config = offer.AddComponent<ItemConfig>();
-            config.单次商品_不填为可重复 = once;
-            for (int i = 0; i < items.Length; i += 2)
-            {
-                config.商品种类.Add(new ItemConfig.Element { 类型 = (ItemConfig.Item)items[i], 数量 = (string)items[i + 1] });
-            }
         }
 
         /// <summary>Taps the title's Start button and lets the main menu open.</summary>

@@ -51,9 +51,10 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("{\"pGold\":5000}", "BottomName/Level/Num: 2|BtnUpgrade/TextCost: 300|Gold/Num: 4800", 110102, "pGold", 4800)]
+        [InlineData("{\"pGold\":5000}", "BottomName/Level/Num: 2|BtnUpgrade/TextCost: 300|Gold/Num: 4800|Hp/Num1: 726|Crit/Num1: 6%", 110102, "pGold", 4800)]
         [InlineData("{\"pDiamond\":50,\"pRoleLv\":[110109,210100,310100," + Lv4 + "}", "BottomName/Level/Num: 10|BtnUpgrade/TextCost: 1100|Diamond/Num: 40", 110110, "pDiamond", 40)]
-        [InlineData("{\"pGold\":199}", "Content: 金币数量不足|BottomName/Level/Num: 1|Gold/Num: 199|货物 -1 2", 110101, "pGold", 199)]
+        [InlineData("{\"pGold\":199}", "Content: 金币数量不足|BottomName/Level/Num: 1|Gold/Num: 199|礼包队列1:金币礼包", 110101, "pGold", 199)]
+        [InlineData("{\"pDiamond\":9,\"pRoleLv\":[110109,210100,310100," + Lv4 + "}", "Content: 钻石数量不足|Diamond/Num: 9|礼包队列1:钻石礼包", 110109, "pDiamond", 9)]
         public void UpgradeFirstHero(string save, string expected, int savedLv, string money, int savedMoney)
         {
             using (var p = new PlayerRun())
@@ -101,8 +102,8 @@ namespace Game.Tests
             using (var p = new PlayerRun())
             {
                 string right = "click UICamera/Canvas/MainPanel/Role/BtnRight\nclick UICamera/Canvas/MainPanel/Btn/BtnBegin\nframes 3\n";
-                string o = p.Run(Start + right + right + "show\n");
-                Assert.Contains("主界面 1 -1", o);
+                string o = p.Run(Start + "click UICamera/Canvas/GiftPanel/BtnClose\n" + right + right + "show\n");
+                Assert.Contains("礼包队列0:角色礼包1", o);
                 string screen = After(o, "> show");
                 Assert.Contains("Content: 第二天签到解锁这个角色哦~", screen);
                 Assert.DoesNotContain("[PassSelectPanel]", screen);

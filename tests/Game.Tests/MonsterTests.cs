@@ -18,7 +18,9 @@ namespace Game.Tests
         const string Battle = PlayerRun.ToMainMenu + PlayerRun.MenuToBattle;
 
         // The hero starts at x 0; RightArrow walks it 0.1 a frame towards the monsters (-x), Left/Up/Down as named below.
-        internal const string ToParagraph1 = "hold RightArrow 110\n", ToParagraph2 = "hold RightArrow 250\n";
+        // Past x -10 and -20 (the stage's triggerGiftPos) a battle offer opens and stops time; the player closes it.
+        internal const string ToParagraph1 = "hold RightArrow 110\nclick UICamera/Canvas/GiftPanel/BtnClose\n",
+            ToParagraph2 = "hold RightArrow 250\nclick UICamera/Canvas/GiftPanel/BtnClose\n";
 
         // A walk round a loop of about 5 by 6 back to the same spot, drawing monsters in and picking coins up.
         const string Sweep = "frames 30\nhold UpArrow 25\nhold RightArrow 30\nhold DownArrow 50\nhold LeftArrow 60\nhold UpArrow 50\n"
