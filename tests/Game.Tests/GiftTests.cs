@@ -112,7 +112,7 @@ namespace Game.Tests
             using (var player = new PlayerRun())
             {
                 player.Seed("{\"pIsGuid\":false}");
-                string output = player.Run(ToMainMenu + PlayerRun.MenuToBattle + "send TestHand Strike 300\nsend TestHand Strike 300\nframes 90\n"
+                string output = player.Run(ToMainMenu + PlayerRun.MenuToBattle + "hold RightArrow 70\nframes 1800\n"
                     + "click UICamera/Canvas/RebornPanel/BtnBuy\nframes 2\nshow\nclick UICamera/Canvas/GetPanel/BtnClose\nframes 5\nshow\n", paid: true);
                 string[] s = output.Split("> show");
                 Assert.Contains("[GetPanel]", s[1]);
