@@ -57,11 +57,12 @@ namespace Game.Tests
             return JsonDocument.Parse(JsonDocument.Parse(p.Prefs).RootElement.GetProperty("PlayerData").GetString()).RootElement;
         }
 
-        // The [Scene] characters of one screen: name and x.
-        static List<(string name, float x)> Characters(string screen)
+        // The [Scene] characters of one screen: name, x and z.
+        static List<(string name, float x, float z)> Characters(string screen)
         {
-            return Regex.Matches(screen, @"^  (\S+) \((-?[\d.]+),", RegexOptions.Multiline)
-                .Select(m => (m.Groups[1].Value, float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToList();
+            return Regex.Matches(screen, @"^  (\S+) \((-?[\d.]+), -?[\d.]+, (-?[\d.]+)\)", RegexOptions.Multiline)
+                .Select(m => (m.Groups[1].Value, float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture),
+                    float.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture))).ToList();
         }
 
         // Whether a monster shows a number of this hit: base x 0.95..1.05 (a crit, "TextCrit", 1.5 times that), rounded up.
@@ -106,12 +107,14 @@ namespace Game.Tests
             {
                 // Stage 3's crate (9001, hp 3) stands at (-5, 0, 2). From x -2.5 it is beyond hits 1 and 2 (reach 2, 2.2) but
                 // in the boxes of hit 3 and skill 2 (layer 10): hit 3 takes one point, skill 2's two hits the rest, and its
-                // two coins (10001) drop there.
+                // two coins (10001) rise there.
                 string hit = "down UICamera/Canvas/GamePanel/AttackBtn\nframes 15\n", skill2 = "click UICamera/Canvas/GamePanel/Skill2\n";
                 string[] s = Screens(p, 3, "hold RightArrow 25\n" + hit + hit + hit + "frames 30\nshow\n" + skill2 + "frames 24\nshow\n"
                     + "hold RightArrow 60\nframes 150\n" + hit + hit + hit + "show\nframes 40\n" + skill2 + "frames 12\nshow\n");
-                Assert.DoesNotContain(Characters(s[1]), c => c.name == "10001");
-                Assert.Equal(2, Characters(s[2]).Count(c => c.name == "10001" && Math.Abs(c.x + 5) < 2));
+                Func<string, int> coinsAtCrate = x => Characters(x)
+                    .Count(c => c.name == "10001" && Math.Abs(c.x + 5) < 0.5 && Math.Abs(c.z - 2) < 0.5);
+                Assert.Equal(0, coinsAtCrate(s[1]));
+                Assert.Equal(2, coinsAtCrate(s[2]));
                 // Among the monsters (their layer-9 bodies): hit 3 (SkillData 110103, hurtRate 0.3) and, its cooldown over,
                 // skill 2 (110122, hurtRate 0.8) on the hero's attack 60.
                 Assert.True(Struck(s[3], 78));
