@@ -1,5 +1,7 @@
 // The start program (not Unity): plays the part of Unity's player and no more. It sets the persistent data
-// folder, makes the first scene's one object (GameInterface), runs frames of 1/30 s and reads typed commands:
+// folder, makes the one object of each scene that the code looks up and no code makes (the first scene's
+// GameInterface; the battle scene Game2's camera rig "Camera", CameraManager.SetUp), runs frames of 1/30 s and
+// reads typed commands:
 //   frames N | click PATH | down PATH | key NAME | hold NAME N | send OBJECT METHOD ARG | show | quit
 // Usage: dotnet run --project stubs/UnityPlayer -- [data folder] < commands.txt
 using System;
@@ -7,6 +9,7 @@ using System.Globalization;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 
 public static class Program
 {
@@ -19,6 +22,10 @@ public static class Program
         Console.OutputEncoding = Encoding.UTF8;
         Engine.Boot(args.Length > 0 ? args[0] : System.IO.Path.Combine(Environment.CurrentDirectory, "save"));
         new GameObject("GameInterface").AddComponent<GameInterface>();
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name == "Game2") MakeCameraRig();
+        };
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -37,6 +44,20 @@ public static class Program
         }
         Engine.Quit();
         return 0;
+    }
+
+    // Game2's camera rig: its first child is the scene camera with the settings that CameraManager.SetUp reads.
+    static void MakeCameraRig()
+    {
+        var rig = new GameObject("Camera");
+        var eye = new GameObject("Main Camera");
+        eye.tag = "MainCamera";
+        eye.transform.SetParent(rig.transform, false);
+        eye.AddComponent<Camera>();
+        var settings = eye.AddComponent<CameraTest>();
+        settings.m_FOV = 40f;
+        settings.m_InitialPos = new Vector3(0f, 3f, 13f);
+        settings.m_InitialRotate = Quaternion.Euler(10f, 180f, 0f);
     }
 
     static void Run(string[] w)

@@ -1,5 +1,5 @@
-// Monsters, barriers, drops, winning and losing a stage (issue 7). Each job runs through SceneHost (the start program
-// with the battle scene's camera rig) from a save seeded at a stage, as a player's earlier save. The hero fights with
+// Monsters, barriers, drops, winning and losing a stage (issue 7). Each job runs through the start program from a save
+// seeded at a stage, as a player's earlier save. The hero fights with
 // the combo and the skill keys; monsters come to it by their AI (trace within 3.5), so a fight ends with a sweep over
 // the paragraph. Monsters' hits on the hero need prefab content (the hero's "Player" tag, trigger attack boxes), so a
 // loss comes from "send TestHand Strike N": Player.Strike as the monsters call it (SceneHost).
@@ -71,6 +71,18 @@ namespace Game.Tests
                 Assert.Equal(new[] { "1101(Clone)", "1030", "1011", "1012", "1033" }, Characters(s[1]).Select(c => c.name));
                 // Paragraph 2's monsters stand beyond paragraph 1's limit point (-25).
                 Assert.Contains(Characters(s[2]), c => c.name == "1014" && c.x < -25f);
+            }
+        }
+
+        [Fact]
+        public void LimitWallHoldsTheHeroUntilTheParagraphIsCleared()
+        {
+            using (var p = new PlayerRun())
+            {
+                // Paragraph 1's wall (LoadMonsterEditor.cs:128) at x -25, turned 20 degrees: the hero stops at the box around it.
+                string[] s = Screens(p, 1, "hold RightArrow 400\nshow\nhold LeftArrow 110\n" + ClearParagraph() + "hold RightArrow 200\nshow\n");
+                Assert.InRange(Characters(s[1]).First(c => c.name == "1101(Clone)").x, -25f, -20f);
+                Assert.True(Characters(s[2]).First(c => c.name == "1101(Clone)").x < -25f);
             }
         }
 

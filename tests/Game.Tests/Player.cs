@@ -1,5 +1,5 @@
-// Runs the start program as a child process with typed commands and a fresh data folder; a battle runs through
-// SceneHost, the start program with the battle scene's camera rig (paid: the billing stand-in answers paid).
+// Runs the start program as a child process with typed commands and a fresh data folder; a run that uses a test's
+// own hand ("send TestHand ...", or paid: the billing stand-in answers paid) goes through SceneHost.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -22,9 +22,10 @@ namespace Game.Tests
                 System.Text.Json.JsonSerializer.Serialize(new System.Collections.Generic.Dictionary<string, string> { { "PlayerData", playerData } }));
         }
 
+        // battleScene is no longer read: the start program makes the battle scene's camera rig.
         public string Run(string commands, bool battleScene = false, bool paid = false)
         {
-            string program = battleScene || paid ? "SceneHost.dll" : "UnityPlayer.dll";
+            string program = paid || commands.Contains("send TestHand") ? "SceneHost.dll" : "UnityPlayer.dll";
             var psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, program) + "\" \"" + DataDir + "\"" + (paid ? " --paid" : ""))
             {
                 RedirectStandardInput = true,

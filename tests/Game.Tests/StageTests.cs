@@ -1,5 +1,4 @@
-// Stage select and entering a battle (issue 5), through the start program; battles run in SceneHost (the Game2
-// scene's camera rig, CameraManager.cs:133-136, is scene content).
+// Stage select and entering a battle (issue 5), through the start program (it makes the Game2 scene's camera rig).
 // PassSelectLevel.parent (the stage buttons) is filled in the prefab editor, so stage select stops at
 // PassSelectLevel.cs:26 and picking a stage cannot run here: the tests start from the stage a save holds, as stage
 // select leaves it (pLevelConfigId 1 = Common stage 1).

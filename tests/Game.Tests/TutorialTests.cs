@@ -1,5 +1,5 @@
 // The tutorial (issue 9, GuidPanel): from a new save the player presses, step by step, the button the overlay
-// highlights (each press is checked against the GuidPanel buttons `show` lists just before it). Battles run in SceneHost.
+// highlights (each press is checked against the GuidPanel buttons `show` lists just before it).
 // Prefab content that no code gives: PassSelectLevel.parent[] (PassSelectLevel.cs:14) holds the stage buttons, so
 // showing PassSelectPanel throws at PassSelectLevel.cs:26 (as Unity would) and the tutorial's stage select cannot set
 // pLevelConfigId (PassSelectLevel.cs:57, 74): the save holds stage 1 as it would set it, and at steps 2 and 11 the

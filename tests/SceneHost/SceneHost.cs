@@ -1,7 +1,6 @@
-// Test fixture (not game code): the start program, plus what the battle scene "Game2" would hold that the code looks
-// up and that no code makes: the scene camera rig "Camera" with its camera child (CameraManager.SetUp,
-// CameraManager.cs:133-147). With --paid the billing stand-in answers paid: a test's own call, never the start program.
-// "send TestHand ..." is a test's own hand in a battle (see TestHand).
+// Test fixture (not game code): the start program plus a test's own parts, for what no user input reaches. With
+// --paid the billing stand-in answers paid: a test's own call, never the start program. "send TestHand ..." is a
+// test's own hand in a battle (see TestHand).
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -15,15 +14,6 @@ static class SceneHost
         {
             if (GameObject.Find("TestHand") == null) UnityEngine.Object.DontDestroyOnLoad(new GameObject("TestHand").AddComponent<TestHand>().gameObject);
             if (scene.name != "Game2") return;
-            var rig = new GameObject("Camera");
-            var eye = new GameObject("Main Camera");
-            eye.tag = "MainCamera";
-            eye.transform.SetParent(rig.transform, false);
-            eye.AddComponent<Camera>();
-            var settings = eye.AddComponent<CameraTest>();
-            settings.m_FOV = 40f;
-            settings.m_InitialPos = new Vector3(0f, 3f, 13f);
-            settings.m_InitialRotate = Quaternion.Euler(10f, 180f, 0f);
             // Shield charges asked for before the fight are on the level data before the hero spawns (GameScene.Setup).
             if (TestHand.s_Shield > 0) DataCenter.Instance.Get_LevelData().pDefenseCount = TestHand.s_Shield;
         };

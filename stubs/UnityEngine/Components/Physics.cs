@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine physics (not Unity): Collider, BoxCollider, SphereCollider, CharacterController, Physics, LayerMask.
 // Shapes are world boxes (axis-aligned: a rotated box counts as the box around its corners) and spheres; a
-// CharacterController is an upright capsule tested as its box. Move translates without collision. Physics.Step
+// CharacterController is an upright capsule tested as its box; Move sweeps that box. Physics.Step
 // (after each FixedUpdate) sends OnTriggerEnter/Stay/Exit for touching pairs where one side is a trigger.
 using System;
 using System.Collections.Generic;
@@ -108,11 +108,42 @@ namespace UnityEngine
             }
         }
 
-        // Plain translate; a disabled controller or one on an inactive object does not move (as in Unity).
+        // As Unity's: stops at the face of an enabled non-trigger collider in its way, axis by axis, so it slides along
+        // it; one it already stands in does not hold it. Controllers pass one another: the project's landed drops join
+        // the layer "Character" (PropParabola) to be walked through, so its physics settings let characters pass.
+        // A disabled controller or one on an inactive object does not move.
         public void Move(Vector3 motion)
         {
             if (!enabled || !gameObject.activeInHierarchy) return;
-            transform.position = transform.position + motion;
+            float[] step = { motion.x, motion.y, motion.z };
+            for (int k = 0; k < 3; k++)
+            {
+                if (step[k] == 0f) continue;
+                float sign = step[k] > 0f ? 1f : -1f, reach = Mathf.Abs(step[k]);
+                Bounds me = bounds;
+                foreach (Collider c in Engine.Live<Collider>())
+                {
+                    if (!c.enabled || c.isTrigger || c is CharacterController || c.gameObject == gameObject) continue;
+                    Bounds it = c.bounds;
+                    float gap = sign > 0f ? Axis(it.min, k) - Axis(me.max, k) : Axis(me.min, k) - Axis(it.max, k);
+                    if (gap > -Skin && Across(me, it, (k + 1) % 3) && Across(me, it, (k + 2) % 3)) reach = Mathf.Min(reach, Mathf.Max(gap, 0f));
+                }
+                Vector3 along = k == 0 ? Vector3.right : k == 1 ? Vector3.up : Vector3.forward;
+                transform.position = transform.position + along * (sign * reach);
+            }
+        }
+
+        const float Skin = 0.0001f;
+
+        static float Axis(Vector3 v, int k)
+        {
+            return k == 0 ? v.x : k == 1 ? v.y : v.z;
+        }
+
+        // The two boxes overlap on axis k by more than the skin.
+        static bool Across(Bounds a, Bounds b, int k)
+        {
+            return Axis(a.min, k) < Axis(b.max, k) - Skin && Axis(a.max, k) > Axis(b.min, k) + Skin;
         }
     }
 
