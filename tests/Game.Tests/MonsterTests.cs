@@ -84,7 +84,7 @@ namespace Game.Tests
             using (var p = new PlayerRun())
             {
                 // Paragraph 1's wall (LoadMonsterEditor.cs:128) at x -25, turned 20 degrees: the hero stops at the box around it.
-                string[] s = Screens(p, 1, "hold RightArrow 400\nshow\nhold LeftArrow 110\n" + ClearParagraph() + "hold RightArrow 200\nshow\n");
+                string[] s = Screens(p, 1, "hold RightArrow 400\nshow\nclick UICamera/Canvas/GiftPanel/BtnClose\nhold LeftArrow 110\n" + ClearParagraph() + "hold RightArrow 200\nshow\n");
                 Assert.InRange(Characters(s[1]).First(c => c.name == "1101(Clone)").x, -25f, -20f);
                 Assert.True(Characters(s[2]).First(c => c.name == "1101(Clone)").x < -25f);
             }
