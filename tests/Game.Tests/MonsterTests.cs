@@ -189,11 +189,11 @@ namespace Game.Tests
                 // paragraph 2 is cleared. A level-20 hero (attack 300, hp 3000) clears it, steps back and waits, then kills it.
                 string watch = string.Concat(Enumerable.Repeat("frames 15\nshow\n", 60));
                 string kill = string.Concat(Enumerable.Repeat("hold RightArrow 12\n" + Attacks(10), 6));
-                string o = string.Join("> show", Screens(p, 5, ToParagraph1 + ClearParagraph() + ToParagraph2 + Fight(1) + Sweep
+                string[] s = Screens(p, 5, ToParagraph1 + ClearParagraph() + ToParagraph2 + Fight(1) + Sweep
                     + "hold RightArrow 50\n" + Fight(1) + Sweep + "hold LeftArrow 150\n" + watch + kill + "frames 300\nshow\n",
-                    "\"pRoleLv\":[110120,210100,310100,410100],\"pGold\":0,\"pFruit\":0,"));
-                Assert.DoesNotContain("Exception", o);
-                string[] s = o.Split("> show");
+                    "\"pRoleLv\":[110120,210100,310100,410100],\"pGold\":0,\"pFruit\":0,");
+                Assert.DoesNotContain(s, x => x.Contains("Exception"));
+                // It comes to the hero (listed first) from its spawn at x -68.
                 Assert.Contains(s, x => Characters(x).Any(c => c.name.StartsWith("105") && Math.Abs(c.x - Characters(x).First().x) < 3));
                 // The boss's numbers above the hero, each once: the order goes round.
                 var hits = new List<int>();
