@@ -139,11 +139,12 @@ namespace Game.Tests
         {
             using (var p = new PlayerRun())
             {
+                // A level-20 hero (hp 3000) keeps well over 60% of its hp through the monsters' hits.
                 string[] s = Screens(p, 1, ToParagraph1 + ClearParagraph() + ToParagraph2 + ClearParagraph() + "frames 150\nshow\n"
-                    + "click UICamera/Canvas/WinPanel/BtnAgain\nframes 200\nshow\n");
+                    + "click UICamera/Canvas/WinPanel/BtnAgain\nframes 200\nshow\n", "\"pRoleLv\":[110120,210100,310100,410100],");
                 Assert.Contains("[WinPanel]", s[1]);
                 JsonElement saved = Saved(p);
-                // Cleared, within 120 s and with full HP: 3 stars (bits 7); stage 2 (level id 1) is open and current.
+                // Cleared, within 120 s and with at least 60% HP: 3 stars (bits 7); stage 2 (level id 1) is open and current.
                 string[] levels = saved.GetProperty("pLstSelectLevelData").EnumerateArray().Select(e => e.GetString()).ToArray();
                 Assert.Contains("0|0|3|7", levels);
                 Assert.Contains("0|1|0|0", levels);

@@ -60,7 +60,9 @@ namespace Game.Tests
             {
                 string output = Run(run, Stage1, ToStageSelect
                     + "click UICamera/Canvas/PassSelectPanel/BtnFight\nframes 10\nshow\n"
-                    + "click UICamera/Canvas/ChallengePanel/BtnFight\nframes 3\nshow\nframes 200\nshow\n" + Wait123s + Win);
+                    + "click UICamera/Canvas/ChallengePanel/BtnFight\nframes 3\nshow\nframes 200\nshow\n"
+                    // The hero waits away from the monsters, whose hits would end the battle (and its clock) first.
+                    + "hold LeftArrow 100\n" + Wait123s + Win);
                 Assert.Contains("[ChallengePanel]", Shown(output, 0));
                 Assert.Contains("[RolePanel]", Shown(output, 0));
                 Assert.Contains("[LoadingPanel]", Shown(output, 1));
