@@ -1,11 +1,11 @@
 // The stand-in's one view loader (not Unity): builds a prefab from its view file, `<prefab path>.view.json` under
 // Resources, which holds only the prefab content the project's code reads. An object is
-//   { "name": "Child", "active": false, "tag": "Player", "layer": 9, "position": [x, y, z],
-//     "components": [ { "type": "BoxCollider", "isTrigger": true, "size": [1, 2, 1] } ], "children": [ ... ] }
+//   { "name": "Child", "tag": "Player", "layer": 9,
+//     "components": [ { "type": "BoxCollider", "isTrigger": true } ], "children": [ ... ] }
 // (the root takes its name from the file). A component's other keys are its fields or properties: numbers, strings,
-// booleans, enums by name, vectors and colours as arrays, lists as arrays, serializable classes as objects, and
-// references to objects in the same prefab as paths from the root ("" is the root; a component: the one of the
-// field's type on that object). The built prefab is a placeholder tree: the blank rules still apply inside it.
+// booleans, enums by name, lists as arrays, serializable classes as objects, and references to objects in the same
+// prefab as paths from the root ("" is the root; a component: the one of the field's type on that object).
+// The built prefab is a placeholder tree: the blank rules still apply inside it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,10 +40,8 @@ namespace UnityEngine
             var go = new GameObject(name, true, true);
             if (parent != null) go.transform.SetParent(parent, false);
             JsonElement v;
-            if (e.TryGetProperty("active", out v)) go.m_ActiveSelf = v.GetBoolean();
             if (e.TryGetProperty("tag", out v)) go.tag = v.GetString();
             if (e.TryGetProperty("layer", out v)) go.layer = v.GetInt32();
-            if (e.TryGetProperty("position", out v)) go.transform.localPosition = (Vector3)Convert(v, typeof(Vector3), null, null);
             if (e.TryGetProperty("components", out v))
             {
                 foreach (JsonElement c in v.EnumerateArray())
@@ -69,20 +67,20 @@ namespace UnityEngine
                 FieldInfo f = t.GetField(member, Members | BindingFlags.DeclaredOnly);
                 if (f != null)
                 {
-                    f.SetValue(target, Convert(value, f.FieldType, root, target));
+                    f.SetValue(target, Convert(value, f.FieldType, root));
                     return;
                 }
                 PropertyInfo p = t.GetProperty(member, Members | BindingFlags.DeclaredOnly);
                 if (p != null && p.CanWrite)
                 {
-                    p.SetValue(target, Convert(value, p.PropertyType, root, target));
+                    p.SetValue(target, Convert(value, p.PropertyType, root));
                     return;
                 }
             }
             throw new InvalidOperationException("view: " + target.GetType().Name + " has no member " + member);
         }
 
-        static object Convert(JsonElement v, Type type, Transform root, object owner)
+        static object Convert(JsonElement v, Type type, Transform root)
         {
             if (v.ValueKind == JsonValueKind.Null) return null;
             if (type == typeof(string)) return v.GetString();
@@ -101,18 +99,11 @@ namespace UnityEngine
             {
                 Type item = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
                 var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
-                foreach (JsonElement e in v.EnumerateArray()) list.Add(Convert(e, item, root, owner));
+                foreach (JsonElement e in v.EnumerateArray()) list.Add(Convert(e, item, root));
                 if (!type.IsArray) return list;
                 Array array = Array.CreateInstance(item, list.Count);
                 list.CopyTo(array, 0);
                 return array;
-            }
-            if (v.ValueKind == JsonValueKind.Array)
-            {
-                // Vectors and colours: the constructor taking as many floats as the array holds.
-                var args = new List<object>();
-                foreach (JsonElement e in v.EnumerateArray()) args.Add(e.GetSingle());
-                return Activator.CreateInstance(type, args.ToArray());
             }
             object made = Activator.CreateInstance(type, true);
             foreach (JsonProperty p in v.EnumerateObject()) Set(made, p.Name, p.Value, root);
