@@ -49,7 +49,7 @@ namespace Game.Tests
             // Common stages 1..stage open, the last one chosen (stage select picks it).
             string open = string.Concat(Enumerable.Range(0, stage).Select(i => "\"0|" + i + "|0|0\","));
             p.Seed("{" + save + "\"pIsGuid\":false,\"plstSelectLevelId\":[" + (stage - 1) + ",0],\"pLstSelectLevelData\":[" + open + "\"1|0|0|0\"]}");
-            return p.Run(Battle + "show\n" + commands, battleScene: true).Split("> show").Skip(1).ToArray();
+            return p.Run(Battle + "show\n" + commands).Split("> show").Skip(1).ToArray();
         }
 
         static JsonElement Saved(PlayerRun p)

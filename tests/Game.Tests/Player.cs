@@ -22,8 +22,7 @@ namespace Game.Tests
                 System.Text.Json.JsonSerializer.Serialize(new System.Collections.Generic.Dictionary<string, string> { { "PlayerData", playerData } }));
         }
 
-        // battleScene is no longer read: the start program makes the battle scene's camera rig.
-        public string Run(string commands, bool battleScene = false, bool paid = false)
+        public string Run(string commands, bool paid = false)
         {
             string program = paid || commands.Contains("send TestHand") ? "SceneHost.dll" : "UnityPlayer.dll";
             var psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, program) + "\" \"" + DataDir + "\"" + (paid ? " --paid" : ""))

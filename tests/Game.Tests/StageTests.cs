@@ -29,7 +29,7 @@ namespace Game.Tests
         static string Run(PlayerRun run, string playerData, string commands)
         {
             run.Seed(playerData);
-            return run.Run(commands, battleScene: true);
+            return run.Run(commands);
         }
 
         static string After(string output, string command)

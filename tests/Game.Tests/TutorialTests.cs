@@ -58,7 +58,7 @@ namespace Game.Tests
             using (var run = new PlayerRun())
             {
                 string output = run.Run(Start + string.Concat(Steps.Select(s => "show\nclick " + Guid + s[0] + "\n" + s[1] + "\n"))
-                    + "show\n", battleScene: true);
+                    + "show\n");
                 for (int i = 0; i < Steps.Length; i++)
                     Assert.Contains("  " + Steps[i][0] + " (button)", Overlay(Shown(output, i)));
                 Assert.Contains("[WinPanel]", Shown(output, 7));
