@@ -48,18 +48,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MaxUpgradeGoesToBillingAndStaysUnpaid()
-        {
-            using (var player = new PlayerRun())
-            {
-                string output = player.Run(ToMainMenu + "click UICamera/Canvas/MainPanel/Btn/BtnRole\nframes 2\nclick UICamera/Canvas/RoleInfoPanel/BtnMax\nframes 2\nclick UICamera/Canvas/RoleInfoPanel/BtnMax\nframes 2");
-                Assert.Equal(2, output.Split("[Java] com.Funny.PaymentCtl.order(7)").Length - 1);
-                Assert.DoesNotContain("正在支付", output);
-                Assert.Contains("\\u0022pRoleLv\\u0022:[110101,", player.Prefs);
-            }
-        }
-
-        [Fact]
         public void TipShowsItsTextAndOkRunsItsActionAndCloses()
         {
             using (var player = new PlayerRun())

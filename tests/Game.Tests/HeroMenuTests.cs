@@ -73,8 +73,10 @@ namespace Game.Tests
         {
             using (var p = new PlayerRun())
             {
-                string o = p.Run(Start + Role + "click UICamera/Canvas/RoleInfoPanel/BtnMax\nframes 3\nshow\n");
-                Assert.Contains("order(7)", o);
+                const string Max = "click UICamera/Canvas/RoleInfoPanel/BtnMax\nframes 3\n";
+                string o = p.Run(Start + Role + Max + Max + "show\n");
+                Assert.Equal(2, o.Split("[Java] com.Funny.PaymentCtl.order(7)").Length - 1);
+                Assert.DoesNotContain("正在支付", o);
                 Assert.Contains("BottomName/Level/Num: 1", After(o, "> show"));
                 Assert.Equal(110101, SavedLv(p, 0));
             }

@@ -3,6 +3,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Game.Tests
 {
