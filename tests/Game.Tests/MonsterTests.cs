@@ -121,8 +121,12 @@ namespace Game.Tests
                 // in the boxes of hit 3 and skill 2 (layer 10): hit 3 takes one point, skill 2's two hits the rest, and its
                 // two coins (10001) rise there.
                 string hit = "down UICamera/Canvas/GamePanel/AttackBtn\nframes 15\n", skill2 = "click UICamera/Canvas/GamePanel/Skill2\n";
-                string[] s = Screens(p, 3, "hold RightArrow 25\n" + hit + hit + hit + "frames 30\nshow\n" + skill2 + "frames 24\nshow\n"
-                    + "hold RightArrow 60\nframes 150\n" + hit + hit + hit + "show\nframes 40\n" + skill2 + "frames 12\nshow\n");
+                string commands = "hold RightArrow 25\n" + hit + hit + hit + "frames 30\nshow\n" + skill2 + "frames 24\nshow\n"
+                    + "hold RightArrow 60\nframes 150\n" + hit + hit + hit + "show\nframes 40\n" + skill2 + "frames 12\nshow\n";
+                // The monsters patrol at random (Monster.cs: random waits and turns) and fall to a few hits, so a try may leave
+                // none in reach of hit 3 or of skill 2; the stage is then played again, at most three times.
+                string[] s = Screens(p, 3, commands);
+                for (int again = 0; again < 2 && !(Struck(s[3], 78) && Struck(s[4], 108)); again++) s = Screens(p, 3, commands);
                 Func<string, int> coinsAtCrate = x => Characters(x)
                     .Count(c => c.name == "10001" && Math.Abs(c.x + 5) < 0.5 && Math.Abs(c.z - 2) < 0.5);
                 Assert.Equal(0, coinsAtCrate(s[1]));
