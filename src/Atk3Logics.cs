@@ -52,9 +52,9 @@ public class Atk3Logics : AtkLogics
     {
         float eulerAngleY = SingletonNoMono<RoleService>.Instance.GetPlayer().gameObject.transform.localEulerAngles.y;
         bool isLeft;
-        // Facing is reduced to two sides from the local yaw: 270 to 359 or 0 to 91 degrees counts
+        // Facing is reduced to two sides from the local yaw: 270 up to 360 or 0 to 91 degrees counts
         // as isLeft.
-        if (eulerAngleY <= 359 && eulerAngleY >= 270 || eulerAngleY >= 0 && eulerAngleY <= 91)
+        if (eulerAngleY < 360 && eulerAngleY >= 270 || eulerAngleY >= 0 && eulerAngleY <= 91)
         {
             isLeft = true;
         }

@@ -91,7 +91,8 @@ public class Barrier : MonoBehaviour {
     IEnumerator DestroyMy() {
         while (true) {
             yield return 0;
-            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.95f) {
+            // A box without an animator waits for its legacy animation to end.
+            if (animator != null ? animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.95f : animation == null || !animation.isPlaying) {
                 GameObject.Destroy(this.gameObject);
                 break;
             }

@@ -200,7 +200,8 @@ public class BossMonster : Monster
                 {
                     for (int i = 0; i < atkColliderBox.GetColObject().Count; ++i)
                     {
-                        if (atkColliderBox.GetColObject()[i].gameObject == SingletonNoMono<RoleService>.Instance.GetPlayer().gameObject)
+                        // Not again when the sphere's contact already used up this strike.
+                        if (m_bIsOnlyAtkStrike && atkColliderBox.GetColObject()[i].gameObject == SingletonNoMono<RoleService>.Instance.GetPlayer().gameObject)
                         {
                             int iHitAngle = transform.localEulerAngles.y <= 180 ? 0 : 1;
                             SingletonNoMono<RoleService>.Instance.GetPlayer().Strike((int)bossSkill.m_fAtk, bossSkill.m_iStrikeType, iHitAngle, true);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Joystick event handlers. Move and release do nothing while no player exists.
+/// Joystick event handlers. Start, move and release do nothing while no player exists.
 /// </summary>
 public class EasyTouchTool : MonoBehaviour
 {
@@ -17,7 +17,11 @@ public class EasyTouchTool : MonoBehaviour
 
     public void On_StartMove()
     {
-        SingletonNoMono<RoleService>.Instance.GetPlayer().MoveAction(false);
+        Player player = SingletonNoMono<RoleService>.Instance.GetPlayer();
+        if (player != null)
+        {
+            player.MoveAction(false);
+        }
     }
 
     public void On_TouchUp()

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 public class EffectManager : SingletonNoMono<EffectManager>
 {
     /// <summary>
-    /// Keys are effectId plus a running counter; PlayEffect compares the first six characters with
-    /// effectId, so ids are expected to be six characters long.
+    /// Keys are effectId plus a running counter; PlayEffect matches a key that is effectId followed
+    /// by digits only.
     /// </summary>
     public Dictionary<string, Transform> particleDic = new Dictionary<string, Transform>();
 
@@ -24,8 +24,9 @@ public class EffectManager : SingletonNoMono<EffectManager>
 
         foreach (KeyValuePair<string, Transform> item in particleDic)
         {
-            subName = item.Key.Substring(0, 6);
-            if (subName == effectId)
+            subName = item.Key.Substring(0, System.Math.Min(effectId.Length, item.Key.Length));
+            int counter;
+            if (subName == effectId && int.TryParse(item.Key.Substring(subName.Length), out counter))
             {
                //这特效播放完毕了
                 if (particleTimeDic[item.Key] <= 0)
@@ -75,6 +76,11 @@ public class EffectManager : SingletonNoMono<EffectManager>
             // Play.
             paticleTrans.gameObject.SetActive(false);
             paticleTrans.gameObject.SetActive(true);
+
+            if (particleTimeDic.ContainsKey(paticleTrans.name))
+            {
+                particleTimeDic[paticleTrans.name] = ParticleUtil.GetPSPlayTime(paticleTrans);
+            }
         }
         else
         {

@@ -90,13 +90,21 @@ public class GameInterface : MonoBehaviour
         SingletonNoMono<GameSceneManager>.Instance.DataUpdate(Time.deltaTime);
     }
 
+    // The coroutine each delegate started, so that StopCoroutine stops that running one.
+    System.Collections.Generic.Dictionary<MonoCoroutine, Coroutine> m_Coroutines = new System.Collections.Generic.Dictionary<MonoCoroutine, Coroutine>();
+
     public void DoCoroutine(MonoCoroutine coroutine, ParamTable table)
     {
-        StartCoroutine(coroutine(table));
+        m_Coroutines[coroutine] = StartCoroutine(coroutine(table));
     }
     public void StopCoroutine(MonoCoroutine coroutine, ParamTable table)
     {
-        StopCoroutine(coroutine(table));
+        Coroutine running;
+        if (m_Coroutines.TryGetValue(coroutine, out running))
+        {
+            m_Coroutines.Remove(coroutine);
+            StopCoroutine(running);
+        }
     }
 
     void OnApplicationQuit()

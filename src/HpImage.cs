@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class HpImage : UIBase
 {
     float fullBloodSizeX;               // 满血的尺寸
-    float hpPer;
+    float hpPer = -1;                   // -1 until the first SetHp, so that call always sets the width
     RectTransform hpRect;
 
     protected override void OnInit()

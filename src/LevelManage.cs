@@ -66,6 +66,8 @@ public class LevelManage : MonoBehaviour {
                                     break;
                                 }
                             }
+                            // The last paragraph has all spawned by now: with no boss in it, clearing the monsters wins.
+                            m_bIsFindBoss = false;
                         }
                         break;
                     }

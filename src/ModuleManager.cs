@@ -56,7 +56,7 @@ public class ModuleManager : SingletonMono<ModuleManager>
     }
 
     //LateUpdate执行所有继承了ILateUpdate的模块
-    private void DataLateUpdate(float deltaTime)
+    public void DataLateUpdate(float deltaTime)
     {
         for (int i = 0; i < modules.Count; i++)
         {

@@ -129,7 +129,8 @@ public class Monster : Role
 
     void FixedUpdate()
     {
-        if (Input.GetKeyDown(KeyCode.X))
+        // X strikes every monster down: a debug build's key only.
+        if (AndroidCaller.Instance.GameUseFor == AndroidCaller.GameUse.GAME_USE_FOR_DEBUG && Input.GetKeyDown(KeyCode.X))
         {
             Strike(15000, 2, 0, true);
         }
@@ -825,8 +826,11 @@ public class Monster : Role
                 //为了实现受击动作的时间表现
                 if (strikeType == 1)
                 {
-                    StopCoroutine(IStrikeAnim());
-                    StartCoroutine(IStrikeAnim());
+                    if (m_StrikeAnimCoroutine != null)
+                    {
+                        StopCoroutine(m_StrikeAnimCoroutine);
+                    }
+                    m_StrikeAnimCoroutine = StartCoroutine(IStrikeAnim());
                 }
 
                 // Cleared before entering the hit state so an earlier hit's completion does not
@@ -847,6 +851,7 @@ public class Monster : Role
         return true;
     }
 
+    Coroutine m_StrikeAnimCoroutine;
     IEnumerator IStrikeAnim()
     {
         m_bIsReturnRepelLogic = true;
@@ -869,9 +874,9 @@ public class Monster : Role
         while (true)
         {
             int iCurFrame = GetCurFrame(ANIM_STRIKE2);
-            // The frame must equal 26 exactly on some checked frame. The clip then holds there for
-            // 0.25 s, and a skipped frame means no hold.
-            if (iCurFrame == m_iStrikeAnim2StayFrame)
+            // The first checked frame at or past 26 holds the clip there for 0.25 s, so a skipped
+            // frame 26 still ends the wait.
+            if (iCurFrame >= m_iStrikeAnim2StayFrame)
             {
                 animation[ANIM_STRIKE2].speed = 0f;
                 yield return new WaitForSeconds(m_fDelayedStrikeAnim);

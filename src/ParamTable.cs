@@ -58,13 +58,12 @@ public class ParamTable
     /// </summary>
     public byte GetByte(string key, byte defaultVal)
     {
-        // A missing key yields null, and Convert.ToByte(null) returns 0 rather than throwing, so
-        // defaultVal is returned only on a failed conversion, not on a missing key.
+        // A missing key or a failed conversion returns defaultVal.
         try
         {
             // A stored value outside 0..255, for example an int 300, throws OverflowException and
             // falls back to defaultVal with an error log.
-            return System.Convert.ToByte(mHashTable[key]);
+            return ContainsKey(key) ? System.Convert.ToByte(mHashTable[key]) : defaultVal;
         }
         catch (System.Exception ex)
         {
@@ -107,9 +106,8 @@ public class ParamTable
     {
         try
         {
-            // Convert.ToBoolean on a missing key gives false; a stored string is parsed, so "True"
-            // works but "yes" throws and returns defaultVal.
-            return System.Convert.ToBoolean(mHashTable[key]);
+            // A stored string is parsed, so "True" works but "yes" throws and returns defaultVal.
+            return ContainsKey(key) ? System.Convert.ToBoolean(mHashTable[key]) : defaultVal;
         }
         catch (System.Exception ex)
         {
@@ -154,7 +152,7 @@ public class ParamTable
         {
             // Cross-type reads convert: an int 70000 stored under this key overflows Int16 and
             // returns defaultVal.
-            return System.Convert.ToInt16(mHashTable[key]);
+            return ContainsKey(key) ? System.Convert.ToInt16(mHashTable[key]) : defaultVal;
         }
         catch (System.Exception ex)
         {
@@ -198,7 +196,7 @@ public class ParamTable
         try
         {
             // Negative stored numbers overflow UInt16 and fall back to defaultVal.
-            return System.Convert.ToUInt16(mHashTable[key]);
+            return ContainsKey(key) ? System.Convert.ToUInt16(mHashTable[key]) : defaultVal;
         }
         catch (System.Exception ex)
         {
@@ -243,7 +241,7 @@ public class ParamTable
         {
             // A stored float is rounded to the nearest integer, with halves going to even: 2.5
             // reads as 2, 3.5 as 4.
-            return System.Convert.ToInt32(mHashTable[key]);
+            return ContainsKey(key) ? System.Convert.ToInt32(mHashTable[key]) : defaultVal;
         }
         catch (System.Exception ex)
         {
@@ -286,8 +284,8 @@ public class ParamTable
     {
         try
         {
-            // Negative values throw and return defaultVal; a missing key reads as 0.
-            return System.Convert.ToUInt32(mHashTable[key]);
+            // Negative values throw and return defaultVal.
+            return ContainsKey(key) ? System.Convert.ToUInt32(mHashTable[key]) : defaultVal;
         }
         catch (System.Exception ex)
         {
@@ -331,7 +329,7 @@ public class ParamTable
         try
         {
             // A stored string such as "12" is parsed; non-numeric text falls back to defaultVal.
-            return System.Convert.ToInt64(mHashTable[key]);
+            return ContainsKey(key) ? System.Convert.ToInt64(mHashTable[key]) : defaultVal;
         }
         catch (System.Exception ex)
         {
@@ -374,9 +372,8 @@ public class ParamTable
     {
         try
         {
-            // Negative or non-numeric stored values fall back to defaultVal; a missing key reads
-            // as 0.
-            return System.Convert.ToUInt64(mHashTable[key]);
+            // Negative or non-numeric stored values fall back to defaultVal.
+            return ContainsKey(key) ? System.Convert.ToUInt64(mHashTable[key]) : defaultVal;
         }
         catch (System.Exception ex)
         {
@@ -419,8 +416,7 @@ public class ParamTable
     {
         try
         {
-            // A missing key reads as 0, not defaultVal, because Convert.ToSingle(null) returns 0.
-            return System.Convert.ToSingle(mHashTable[key]);
+            return ContainsKey(key) ? System.Convert.ToSingle(mHashTable[key]) : defaultVal;
         }
         catch (System.Exception ex)
         {
@@ -463,9 +459,8 @@ public class ParamTable
     {
         try
         {
-            // Convert.ToString(null) gives an empty string here, so a missing key yields empty,
-            // not defaultVal; other stored types are formatted as text.
-            return System.Convert.ToString(mHashTable[key]);
+            // Other stored types are formatted as text.
+            return ContainsKey(key) ? System.Convert.ToString(mHashTable[key]) : defaultVal;
         }
         catch (System.Exception ex)
         {
@@ -714,9 +709,7 @@ public class ParamTable
     {
         try
         {
-            // Hashtable indexing returns null for a missing key, so this returns null rather than
-            // defaultVal.
-            return (object)mHashTable[key];
+            return ContainsKey(key) ? (object)mHashTable[key] : defaultVal;
         }
         catch (System.Exception ex)
         {

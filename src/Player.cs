@@ -794,7 +794,7 @@ public class Player : Role
             SingletonNoMono<RoleService>.Instance.GetPlayer().Move();
         }
 
-        if (Input.GetKey(KeyCode.R))
+        if (Input.GetKeyDown(KeyCode.R))
         {
             this.Reborn();
         }

@@ -172,6 +172,7 @@ public class PlayerData : LocalDataBase<PlayerData>
                 selectLevelData = new UISelectLevelData();
                 selectLevelData.levelId = _levelId;
                 selectLevelData.starCount = _startCount;
+                selectLevelData.complete = _complete;
                 m_dicOpenLevel[_modelId].Add(_levelId, selectLevelData);
 
                 pLstSelectLevelData.Add(_modelId + "|" + _levelId + "|" + _startCount + "|" + _complete);

@@ -48,7 +48,7 @@ public class PropData
             JsonData jd = JsonMapper.ToObject(arr_json[i]);
             var t_CreateModel = new PropData();
             t_CreateModel.id = int.Parse(jd["id"].ToString());
-            t_CreateModel.name = jd["id"].ToString();
+            t_CreateModel.name = jd["name"].ToString();
             t_CreateModel.model = int.Parse(jd["model"].ToString());
             t_CreateModel.value = int.Parse(jd["value"].ToString());
             t_CreateModel.type = int.Parse(jd["type"].ToString());

@@ -54,11 +54,11 @@ public class PropertyItem : MonoBehaviour
         // Top level of the same group, e.g. 110105 gives 110120.
         int maxLevelId = (roleId / 100 * 100) + 20;
         temp2 = roleId - (roleId / 100 * 100);
-        // Offset 0 is shown as level 1. Since temp1 was already set to base+1, the two ids now
-        // match.
+        // Offset 0 is shown as level 1, with level 2 as the next.
         if (temp2 == 0)
         {
             roleId += 1;
+            temp1 = roleId + 1;
         }
 
         // Every id must be in the dictionary, or the indexer throws.

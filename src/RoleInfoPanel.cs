@@ -103,9 +103,8 @@ public class RoleInfoPanel : AbstractPanel {
 			m_upgradeEffObj.transform.localScale = Vector3.one;
 		}
 		
-		// Each show raises the canvas sorting order by one and puts the effect at the new value,
-		// above the panel.
-		m_upgradeEffRendererOrder.SetSortingOrder(++mCanvas.sortingOrder);
+		// Each show puts the effect one above the panel's canvas sorting order.
+		m_upgradeEffRendererOrder.SetSortingOrder(mCanvas.sortingOrder + 1);
 	}
 
 	protected override void OnHide() {

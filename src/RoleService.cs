@@ -126,7 +126,7 @@ public class RoleService : SingletonNoMono<RoleService>
         float randomRate = UnityEngine.Random.Range(0f, 100f);
         float critRate = levelData.pCritRate;
         Vector3 roleLookDir = m_Player.transform.localEulerAngles;
-        int isLeft = ((roleLookDir.y <= 359f && roleLookDir.y >= 270f) || (roleLookDir.y >= 0 && roleLookDir.y <= 91f)) == true ? 1 : 0;
+        int isLeft = ((roleLookDir.y < 360f && roleLookDir.y >= 270f) || (roleLookDir.y >= 0 && roleLookDir.y <= 91f)) == true ? 1 : 0;
 
         if (randomRate >= 0 && randomRate <= critRate)
         {

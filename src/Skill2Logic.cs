@@ -93,9 +93,9 @@ public class Skill2Logic : SkillLogics
 
         float angle = SingletonNoMono<RoleService>.Instance.GetPlayer().gameObject.transform.localEulerAngles.y;
         bool isLeft;
-        // Facing is reduced to two sides from the local yaw: 270 to 359 or 0 to 91 degrees counts
+        // Facing is reduced to two sides from the local yaw: 270 up to 360 or 0 to 91 degrees counts
         // as isLeft.
-        if (angle <= 359 && angle >= 270 || angle >= 0 && angle <= 91)
+        if (angle < 360 && angle >= 270 || angle >= 0 && angle <= 91)
         {
             isLeft = true;
         }

@@ -97,8 +97,8 @@ public class Skill3Logic : SkillLogics
         if (m_AtkSkillId == 210123)
         {
             Vector3 roleLookDir = SingletonNoMono<RoleService>.Instance.GetPlayer().transform.localEulerAngles;
-            // Yaw in [270, 359] or [0, 91] gives 1, any other yaw gives 0.
-            int isLeft = ((roleLookDir.y <= 359f && roleLookDir.y >= 270f) || (roleLookDir.y >= 0 && roleLookDir.y <= 91f)) == true ? 1 : 0;
+            // Yaw in [270, 360) or [0, 91] gives 1, any other yaw gives 0.
+            int isLeft = ((roleLookDir.y < 360f && roleLookDir.y >= 270f) || (roleLookDir.y >= 0 && roleLookDir.y <= 91f)) == true ? 1 : 0;
 
             Collider[] hitColliders = null;
 

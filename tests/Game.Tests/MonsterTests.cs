@@ -87,6 +87,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheXKeyStrikesNoMonsterOutsideADebugBuild()
+        {
+            using (var p = new PlayerRun())
+            {
+                // A debug build's key: elsewhere no monster falls to it and drops its coins (10001).
+                string[] s = Screens(p, 1, "frames 150\nkey X\nframes 30\nshow\n");
+                Assert.DoesNotContain(Characters(s[1]), c => c.name == "10001");
+            }
+        }
+
+        [Fact]
         public void LimitWallHoldsTheHeroUntilTheParagraphIsCleared()
         {
             using (var p = new PlayerRun())

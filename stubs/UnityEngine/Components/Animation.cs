@@ -115,6 +115,18 @@ namespace UnityEngine
             foreach (AnimationState s in m_States.Values) Halt(s);
         }
 
+        public bool isPlaying
+        {
+            get
+            {
+                foreach (AnimationState s in m_States.Values)
+                {
+                    if (s.m_Playing) return true;
+                }
+                return false;
+            }
+        }
+
         public bool IsPlaying(string name)
         {
             AnimationState s;
