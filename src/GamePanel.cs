@@ -123,7 +123,6 @@ public class GamePanel : AbstractPanel
 
         m_FruitTxt.SetText("0");
         m_CoinTxt.SetText("0");
-        m_FruitNum = m_CoinNum = 0;
 
         SingletonNoMono<MessageCenter>.Instance.AddListener<DynamicLevelData>("LevelData_Evt", OnLevelDataHandler);
         SingletonNoMono<MessageCenter>.Instance.AddListener<bool>("Win_Evt", OnShowGameResult);
