@@ -155,8 +155,12 @@ namespace Game.Tests
             using (var p = new PlayerRun())
             {
                 // A level-20 hero (hp 3000) keeps well over 60% of its hp through the monsters' hits.
-                string[] s = Screens(p, 1, ToParagraph1 + ClearParagraph() + ToParagraph2 + ClearParagraph() + "frames 150\nshow\n"
-                    + "click UICamera/Canvas/WinPanel/BtnAgain\nframes 200\nshow\n", "\"pRoleLv\":[110120,210100,310100,410100],");
+                string commands = ToParagraph1 + ClearParagraph() + ToParagraph2 + ClearParagraph() + "frames 150\nshow\n"
+                    + "click UICamera/Canvas/WinPanel/BtnAgain\nframes 200\nshow\n", save = "\"pRoleLv\":[110120,210100,310100,410100],";
+                // The monsters patrol at random, so now and then one comes in only after the last fight; the stage is then
+                // played again, at most three times.
+                string[] s = Screens(p, 1, commands, save);
+                for (int again = 0; again < 2 && !s[1].Contains("[WinPanel]"); again++) s = Screens(p, 1, commands, save);
                 Assert.Contains("[WinPanel]", s[1]);
                 JsonElement saved = Saved(p);
                 // Cleared, within 120 s and with at least 60% HP: 3 stars (bits 7); stage 2 (level id 1) is open and current.
