@@ -1,4 +1,4 @@
-// Gift offers, purchases, rewards and the messages from the Android side (issue 8).
+// Gift offers, purchases, rewards and the messages from the Android side.
 // The billing stand-in answers unpaid; a paid answer is only ever set here, by a test's own call. Such a test hosts
 // the game in this process as the start program does, inside a load context of its own, so the game's static state
 // and the paid answer live and die with that one test (InGame.Enter re-runs the test method in a fresh context).

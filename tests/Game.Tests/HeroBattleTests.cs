@@ -1,4 +1,4 @@
-// The hero in battle (issue 6): move, the combo, a skill and its cooldown, the damage formula, being hit. Each runs a
+// The hero in battle: move, the combo, a skill and its cooldown, the damage formula, being hit. Each runs a
 // battle of level 1 from a player's earlier save (SceneHost where a test's own hand is used); `show` gives the characters' places and the
 // numbers above them. Hero 1101 at level 1 (RoleData 110101): hp 600, attack 60. The camera looks toward -z, so the
 // screen's right is world -x: the first round's monsters stand at x -8 and -10.

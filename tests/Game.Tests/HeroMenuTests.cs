@@ -1,4 +1,4 @@
-// Hero menu (issue 4): browse, upgrade, max, unlock, locked fight, the resource bar, about. Each job runs through
+// Hero menu: browse, upgrade, max, unlock, locked fight, the resource bar, about. Each job runs through
 // the start program; a save is given beforehand where the job needs currency or levels (as a player's earlier save).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Monsters, barriers, drops, winning and losing a stage (issue 7). Each job runs through the start program from a save
+// Monsters, barriers, drops, winning and losing a stage. Each job runs through the start program from a save
 // seeded at a stage, as a player's earlier save. The hero fights with
 // the combo and the skill keys; monsters come to it by their AI (trace within 3.5), so a fight ends with a sweep over
 // the paragraph. Monsters hit the hero with their own swings (their views: trigger attack boxes, the hero's "Player" tag).

@@ -1,4 +1,4 @@
-// Stage select and entering a battle (issue 5), through the start program (it makes the Game2 scene's camera rig).
+// Stage select and entering a battle, through the start program (it makes the Game2 scene's camera rig).
 // Stage select's buttons are PassSelectPanel's view (src/Resources/Prefabs/UI/PassSelectPanel.view.json); a save
 // holds the open stages ("mode|stage|stars|complete") and each mode's chosen stage, and stage select picks it.
 // The battle clock is seen where the game reads it: WinPanel (opened by GamePanel's own R key) gives the time task

@@ -1,4 +1,4 @@
-// The tutorial (issue 9, GuidPanel): from a new save the player presses, step by step, the button the overlay
+// The tutorial (GuidPanel): from a new save the player presses, step by step, the button the overlay
 // highlights (each press is checked against the GuidPanel buttons `show` lists just before it).
 // Stage select (PassSelectPanel's view) picks the stage the tutorial highlights (PassSelectLevel.cs:57, 74).
 // The first battle is won by play (as in MonsterTests): the monsters the tutorial's attack step brings in (stage 1's
