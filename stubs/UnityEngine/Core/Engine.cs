@@ -100,8 +100,7 @@ namespace UnityEngine
         {
             try
             {
-                object r = m.Invoke(c, args);
-                var routine = r as System.Collections.IEnumerator;
+                var routine = m.Invoke(c, args) as System.Collections.IEnumerator;
                 if (routine != null && c is MonoBehaviour) ((MonoBehaviour)c).StartCoroutine(routine);
             }
             catch (TargetInvocationException e)

@@ -242,8 +242,7 @@ namespace UnityEngine
                 MethodInfo m = Engine.FindMessage(c.GetType(), methodName);
                 if (m == null) continue;
                 received = true;
-                ParameterInfo[] ps = m.GetParameters();
-                Engine.Invoke(c, m, ps.Length == 0 ? null : new object[] { value });
+                Engine.Invoke(c, m, m.GetParameters().Length == 0 ? null : new object[] { value });
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
             {

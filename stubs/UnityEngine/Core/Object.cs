@@ -154,14 +154,12 @@ namespace UnityEngine
             foreach (Component c in src.m_Components)
             {
                 if (c is Transform || c.m_Destroyed) continue;
-                Component copy = go.AttachComponent(c.GetType());
-                map[c] = copy;
+                map[c] = go.AttachComponent(c.GetType());
             }
             foreach (Transform child in src.transform.m_Children)
             {
                 if (child.gameObject.m_Destroyed) continue;
-                GameObject cc = CopyTree(child.gameObject, map);
-                cc.transform.SetParent(go.transform, false);
+                CopyTree(child.gameObject, map).transform.SetParent(go.transform, false);
             }
             return go;
         }
