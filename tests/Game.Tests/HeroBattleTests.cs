@@ -24,8 +24,7 @@ namespace Game.Tests
             using (var p = new PlayerRun())
             {
                 p.Seed("{\"pIsGuid\":false}");
-                string o = p.Run("frames 150\n" + beforeFight + ToFight + commands);
-                return o.Split("> show");
+                return p.Run("frames 150\n" + beforeFight + ToFight + commands).Split("> show");
             }
         }
 
