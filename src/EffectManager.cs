@@ -49,7 +49,7 @@ public class EffectManager : SingletonNoMono<EffectManager>
             Debug.LogError("No Effect Resources "+effectId);
         }
         // Still runs when the load failed, so a missing prefab throws here after the log.
-        obj = Object.Instantiate(obj, Vector3.zero, Quaternion.identity) as GameObject;
+        obj = Object.Instantiate(obj, Vector3.zero, Quaternion.identity);
 
         Transform newTarget = obj.transform;
         newTarget.SetParent(target, isAsChild);

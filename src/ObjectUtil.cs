@@ -30,7 +30,7 @@ public class ObjectUtil
             return null;
         }
 
-        GameObject go = GameObject.Instantiate(prefab, pos, rot) as GameObject;
+        GameObject go = GameObject.Instantiate(prefab, pos, rot);
 
         // Strip the "(Clone)" suffix so the instance keeps the prefab's own name.
         go.name = go.name.Replace("(Clone)", string.Empty);

@@ -709,7 +709,7 @@ public class ParamTable
     {
         try
         {
-            return ContainsKey(key) ? (object)mHashTable[key] : defaultVal;
+            return ContainsKey(key) ? mHashTable[key] : defaultVal;
         }
         catch (System.Exception ex)
         {
