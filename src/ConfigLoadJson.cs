@@ -5,9 +5,7 @@ public class ConfigLoadJson{
 
     public static string FilePath(string _strFileName)
     {
-        string filepath = string.Empty;
-        filepath = "jar:file://" + Application.dataPath + "!/assets/" + _strFileName;
-        return filepath;
+        return "jar:file://" + Application.dataPath + "!/assets/" + _strFileName;
     }
 
     /// <summary>
@@ -23,10 +21,6 @@ public class ConfigLoadJson{
             return null;
         }
 
-        string fileContent = file.text;
-
-        string[] jsonArr = fileContent.Split('@');
-
-        return jsonArr;
+        return file.text.Split('@');
     } 
 }
