@@ -72,55 +72,55 @@ public class DataReader {
 
     public static List<byte> SplitStringToByteList(string strSrc, char separator)
     {
-        List<byte> listInt = new List<byte>();
+        List<byte> listByte = new List<byte>();
         if (strSrc.Length == 0)
         {
-            return listInt;
+            return listByte;
         }
         string[] arrStr = strSrc.Split(separator);
-        byte itemInt = 0;
+        byte itemByte = 0;
         for (int i = 0; i < arrStr.Length; i++)
         {
             // Non-numeric items or values outside 0-255 become 0, e.g. "300" gives 0.
-            byte.TryParse(arrStr[i], out itemInt);
-            listInt.Add(itemInt);
+            byte.TryParse(arrStr[i], out itemByte);
+            listByte.Add(itemByte);
         }
-        return listInt;
+        return listByte;
     }
 
     public static List<short> SplitStringToShortList(string strSrc, char separator)
     {
-        List<short> listInt = new List<short>();
+        List<short> listShort = new List<short>();
         if (strSrc.Length == 0)
         {
-            return listInt;
+            return listShort;
         }
         string[] arrStr = strSrc.Split(separator);
-        short itemInt = 0;
+        short itemShort = 0;
         for (int i = 0; i < arrStr.Length; i++)
         {
             // Items outside -32768..32767 become 0.
-            short.TryParse(arrStr[i], out itemInt);
-            listInt.Add(itemInt);
+            short.TryParse(arrStr[i], out itemShort);
+            listShort.Add(itemShort);
         }
-        return listInt;
+        return listShort;
     }
 
     public static List<float> SplitStringToFloatList(string strSrc, char separator)
     {
-        List<float> listInt = new List<float>();
+        List<float> listFloat = new List<float>();
         if (strSrc.Length == 0)
         {
-            return listInt;
+            return listFloat;
         }
         string[] arrStr = strSrc.Split(separator);
-        float itemInt = 0;
+        float itemFloat = 0;
         for (int i = 0; i < arrStr.Length; i++)
         {
             // Parses with the current culture. Malformed items become 0.
-            float.TryParse(arrStr[i], out itemInt);
-            listInt.Add(itemInt);
+            float.TryParse(arrStr[i], out itemFloat);
+            listFloat.Add(itemFloat);
         }
-        return listInt;
+        return listFloat;
     }
 }
