@@ -48,9 +48,9 @@ public class ParticleUtil
 	/// <param name="transform">Transform.</param>
 	public static void UnscaledTime(Transform transform)
 	{
-		var ps = transform.GetComponent<UnscaledTimeBehavior>();
+		var unscaledBehavior = transform.GetComponent<UnscaledTimeBehavior>();
 		// The guard keeps at most one such behaviour on each object.
-		if (ps == null) {
+		if (unscaledBehavior == null) {
 			transform.gameObject.AddComponent<UnscaledTimeBehavior>();
 		}
 	}
