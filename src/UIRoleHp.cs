@@ -37,9 +37,9 @@ public class UIRoleHp : MonoBehaviour {
 
             // Scene world to screen with the main camera, then screen to UI world with the UI
             // camera, then raised 0.37 above the target.
-            Vector3 worldPos = sceneCamera.WorldToScreenPoint(targetObj.transform.position);
-            Vector3 v = uiCamera.ScreenToWorldPoint(worldPos);
-            worldPos.z = -10f;
+            Vector3 screenPos = sceneCamera.WorldToScreenPoint(targetObj.transform.position);
+            Vector3 v = uiCamera.ScreenToWorldPoint(screenPos);
+            screenPos.z = -10f;
 
             transform.position = v + new Vector3(0, 0.37f, 0) ;
 
