@@ -7,18 +7,18 @@ public class WarnPanel : AbstractPanel
         base.OnShow();
     }
 
-    float timeToClose;
+    float shownTime;
     void Update()
     {
         // Closes after just over 2 seconds. Unscaled time keeps the count running while the game
         // is paused. The counter is reset before Hide so the next show starts from zero.
-        if(timeToClose <= 2.0f)
+        if(shownTime <= 2.0f)
         {
-            timeToClose += Time.unscaledDeltaTime;
+            shownTime += Time.unscaledDeltaTime;
         }
         else
         {
-            timeToClose = 0;
+            shownTime = 0;
             Hide();
         }
     }
