@@ -13,10 +13,10 @@ public class GiftBtnPanel : AbstractPanel {
     protected override void OnInit()
     {
         base.OnInit();
-        UIBase sp = GetComponent<UIBase>("Btns");
-        for (int i = 0; i < sp.transform.childCount; i++)
+        UIBase btnsRoot = GetComponent<UIBase>("Btns");
+        for (int i = 0; i < btnsRoot.transform.childCount; i++)
         {
-            UIButton btn=GetComponent<UIButton>("Btns/" + sp.transform.GetChild(i).gameObject.name);
+            UIButton btn=GetComponent<UIButton>("Btns/" + btnsRoot.transform.GetChild(i).gameObject.name);
             btn.gameObject.SetActive(false);
             btn.OnBindEventClick(ButtonClick);
         }
