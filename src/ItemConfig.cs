@@ -54,8 +54,7 @@ public class ItemConfig : MonoBehaviour {
             }
             if (单次商品_不填为可重复 != null && !string.Empty.Equals(单次商品_不填为可重复))
             {
-                PlayerData data = DataCenter.Instance.Get_PlayerData();
-                canShow = !data.pGiftOnce.Contains(单次商品_不填为可重复);
+                canShow = !DataCenter.Instance.Get_PlayerData().pGiftOnce.Contains(单次商品_不填为可重复);
             }
 
         }
