@@ -54,7 +54,7 @@ public class BossMonster : Monster
 		if(SingletonNoMono<RoleService>.Instance.GetPlayer() != null)
 		{
 			// While the player's behaviour is 5 the boss does nothing.
-			if (SingletonNoMono<RoleService>.Instance.GetPlayer().behaviour == 5)
+			if (SingletonNoMono<RoleService>.Instance.GetPlayer().behaviour == BehaviourType.DEATH)
 			{
 				return;
 			}

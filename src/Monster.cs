@@ -139,10 +139,10 @@ public class Monster : Role
         {
 
             // Behaviour 5 is dead and 4 is hit. Every other value runs the AI.
-            case 5://死亡
+            case BehaviourType.DEATH://死亡
                 break;
 
-            case 4://受击
+            case BehaviourType.STRAKE://受击
                 bool bIsCompleteRepel = RepelStateLogic();
                 if (CheckAnimComplete(m_strStrikeAnim))
                 {
@@ -155,7 +155,7 @@ public class Monster : Role
                 if ((bIsCompleteRepel && m_bIsCompleteStrikeAnim)
                     || (bIsCompleteRepel && !animation.IsPlaying(m_strStrikeAnim)))
                 {
-                    SetBehaviour(0);
+                    SetBehaviour(BehaviourType.IDLE);
                     SetAIState(AIState.Trace);
                     m_bIsCompleteStrikeAnim = false;
                 }
@@ -412,7 +412,7 @@ public class Monster : Role
     {
         if (SingletonNoMono<RoleService>.Instance.GetPlayer() != null)
         {
-            if (SingletonNoMono<RoleService>.Instance.GetPlayer().behaviour == 5)//玩家死亡了
+            if (SingletonNoMono<RoleService>.Instance.GetPlayer().behaviour == BehaviourType.DEATH)//玩家死亡了
                 return;
         }
 
@@ -617,7 +617,7 @@ public class Monster : Role
         this.behaviour = _behaviour;
         switch (behaviour)
         {
-            case 5://死亡
+            case BehaviourType.DEATH://死亡
                 {
                     //关闭动画
                     animation.Stop();
@@ -702,7 +702,7 @@ public class Monster : Role
         // A lethal hit starts death here, and Strike then skips the hit reaction.
         if (roleBlood.GetHp() <= 0)
         {
-            SetBehaviour(5);
+            SetBehaviour(BehaviourType.DEATH);
             return true;
         }
         return false;
@@ -836,7 +836,7 @@ public class Monster : Role
                 // Cleared before entering the hit state so an earlier hit's completion does not
                 // end this one.
                 m_bIsCompleteStrikeAnim = false;
-                SetBehaviour(4);
+                SetBehaviour(BehaviourType.STRAKE);
                 m_bIsStartAtk = false;
                 ActiveAtkCollider(false);
 
@@ -1148,7 +1148,7 @@ public class Monster : Role
 
     public void TriggerTheDeath()
     {
-        SetBehaviour(5);
+        SetBehaviour(BehaviourType.DEATH);
     }
 
     public RoleBlood GetRoleBlood()
@@ -1164,7 +1164,7 @@ public class Monster : Role
 
     public bool IsBehaviourDeath()
     {
-        return this.behaviour == 5;
+        return this.behaviour == BehaviourType.DEATH;
     }
 
     Text m_NormalHarmTxt;
