@@ -40,7 +40,7 @@ public class DropRewardMove
         if (m_Icon == null)
         {
             m_IconType = type;
-            m_Icon = ObjectUtil.CreateGameObject(type == 0 ? "Prefabs/UI/DropCoin" : "Prefabs/UI/DropFruit", parent);
+            m_Icon = ObjectUtil.CreateGameObject(type == PropTypeDef.PROP_COIN ? "Prefabs/UI/DropCoin" : "Prefabs/UI/DropFruit", parent);
             if (m_Icon == null)
             {
                 m_Icon = new GameObject("DropReward");
@@ -51,7 +51,7 @@ public class DropRewardMove
         m_Icon.transform.localPosition = startLocalPos;
         m_Icon.SetActive(true);
         m_StartPos = m_Icon.transform.position;
-        m_Target = parent.Find(type == 0 ? "PanelPlayer/GoldNum" : "ItemPickUp/Num");
+        m_Target = parent.Find(type == PropTypeDef.PROP_COIN ? "PanelPlayer/GoldNum" : "ItemPickUp/Num");
 
         if (!s_lstMoving.Contains(this))
         {
