@@ -73,7 +73,7 @@ public class LevelManage : MonoBehaviour {
                     }
                     //在boss的话， 直接判断boss
                     if (m_bossMonster != null) {
-                        if (m_bossMonster.behaviour == (int)BehaviourType.DEATH) {
+                        if (m_bossMonster.behaviour == BehaviourType.DEATH) {
                             List<Monster> lstMonster = LoadMonsterEditor.Instance.GetLstMonster();
                             foreach (Monster item in lstMonster)
                             {

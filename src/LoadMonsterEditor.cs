@@ -95,7 +95,7 @@ public class LoadMonsterEditor : MonoBehaviour
     void LoadConfig()
     {
         //读取配置
-        TextAsset _textAssetData = (TextAsset)Resources.Load("DataBase/LevelEditorData") as TextAsset;
+        TextAsset _textAssetData = (TextAsset)Resources.Load("DataBase/LevelEditorData");
         CreateJsonLevelEditor _data = JsonMapper.ToObject<CreateJsonLevelEditor>(_textAssetData.text);
         for (int i = 0; i < _data.m_lstLevel.Count; i++)
         {

@@ -1182,7 +1182,7 @@ public class Monster : Role
         // template text.
         if (m_StoppedCritHarmAnimList.Count <= 0)
         {
-            harmObj = Instantiate(m_CritHarmTxt.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            harmObj = Instantiate(m_CritHarmTxt.gameObject, Vector3.zero, Quaternion.identity);
             RectTransform rt = harmObj.GetComponent<RectTransform>();
             // worldPositionStays is true only for objects without a RectTransform. UI text copies
             // are placed by their local values instead.
@@ -1209,7 +1209,7 @@ public class Monster : Role
         GameObject harmObj = null;
         if (m_StoppedNormalHarmAnimList.Count <= 0)
         {
-            harmObj = Instantiate(m_NormalHarmTxt.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            harmObj = Instantiate(m_NormalHarmTxt.gameObject, Vector3.zero, Quaternion.identity);
             RectTransform rt = harmObj.GetComponent<RectTransform>();
             harmObj.transform.SetParent(m_HarmWordRoot, null == rt);
             harmObj.transform.localPosition = Vector3.zero;
