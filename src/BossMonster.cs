@@ -108,8 +108,7 @@ public class BossMonster : Monster
 
         // The current skill is updated on every call, not only when an attack starts. True means
         // it has finished.
-        bool result = m_DicBossSkillBase[m_lstAtkOrder[m_iAtkOrderIndex]].Logic();
-        if (result)
+        if (m_DicBossSkillBase[m_lstAtkOrder[m_iAtkOrderIndex]].Logic())
         {
             if (m_bIsAtkCompleteRemoveEff)
             {

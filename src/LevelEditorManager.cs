@@ -60,8 +60,7 @@ public class LevelEditorManager
         // The paragraph must already exist, or this lookup throws.
         go.transform.parent = m_dicParagraph[_bParagraph];
         m_dicRound.Add(_bParagraph + "_" + _bRound, go.transform);
-        LevelEditorRound levelEditorRound = go.AddComponent<LevelEditorRound>();
-        return levelEditorRound;
+        return go.AddComponent<LevelEditorRound>();
     }
     //创建普通物体
     public void CreateObj(string _name, Vector3 _pos, int _bParagraph)
@@ -86,8 +85,7 @@ public class LevelEditorManager
         // SetKeyGetData throws for an id that is not in MonsterData, so MonsterData must be
         // initialised first.
         MonsterData data = MonsterData.SetKeyGetData(_configId);
-        int _name = data.model;
-        GameObject goModel = GetModelObject(_name);
+        GameObject goModel = GetModelObject(data.model);
         if (goModel == null)
         {
             // Falls back to model 114 when the configured model is not in the scene.
@@ -103,8 +101,7 @@ public class LevelEditorManager
     public GameObject CreateMonster(int _bParagraph, int _bRound, int _configId)
     {
         MonsterData data = MonsterData.SetKeyGetData(_configId);
-        int _name = data.model;
-        GameObject goModel = GetModelObject(_name);
+        GameObject goModel = GetModelObject(data.model);
         if (goModel == null)
         {
             // Falls back to model 101 when the configured model is not in the scene.

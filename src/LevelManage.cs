@@ -118,8 +118,7 @@ public class LevelManage : MonoBehaviour {
     private int[] Task() {
         int[] progress = new int[m_levelData.lstTaskId.Count];
         for (int i = 0; i < m_levelData.lstTaskId.Count; i++) {
-            int tp = m_levelData.lstTaskId[i];
-            LevelTaskData taskData = LevelTaskData.SetKeyGetData(tp);
+            LevelTaskData taskData = LevelTaskData.SetKeyGetData(m_levelData.lstTaskId[i]);
             if (taskData != null) {
                 switch (taskData.type) {
                     case 0:

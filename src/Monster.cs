@@ -891,23 +891,20 @@ public class Monster : Role
     {
         // Frames are the clip's frame rate times its length, truncated. At 30 fps a 1.2 s clip has
         // 36 frames.
-        int iTotalFrame = (int)(animation[_name].clip.frameRate * animation[_name].length);
-        return iTotalFrame;
+        return (int)(animation[_name].clip.frameRate * animation[_name].length);
     }
 
     public int GetCurFrame(string _animName)
     {
         // A normalized time of 0.5 on a 36-frame clip gives frame 18.
-        int iTotalFrame = (int)(animation[_animName].normalizedTime * GetTotalFrame(_animName));
-        return iTotalFrame;
+        return (int)(animation[_animName].normalizedTime * GetTotalFrame(_animName));
     }
 
     public float GetCurNormalizedTime(int _frame, string _animName)
     {
         float iTotalFrame1 = GetTotalFrame(_animName);
         // The inverse of GetCurFrame: frame 18 of 36 gives 0.5.
-        float iCurFrame = (_frame / iTotalFrame1);
-        return iCurFrame;
+        return _frame / iTotalFrame1;
     }
 
     /// <summary>

@@ -12,9 +12,7 @@ public class TestMMMM : MonoBehaviour
         char c = '"';
         // Always yields ,"test4":{"m_fCreateTime":5}}. This is a fragment with one extra closing
         // brace, meant to be spliced in place of an object's final brace.
-        string newJson = "," + c + "test4" + c + ":{" + c + "m_fCreateTime" + c + ":" + 5 + "}}";
-
-        return newJson;
+        return "," + c + "test4" + c + ":{" + c + "m_fCreateTime" + c + ":" + 5 + "}}";
     }
     void Start()
     {
