@@ -16,9 +16,6 @@ public class TestMMMM : MonoBehaviour
     }
     void Start()
     {
-        char c = '"';
-        string newJson = "," + c + "test4" + c + ":{" + c + "m_fCreateTime" + c + ":" + 5 + "}}";
-
         CreateJsonLevelEditor createObject = new CreateJsonLevelEditor();
         // Round-trips a layout through JSON, both untyped and typed.
         string createJson = JsonMapper.ToJson(createObject);
