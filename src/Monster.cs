@@ -490,8 +490,8 @@ public class Monster : Role
                     {
                         // The attack side passed to the player comes from which half of the 0..360
                         // yaw range the monster faces: 0 for 180 or less, 1 above.
-                        int iNormalAtk = (transform.localEulerAngles.y <= 180) ? 0 : 1;
-                        SingletonNoMono<RoleService>.Instance.GetPlayer().Strike((int)curAtk.m_fAtk, curAtk.m_iStrikeType, iNormalAtk, true);
+                        int iAtkDir = (transform.localEulerAngles.y <= 180) ? 0 : 1;
+                        SingletonNoMono<RoleService>.Instance.GetPlayer().Strike((int)curAtk.m_fAtk, curAtk.m_iStrikeType, iAtkDir, true);
                         CreateEff(curAtk.m_iHitEffectId, null, SingletonNoMono<RoleService>.Instance.GetPlayer().transform.position + new Vector3(0f, 0.5f, 0f));
                     }
                 }
@@ -537,8 +537,8 @@ public class Monster : Role
         {
             // Progress is normalised to 0..1. With a need time of 0.3 it gains about 3.33 per
             // second and ends after about 0.3 s. A need time of zero would divide by zero.
-            float dt = 1f / m_fLerpRotNeedTime;
-            m_fLerpRotTime += Time.deltaTime * dt;
+            float progressPerSecond = 1f / m_fLerpRotNeedTime;
+            m_fLerpRotTime += Time.deltaTime * progressPerSecond;
             model.transform.eulerAngles = Vector3.Slerp(m_Vec3LerpRotForm, m_Vec3LerpRotTo, m_fLerpRotTime);
 
             if (m_fLerpRotTime >= 1)
@@ -943,7 +943,7 @@ public class Monster : Role
 
         Transform tran = SingletonNoMono<EffectManager>.Instance.PlayEffect(_tran, _effID.ToString(), false, false, pos);
         tran.transform.localEulerAngles = Vector3.zero;
-        m_lstEffName.Add(tran);
+        m_lstEff.Add(tran);
 
         // Turning the effect off and on again re-runs its enable handlers, so a reused effect
         // restarts.
@@ -956,7 +956,7 @@ public class Monster : Role
         // Matches are collected first and removed after the loop, because removing from a list
         // inside its foreach throws.
         List<Transform> lstCacheData = new List<Transform>();
-        foreach (var item in m_lstEffName)
+        foreach (var item in m_lstEff)
         {
             // The first six characters of the effect object's name must be the effect id. Ids of
             // another length never match, and names shorter than six characters make Substring
@@ -965,7 +965,7 @@ public class Monster : Role
             if (_effID.ToString() == strEffId)
             {
                 // Only effects still parented are stopped and dropped from the list. Effects
-                // already detached stay in m_lstEffName.
+                // already detached stay in m_lstEff.
                 if (item.parent != null)
                 {
                     item.parent = null;
@@ -977,14 +977,14 @@ public class Monster : Role
 
         foreach (var item in lstCacheData)
         {
-            m_lstEffName.Remove(item);
+            m_lstEff.Remove(item);
         }
 
     }
 
     protected void DestoryAllEff()
     {
-        foreach (var item in m_lstEffName)
+        foreach (var item in m_lstEff)
         {
             if (item.parent != null)
             {
@@ -993,7 +993,7 @@ public class Monster : Role
                
             }
         }
-        m_lstEffName.Clear();
+        m_lstEff.Clear();
 
     }
 
@@ -1001,7 +1001,7 @@ public class Monster : Role
     {
     }
 
-     private List<Transform> m_lstEffName = new List<Transform>();
+     private List<Transform> m_lstEff = new List<Transform>();
 
     public void SetMonsterData(MonsterData _data)
     {
