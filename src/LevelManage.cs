@@ -45,8 +45,8 @@ public class LevelManage : MonoBehaviour {
                 case (int)LevelConditionDef.MORMAL:
                     //判断怪物个数
                     if (LoadMonsterEditor.Instance.GetLstMonster().Count <= 0) {
-                        DynamicLevelData v0 = DataCenter.Instance.Get_LevelData();
-                        v0.pIsWin = true;
+                        DynamicLevelData dyLevelData = DataCenter.Instance.Get_LevelData();
+                        dyLevelData.pIsWin = true;
                         DataCenter.Instance.Set_IsShowWinPanel(true);
                         //播放胜利音乐
                         AudioManager.Instance.PlayAudio(AudioNameDef.WIN, false, true, AudioType.Sound);
@@ -83,8 +83,8 @@ public class LevelManage : MonoBehaviour {
                                     item.TriggerTheDeath();
                                 }
                             }
-                            DynamicLevelData v0 = DataCenter.Instance.Get_LevelData();
-                            v0.pIsWin = true;
+                            DynamicLevelData dyLevelData = DataCenter.Instance.Get_LevelData();
+                            dyLevelData.pIsWin = true;
                             DataCenter.Instance.Set_IsShowWinPanel(true);
                             //播放胜利音乐
                             AudioManager.Instance.PlayAudio(AudioNameDef.WIN, false, true, AudioType.Sound);
@@ -95,8 +95,8 @@ public class LevelManage : MonoBehaviour {
                     else {
                         if (LoadMonsterEditor.Instance.GetLstMonster().Count <= 0)
                         {
-                            DynamicLevelData v0 = DataCenter.Instance.Get_LevelData();
-                            v0.pIsWin = true;
+                            DynamicLevelData dyLevelData = DataCenter.Instance.Get_LevelData();
+                            dyLevelData.pIsWin = true;
                             DataCenter.Instance.Set_IsShowWinPanel(true);
                             //播放胜利音乐
                             AudioManager.Instance.PlayAudio(AudioNameDef.WIN, false, true, AudioType.Sound);
