@@ -265,7 +265,7 @@ public class Player : Role
     /// </summary>
     public void SetIdleState()
     {
-        behaviour = (int)BehaviourType.IDLE;
+        behaviour = BehaviourType.IDLE;
     }
 
     public void MoveAction(bool isDuration = false)
@@ -294,7 +294,7 @@ public class Player : Role
     public override bool Move()
     {
         // While skill 1 runs the hero can still be moved, but behaviour and facing stay unchanged.
-        if (behaviour == (int)BehaviourType.SKILL && m_Skill1Logic.IsSkilling())
+        if (behaviour == BehaviourType.SKILL && m_Skill1Logic.IsSkilling())
         {
             MoveHandle();
             return true;
@@ -302,7 +302,7 @@ public class Player : Role
 
         if (base.Move())
         {
-            behaviour = (int)BehaviourType.MOVING;
+            behaviour = BehaviourType.MOVING;
             MoveHandle();
             // Facing is the move direction yawed by +90 degrees: input (1,0) moves along (-1,0,0)
             // but looks along (0,0,1).
@@ -392,7 +392,7 @@ public class Player : Role
             (GetLogic(m_AtkCount) as AtkLogics).ResetCd();
 
 
-            behaviour = (int)BehaviourType.ATTACK;
+            behaviour = BehaviourType.ATTACK;
             ChangeTrigger(animName);
 
             return true;
@@ -588,7 +588,7 @@ public class Player : Role
         }
 
         // Reached for every index, including when no trigger was set above.
-        behaviour = (int)BehaviourType.SKILL;
+        behaviour = BehaviourType.SKILL;
 
         return true;
     }
@@ -722,7 +722,7 @@ public class Player : Role
     //定义角色死亡时的行为
     public override bool Dead()
     {
-        behaviour = (int)BehaviourType.DEATH;
+        behaviour = BehaviourType.DEATH;
         ChangeTrigger("LoseTrigger");
 
         if (m_Skill1Logic.IsSkilling())

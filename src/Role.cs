@@ -225,7 +225,7 @@ public class Role : MonoBehaviour, IRole
     public virtual bool Idle()
     {
         // Base behaviours only ask the controller whether the behaviour is allowed.
-        return controller.CheckBehaviourRestrict((int)BehaviourType.IDLE);
+        return controller.CheckBehaviourRestrict(BehaviourType.IDLE);
     }
 
     /// <summary>
@@ -234,7 +234,7 @@ public class Role : MonoBehaviour, IRole
     /// <returns></returns>
     public virtual bool Move()
     {
-        return controller.CheckBehaviourRestrict((int)BehaviourType.MOVING);
+        return controller.CheckBehaviourRestrict(BehaviourType.MOVING);
     }
 
     /// <summary>
@@ -243,7 +243,7 @@ public class Role : MonoBehaviour, IRole
     /// <returns></returns>
     public virtual bool Attack()
     {
-        return controller.CheckBehaviourRestrict((int)BehaviourType.ATTACK);
+        return controller.CheckBehaviourRestrict(BehaviourType.ATTACK);
     }
 
     /// <summary>
@@ -253,7 +253,7 @@ public class Role : MonoBehaviour, IRole
     /// <returns></returns>
     public virtual bool UseSkill(int id)
     {
-        return controller.CheckBehaviourRestrict((int)BehaviourType.SKILL);
+        return controller.CheckBehaviourRestrict(BehaviourType.SKILL);
     }
 
     /// <summary>
@@ -265,7 +265,7 @@ public class Role : MonoBehaviour, IRole
     /// <returns></returns>
     public virtual bool Strike(int hp, int strikeType, int atkDir, bool isNormalAtk)
     {
-        return controller.CheckBehaviourRestrict((int)BehaviourType.STRAKE);
+        return controller.CheckBehaviourRestrict(BehaviourType.STRAKE);
     }
     #endregion
     /// <summary>
@@ -274,7 +274,7 @@ public class Role : MonoBehaviour, IRole
     /// <returns></returns>
     public virtual bool Dead()
     {
-        return controller.CheckBehaviourRestrict((int)BehaviourType.DEATH);
+        return controller.CheckBehaviourRestrict(BehaviourType.DEATH);
     }
 
     /// <summary>

@@ -97,7 +97,7 @@ public class RoleService : SingletonNoMono<RoleService>
     {
         // monster is read at once, so callers must pass one. Dead monsters take no damage and do
         // not add to the combo.
-        if (monster.behaviour == (int)BehaviourType.DEATH)
+        if (monster.behaviour == BehaviourType.DEATH)
         {
             return;
         }
