@@ -9,28 +9,28 @@ public class PlayerController : RoleController
     public PlayerController(IRole role)
         : base(role)
     {
-        behaviourRestricts[0] = 0;
-        behaviourRestricts[1] = 0;
+        behaviourRestricts[BehaviourType.IDLE] = 0;
+        behaviourRestricts[BehaviourType.MOVING] = 0;
         // While in behaviour 2, changes to 0, 1, 3 and 5 are blocked. For example, the mask is
         // 0b101011, which is 43.
-        behaviourRestricts[2] = RoleController.GetBehaviourRestrict(
-            1,
-            3,
-            5,
-            0
+        behaviourRestricts[BehaviourType.ATTACK] = RoleController.GetBehaviourRestrict(
+            BehaviourType.MOVING,
+            BehaviourType.SKILL,
+            BehaviourType.DEATH,
+            BehaviourType.IDLE
             );
         // While in behaviour 3, changes to 0, 1 and 5 are blocked.
-        behaviourRestricts[3] = RoleController.GetBehaviourRestrict(
-            1,
-            5,
-            0
+        behaviourRestricts[BehaviourType.SKILL] = RoleController.GetBehaviourRestrict(
+            BehaviourType.MOVING,
+            BehaviourType.DEATH,
+            BehaviourType.IDLE
             );
-        behaviourRestricts[5] = RoleController.GetBehaviourRestrict(
-            1,
-            2,
-            3,
-            4,
-            0
+        behaviourRestricts[BehaviourType.DEATH] = RoleController.GetBehaviourRestrict(
+            BehaviourType.MOVING,
+            BehaviourType.ATTACK,
+            BehaviourType.SKILL,
+            BehaviourType.STRAKE,
+            BehaviourType.IDLE
             );
     }
 
