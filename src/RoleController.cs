@@ -4,7 +4,7 @@ public class RoleController : IRoleController
 {
     protected IRole role;
 
-    protected int[] behaviourRestricts = new int[8];
+    protected int[] behaviourRestricts = new int[BEHAVIOUR_MAX_BIT];
 
     private const int BEHAVIOUR_MAX_BIT = 8;
 
