@@ -52,10 +52,10 @@ public class Atk1Logics : AtkLogics
         // 怪
         Vector3 playerPos = SingletonNoMono<RoleService>.Instance.GetPlayer().transform.position;
         List<Monster> monsterFind = LoadMonsterEditor.Instance.GetLstMonster();
-        int monsterMountain = monsterFind.Count;
+        int count = monsterFind.Count;
         float theDist;
         Vector3 forward = m_Role.transform.rotation * Vector3.forward * m_SkillDist;
-        for (int i = 0; i < monsterMountain; i++)
+        for (int i = 0; i < count; i++)
         {
             if (monsterFind[i] != null)
             {
@@ -80,8 +80,8 @@ public class Atk1Logics : AtkLogics
 
         // 障碍物
         List<Barrier> barriers = LoadMonsterEditor.Instance.GetLstBarrier();
-        monsterMountain = barriers.Count;
-        for (int i = 0; i < monsterMountain; i++)
+        count = barriers.Count;
+        for (int i = 0; i < count; i++)
         {
             if (barriers[i] != null)
             {

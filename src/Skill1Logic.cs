@@ -103,8 +103,8 @@ public class Skill1Logic : SkillLogics
 
         Vector3 playerPos = SingletonNoMono<RoleService>.Instance.GetPlayer().transform.position;
         List<Monster> monsterFind = LoadMonsterEditor.Instance.GetLstMonster();
-        int monsterMountain = monsterFind.Count;
-        for (int i = 0; i < monsterMountain; i++)
+        int count = monsterFind.Count;
+        for (int i = 0; i < count; i++)
         {
             // Circular area around the player with no facing check. The range test is strict.
             if (monsterFind[i]!=null && Vector3.Distance(playerPos, monsterFind[i].transform.position) < m_SkillDist &&monsterFind[i]!=null)
@@ -116,8 +116,8 @@ public class Skill1Logic : SkillLogics
 
         // 障碍物
         List<Barrier> barriers = LoadMonsterEditor.Instance.GetLstBarrier();
-        monsterMountain = barriers.Count;
-        for (int i = 0; i < monsterMountain; i++)
+        count = barriers.Count;
+        for (int i = 0; i < count; i++)
         {
             if (barriers[i] != null && Vector3.Distance(playerPos, barriers[i].transform.position) < m_SkillDist && barriers[i] != null)
             {
