@@ -50,7 +50,6 @@ public class Atk1Logics : AtkLogics
     private void DoCalculateDamage()
     {
         // 怪
-        Vector3 playerPos = SingletonNoMono<RoleService>.Instance.GetPlayer().transform.position;
         List<Monster> monsterFind = LoadMonsterEditor.Instance.GetLstMonster();
         int count = monsterFind.Count;
         float theDist;

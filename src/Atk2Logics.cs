@@ -47,7 +47,6 @@ public class Atk2Logics : AtkLogics
     private void DoCalculateDamage()
     {
         // 怪
-        Vector3 playerPos = SingletonNoMono<RoleService>.Instance.GetPlayer().transform.position;
         List<Monster> monsterFind = LoadMonsterEditor.Instance.GetLstMonster();
         int count = monsterFind.Count;
         float theDist;

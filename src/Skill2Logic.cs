@@ -162,7 +162,6 @@ public class Skill2Logic : SkillLogics
     private void GetEntitiesFrontLine(Matrix4x4 ltwM, Quaternion rotation, Vector3 forward, Vector3 position, float length, Vector3 direction, float width, float offsetX = 0, float offsetY = 0, float angleOffset = 0)
     {
         // 怪物
-        Vector3 pPos = SingletonNoMono<RoleService>.Instance.GetPlayer().transform.position;
         List<Monster> monster = LoadMonsterEditor.Instance.GetLstMonster();
         {
             for (int i = 0; i < monster.Count; i++)
