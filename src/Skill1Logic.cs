@@ -11,7 +11,7 @@ public class Skill1Logic : SkillLogics
     private float m_SkillDist;  // 技能距离
     private int attackCount;
     private List<float> atkTimeList;    //attack技能伤害事件
-    private float nowTime;              // 伤害技能触发
+    private float nextAtkTime;          // 伤害技能触发
 
     public Skill1Logic(Role role):base(role)
     {
@@ -45,7 +45,7 @@ public class Skill1Logic : SkillLogics
         // Copies the table's timing list so the removals below never shrink the shared data. An
         // empty list throws on index 0 next line.
         atkTimeList.AddRange(m_OrgSkillTmList);
-        nowTime = atkTimeList[0];
+        nextAtkTime = atkTimeList[0];
 
         m_Reset = true; //这个技能会更新
     }
@@ -72,12 +72,12 @@ public class Skill1Logic : SkillLogics
             m_SkillTime += deltaTime;
             // Times count from ResetCd, with at most one hit per frame. With times [0.2, 0.5],
             // hits land on the first frames past 0.2 and past 0.5.
-            if (m_SkillTime > nowTime)
+            if (m_SkillTime > nextAtkTime)
             {
                 atkTimeList.RemoveAt(0);
                 if (atkTimeList.Count > 0)
                 {
-                    nowTime = atkTimeList[0];
+                    nextAtkTime = atkTimeList[0];
                 }
                 DoCalculateDamage();
                 attackCount++;

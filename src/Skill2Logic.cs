@@ -11,7 +11,7 @@ public class Skill2Logic : SkillLogics
     private float m_SkillDist; // 技能距离
     private int attackCount;
     private List<float> atkTimeList;    //attack技能伤害事件
-    private float nowTime;              // 伤害技能触发
+    private float nextAtkTime;          // 伤害技能触发
 
     public Skill2Logic(Role role) : base(role)
     {
@@ -41,7 +41,7 @@ public class Skill2Logic : SkillLogics
         // index 0 below.
         atkTimeList.AddRange(m_OrgSkillTmList);
         attackCount = 0;
-        nowTime = atkTimeList[0];
+        nextAtkTime = atkTimeList[0];
         m_Reset = true; //这个技能会更新
     }
 
@@ -65,12 +65,12 @@ public class Skill2Logic : SkillLogics
             m_SkillTime += deltaTime;
             // Times count from ResetCd, with at most one hit per frame. If two times pass in one
             // frame, the second hit waits for the next frame.
-            if(m_SkillTime>nowTime)
+            if(m_SkillTime>nextAtkTime)
             {
                 atkTimeList.RemoveAt(0);
                 if (atkTimeList.Count > 0)
                 {
-                    nowTime = atkTimeList[0];
+                    nextAtkTime = atkTimeList[0];
                 }
                 DoCalculateDamage();
                 attackCount++;

@@ -11,7 +11,7 @@ public class Skill3Logic : SkillLogics
     private float m_SkillDist;//攻击距离
     private int attackCount;
     private List<float> atkTimeList;
-    private float nowTime;
+    private float nextAtkTime;
 
     public Skill3Logic(Role role) : base(role)
     {
@@ -39,7 +39,7 @@ public class Skill3Logic : SkillLogics
         atkTimeList.AddRange(m_OrgSkillTmList);
         attackCount = 0;
         // The time list must hold at least one offset; an empty list throws here.
-        nowTime = atkTimeList[0];
+        nextAtkTime = atkTimeList[0];
         m_Reset = true;
     }
 
@@ -65,14 +65,14 @@ public class Skill3Logic : SkillLogics
             // Offsets are measured from ResetCd, not from the previous hit: {0.2, 0.5} fires at
             // 0.2s and 0.5s. At most one round fires per frame, so a long frame pushes later
             // rounds back a frame each.
-            if (m_SkillTime > nowTime)
+            if (m_SkillTime > nextAtkTime)
             {
                 atkTimeList.RemoveAt(0);
-                // After the last offset, nowTime keeps its old value; the count check above stops
-                // the cast on the next frame.
+                // After the last offset, nextAtkTime keeps its old value; the count check above
+                // stops the cast on the next frame.
                 if (atkTimeList.Count > 0)
                 {
-                    nowTime = atkTimeList[0];
+                    nextAtkTime = atkTimeList[0];
                 }
                 DoCalculateDamage();
                 attackCount++;
