@@ -175,20 +175,20 @@ public class Skill2Logic : SkillLogics
                 offset.SetRow(1, new Vector4(0, 1, 0, 0));
                 offset.SetRow(2, new Vector4(0, 0, 0, 0));
                 offset.SetRow(3, new Vector4(0, 0, 0, 1));
-                Matrix4x4 nour = ltwM * offset;
+                Matrix4x4 cornerWorld = ltwM * offset;
                 // Local corners: v0 (h+offsetY, 0, 0), v1 (h+offsetY, 0, L), v2 (-h+offsetY, 0,
                 // L), v3 (-h+offsetY, 0, offsetX). Here h = (width+th)/2 and L =
                 // length+th+offsetX, e.g. width 4 gives h = 7.
-                Vector3 v0 = new Vector3(nour.m03, nour.m13, nour.m23);
+                Vector3 v0 = new Vector3(cornerWorld.m03, cornerWorld.m13, cornerWorld.m23);
                 offset.SetRow(2, new Vector4(0, 0, 0, length + th + offsetX));
-                nour = ltwM * offset;
-                Vector3 v1 = new Vector3(nour.m03, nour.m13, nour.m23);
+                cornerWorld = ltwM * offset;
+                Vector3 v1 = new Vector3(cornerWorld.m03, cornerWorld.m13, cornerWorld.m23);
                 offset.SetRow(0, new Vector4(0, 0, 0, -(width + th) * 0.5f + offsetY));
-                nour = ltwM * offset;
-                Vector3 v2 = new Vector3(nour.m03, nour.m13, nour.m23);
+                cornerWorld = ltwM * offset;
+                Vector3 v2 = new Vector3(cornerWorld.m03, cornerWorld.m13, cornerWorld.m23);
                 offset.SetRow(2, new Vector4(0, 0, 0, 0 + offsetX));
-                nour = ltwM * offset;
-                Vector3 v3 = new Vector3(nour.m03, nour.m13, nour.m23);
+                cornerWorld = ltwM * offset;
+                Vector3 v3 = new Vector3(cornerWorld.m03, cornerWorld.m13, cornerWorld.m23);
 
                 // 区域
                 Vector3 point = monster[i].transform.position;
