@@ -226,8 +226,7 @@ public class Skill2Logic : SkillLogics
         // 2D cross product on the x/z plane with y ignored. Its sign tells which side of ps→pe the
         // point p lies, and it is zero when collinear. For example, ps (0,0,0), pe (1,0,0), p
         // (0,0,1) gives 1.
-        float r = (pe.x - ps.x) * (p.z - ps.z) - (p.x - ps.x) * (pe.z - ps.z);
-        return r;
+        return (pe.x - ps.x) * (p.z - ps.z) - (p.x - ps.x) * (pe.z - ps.z);
     }
 
     // 判断直线是否与矩形之间存在交点
