@@ -188,64 +188,64 @@ public class CameraManager : SingletonNoMono<CameraManager>
             limitPoint = LoadMonsterEditor.Instance.GetLimitPoint();
             // Player movement since last frame; m_OrgPos must be refreshed every frame on both
             // branches or this grows.
-            Vector3 newPos = m_Player.transform.position - m_OrgPos;
+            Vector3 moveDelta = m_Player.transform.position - m_OrgPos;
 
             // Follow only while the player moves toward the follow line from the far side or sits
             // on its near side; otherwise only depth is tracked.
-            if (newPos.x <= 0 && pos.x > m_CameraOffLine || newPos.x >= 0 && pos.x < m_CameraOffLine)
+            if (moveDelta.x <= 0 && pos.x > m_CameraOffLine || moveDelta.x >= 0 && pos.x < m_CameraOffLine)
             {
                 // 5.5 keeps the rig that far inside the level's left limit.
-                if (m_CameraObj.transform.position.x <= limitPoint + 5.5f && newPos.x <= 0)
+                if (m_CameraObj.transform.position.x <= limitPoint + 5.5f && moveDelta.x <= 0)
                 {
-                    newPos.x = 0;
+                    moveDelta.x = 0;
                 }
                 if (pos.x >= m_CameraOffLine)
                 {
                     if (m_CameraObj.transform.position.x <= limitPoint + 5.5f)
                     {
-                        newPos.x = 0;
+                        moveDelta.x = 0;
                     }
                 }
                 // The rig never moves right of its start x.
-                if (m_CameraObj.transform.position.x > m_InitialPos.x && newPos.x > 0)
+                if (m_CameraObj.transform.position.x > m_InitialPos.x && moveDelta.x > 0)
                 {
-                    newPos.x = 0;
+                    moveDelta.x = 0;
                 }
 
                 // Depth is held between 12 and 15; only movement pushing past a bound is dropped,
                 // so a rig already outside can still come back.
-                if (m_CameraObj.transform.position.z <= 12f && newPos.z < 0)
+                if (m_CameraObj.transform.position.z <= 12f && moveDelta.z < 0)
                 {
-                    newPos.z = 0;
+                    moveDelta.z = 0;
                 }
-                else if (m_CameraObj.transform.position.z >= 15f && newPos.z > 0)
+                else if (m_CameraObj.transform.position.z >= 15f && moveDelta.z > 0)
                 {
-                    newPos.z = 0;
+                    moveDelta.z = 0;
                 }
 
-                newPos.y = 0;
+                moveDelta.y = 0;
 
                 if (!m_IsTouchOffLine)
                 {
-                    newPos.x = 0;
-                    newPos.z = 0;
+                    moveDelta.x = 0;
+                    moveDelta.z = 0;
                     m_IsTouchOffLine = true;
                 }
-                m_CameraObj.transform.position = m_CameraObj.transform.position + new Vector3(newPos.x, newPos.y, newPos.z);
+                m_CameraObj.transform.position = m_CameraObj.transform.position + new Vector3(moveDelta.x, moveDelta.y, moveDelta.z);
                 m_OrgPos = m_Player.transform.position;
             }
             else
             {
-                if (m_CameraObj.transform.position.z <= 12f && newPos.z < 0)
+                if (m_CameraObj.transform.position.z <= 12f && moveDelta.z < 0)
                 {
-                    newPos.z = 0;
+                    moveDelta.z = 0;
                 }
-                else if (m_CameraObj.transform.position.z >= 15f && newPos.z > 0)
+                else if (m_CameraObj.transform.position.z >= 15f && moveDelta.z > 0)
                 {
-                    newPos.z = 0;
+                    moveDelta.z = 0;
                 }
 
-                m_CameraObj.transform.position = m_CameraObj.transform.position + new Vector3(0, 0, newPos.z);
+                m_CameraObj.transform.position = m_CameraObj.transform.position + new Vector3(0, 0, moveDelta.z);
                 m_OrgPos = m_Player.transform.position;
                 m_IsTouchOffLine = false;
                 
