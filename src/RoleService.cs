@@ -85,8 +85,7 @@ public class RoleService : SingletonNoMono<RoleService>
         levelData.pAtkSkillList = new List<int>();
         // The skill ids for this player are stored as one '*'-separated string, e.g. "11*12*13"
         // gives [11, 12, 13]; a non-numeric entry throws FormatException.
-        string value = GlobalData.GetGlobalDataDic()[levelData.pPlayerSrcId.ToString()].value;
-        string[] lstSkillId = value.Split('*');
+        string[] lstSkillId = GlobalData.GetGlobalDataDic()[levelData.pPlayerSrcId.ToString()].value.Split('*');
         for(int i=0, len = lstSkillId.Length; i < len; i++)
         {
             levelData.pAtkSkillList.Add(int.Parse(lstSkillId[i]));
