@@ -223,7 +223,7 @@ public class GamePanel : AbstractPanel
 
             // boss血条
 
-            hpBoss.SetHp((float)data.pBossCurHp / (float)data.pBossMaxHp);
+            hpBoss.SetHp(data.pBossCurHp / data.pBossMaxHp);
 
             // State 2 keeps the hit portrait on. State 1 flashes it on a hit. Other values leave
             // the portrait as it is.
