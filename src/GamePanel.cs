@@ -271,7 +271,7 @@ public class GamePanel : AbstractPanel
                 m_RewadMove = new DropRewardMove();
             }
             // Type 1 matches the fruit branch in MoveEnd; type 0 below matches coins.
-            m_RewadMove.Init(transform, m_FruitNum, 1, new Vector3(-570f, 150f, 0f));
+            m_RewadMove.Init(transform, m_FruitNum, PropTypeDef.PROP_FRUIT, new Vector3(-570f, 150f, 0f));
         }
 
         if (m_CoinNum != data.pGetCoins)
@@ -286,7 +286,7 @@ public class GamePanel : AbstractPanel
             {
                 m_RewadMove = new DropRewardMove();
             }
-            m_RewadMove.Init(transform, m_CoinNum, 0, new Vector3(-494f, 306f, 0f));
+            m_RewadMove.Init(transform, m_CoinNum, PropTypeDef.PROP_COIN, new Vector3(-494f, 306f, 0f));
         }
 
 
@@ -322,12 +322,12 @@ public class GamePanel : AbstractPanel
       
         //获得完毕执行回收
         //获取对应金额或水果
-        if (data.pType==0)
+        if (data.pType==PropTypeDef.PROP_COIN)
         {
             m_CoinTxt.SetText(data.pCount.ToString());
             m_DropList.Add(data.pDropRewadMove);
         }
-        else if(data.pType==1)
+        else if(data.pType==PropTypeDef.PROP_FRUIT)
         {
             m_FruitTxt.SetText(data.pCount.ToString());
             m_DropList.Add(data.pDropRewadMove);
