@@ -320,8 +320,7 @@ public class MainPanel : AbstractPanel
     {
         DateTime dtimestamp = DateTime.Now.Date.AddDays(-1).AddHours(16);
         TimeSpan ts = dtimestamp - new DateTime(1970, 1, 1, 0, 0, 0, 0);
-        long timeStamp = Convert.ToInt64(ts.TotalSeconds);
-        return timeStamp;
+        return Convert.ToInt64(ts.TotalSeconds);
     }
     /// <summary>
     /// Turns a string of seconds into a local DateTime; seven zeros are added so the value reads as
@@ -332,7 +331,6 @@ public class MainPanel : AbstractPanel
     {
         DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
         long lTime = long.Parse(timeStamp + "0000000");
-        TimeSpan toNow = new TimeSpan(lTime);
-        return dtStart.Add(toNow);
+        return dtStart.Add(new TimeSpan(lTime));
     }
 }
