@@ -200,8 +200,8 @@ public class GiftPanel : AbstractPanel
                 {
                     data.pDiamond -= 299;
                     DataCenter.Instance.Set_PlayerData(data);
-                    MainPanel winPanel = (MainPanel)Singleton<UIManager>.Instance.GetPanel("MainPanel");
-                    winPanel.BuyRole();
+                    MainPanel mainPanel = (MainPanel)Singleton<UIManager>.Instance.GetPanel("MainPanel");
+                    mainPanel.BuyRole();
                     Hide();
                 }
                 else
