@@ -16,17 +16,17 @@ public class PassSelectLevel : MonoBehaviour {
     private Dictionary<int, List<Transform>> m_dicAllTrans = new Dictionary<int, List<Transform>>();
     private Dictionary<int, Dictionary<int, Transform>> m_dicLevel = new Dictionary<int, Dictionary<int, Transform>>();
     public void Init() {
-        int levelConfigId = 0;
         int levelId = 0;
+        int levelConfigId = 0;
 
         m_dicAllTrans.Clear();
         m_dicLevel.Clear();
         m_lstCurSelectItem = new List<PassSelectLevelItem>();
         // parent[i] is mode i and must match m_dicOpenLevel[i] and plstSelectLevelId[i].
         for (int i = 0; i < parent.Length; i++) {
-            levelConfigId = 0;
+            levelId = 0;
             // Stage ids for each mode start 20 apart: 1 for mode 0 and 21 for mode 1.
-            levelId = 1 + i * 20;
+            levelConfigId = 1 + i * 20;
             for (int j = 0; j < parent[i].childCount; j++) {
                 Transform child = parent[i].GetChild(j);
                 string[] childNames = child.name.Split('_');
@@ -37,7 +37,7 @@ public class PassSelectLevel : MonoBehaviour {
                     Dictionary<int, UISelectLevelData> dic = DataCenter.Instance.Get_PlayerData().m_dicOpenLevel[i];
                     // The key is the stage's position among the LevelItem children. Having the key
                     // means the stage is open.
-                    if (dic.ContainsKey(levelConfigId)) {
+                    if (dic.ContainsKey(levelId)) {
                         levelItem = child.gameObject.GetComponent<PassSelectLevelItem>();
                         if (levelItem == null) {
                             levelItem = child.gameObject.AddComponent<PassSelectLevelItem>();
@@ -50,16 +50,16 @@ public class PassSelectLevel : MonoBehaviour {
                         // highlighted as state 1 and every other open stage gets state 2.
                         if (DataCenter.Instance.Get_PlayerData().pIsGuid && GuidPanel.m_iOrderId == 2)
                         {
-                            if (levelConfigId == dic[0].levelId)
+                            if (levelId == dic[0].levelId)
                             {
-                                levelItem.SetData(i, levelConfigId, levelId, 1, dic[levelConfigId].starCount);
+                                levelItem.SetData(i, levelId, levelConfigId, 1, dic[levelId].starCount);
                                 m_lstCurSelectItem.Add(levelItem);
-                                DataCenter.Instance.Get_PlayerData().pLevelConfigId = levelId;
+                                DataCenter.Instance.Get_PlayerData().pLevelConfigId = levelConfigId;
                                 m_effTrans.transform.position = levelItem.transform.position;
                             }
                             else
                             {
-                                levelItem.SetData(i, levelConfigId, levelId, 2, dic[levelConfigId].starCount);
+                                levelItem.SetData(i, levelId, levelConfigId, 2, dic[levelId].starCount);
                             }
                             isGuid = true;
                         }
@@ -67,16 +67,16 @@ public class PassSelectLevel : MonoBehaviour {
                         // only when at least two are open.
                         if (DataCenter.Instance.Get_PlayerData().pIsGuid && GuidPanel.m_iOrderId == 11 && dic.Count > 1)
                         {
-                            if (levelConfigId == dic[1].levelId)
+                            if (levelId == dic[1].levelId)
                             {
-                                levelItem.SetData(i, levelConfigId, levelId, 1, dic[levelConfigId].starCount);
+                                levelItem.SetData(i, levelId, levelConfigId, 1, dic[levelId].starCount);
                                 m_lstCurSelectItem.Add(levelItem);
-                                DataCenter.Instance.Get_PlayerData().pLevelConfigId = levelId;
+                                DataCenter.Instance.Get_PlayerData().pLevelConfigId = levelConfigId;
                                 m_effTrans.transform.position = levelItem.transform.position;
                             }
                             else
                             {
-                                levelItem.SetData(i, levelConfigId, levelId, 2, dic[levelConfigId].starCount);
+                                levelItem.SetData(i, levelId, levelConfigId, 2, dic[levelId].starCount);
                             }
                             isGuid = true;
                         }
@@ -85,16 +85,16 @@ public class PassSelectLevel : MonoBehaviour {
                         // is the highlighted one.
                         if (!isGuid)
                         {
-                            if (levelConfigId == DataCenter.Instance.Get_PlayerData().plstSelectLevelId[i])
+                            if (levelId == DataCenter.Instance.Get_PlayerData().plstSelectLevelId[i])
                             {
-                                levelItem.SetData(i, levelConfigId, levelId, 1, dic[levelConfigId].starCount);
+                                levelItem.SetData(i, levelId, levelConfigId, 1, dic[levelId].starCount);
                                 m_lstCurSelectItem.Add(levelItem);
-                                DataCenter.Instance.Get_PlayerData().pLevelConfigId = levelId;
+                                DataCenter.Instance.Get_PlayerData().pLevelConfigId = levelConfigId;
                                 m_effTrans.transform.position = levelItem.transform.position;
                             }
                             else
                             {
-                                levelItem.SetData(i, levelConfigId, levelId, 2, dic[levelConfigId].starCount);
+                                levelItem.SetData(i, levelId, levelConfigId, 2, dic[levelId].starCount);
                             }
                         }
                     }
@@ -103,7 +103,7 @@ public class PassSelectLevel : MonoBehaviour {
                         if (levelItem == null) {
                             levelItem = child.gameObject.AddComponent<PassSelectLevelItem>();
                         }
-                        levelItem.SetData(i, levelConfigId, levelId, 0, 0);
+                        levelItem.SetData(i, levelId, levelConfigId, 0, 0);
                     }
                     levelItem.passSelectLevel = this;
                     if (!m_dicLevel.ContainsKey(i)) {
@@ -111,9 +111,9 @@ public class PassSelectLevel : MonoBehaviour {
                     }
                     // Add throws on a duplicate key, which is why both dictionaries are cleared at
                     // the start of Init.
-                    m_dicLevel[i].Add(levelConfigId, child);
-                    levelConfigId++;
+                    m_dicLevel[i].Add(levelId, child);
                     levelId++;
+                    levelConfigId++;
                 }
 
                 if (!m_dicAllTrans.ContainsKey(i)) {
