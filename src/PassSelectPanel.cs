@@ -226,8 +226,7 @@ public class PassSelectPanel : AbstractPanel
     // 改变图片
     private void ChangeImage(string _perfabsName, string _name) {
         Image image = transform.Find(_perfabsName).GetComponent<Image>();
-        Sprite sp = Resources.Load("UITextrues/" + _name, typeof(Sprite)) as Sprite;
-        image.sprite = sp;
+        image.sprite = Resources.Load("UITextrues/" + _name, typeof(Sprite)) as Sprite;
     }
     
 }
