@@ -145,8 +145,7 @@ public class PassSelectLevelItem : MonoBehaviour {
     /// <param name="_name"></param>
     private void ChangeImage(string _name) {
         CreateInit();
-        Sprite sp = Resources.Load("UITextrues/" + _name, typeof(Sprite)) as Sprite;
-        image.sprite = sp;
+        image.sprite = Resources.Load("UITextrues/" + _name, typeof(Sprite)) as Sprite;
     }
 
     /// <summary>
