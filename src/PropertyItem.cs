@@ -45,25 +45,25 @@ public class PropertyItem : MonoBehaviour
         // The last two digits of roleId are the level within a group of 100, and the next id is
         // capped at level 20. For example, 110105 gives 110106, while 110120 gives offset 21 and
         // stays 110120.
-        int temp1 = roleId + 1;
-        int temp2 = temp1 - (roleId / 100 * 100);
-        if (temp2 >= 21)
+        int nextLevelId = roleId + 1;
+        int levelOffset = nextLevelId - (roleId / 100 * 100);
+        if (levelOffset >= 21)
         {
-            temp1 = roleId;
+            nextLevelId = roleId;
         }
         // Top level of the same group, e.g. 110105 gives 110120.
         int maxLevelId = (roleId / 100 * 100) + 20;
-        temp2 = roleId - (roleId / 100 * 100);
+        levelOffset = roleId - (roleId / 100 * 100);
         // Offset 0 is shown as level 1, with level 2 as the next.
-        if (temp2 == 0)
+        if (levelOffset == 0)
         {
             roleId += 1;
-            temp1 = roleId + 1;
+            nextLevelId = roleId + 1;
         }
 
         // Every id must be in the dictionary, or the indexer throws.
         RoleData curRoleData = RoleData.GetRoleDataDic()[roleId];
-        RoleData addOneRoleData = RoleData.GetRoleDataDic()[temp1];
+        RoleData addOneRoleData = RoleData.GetRoleDataDic()[nextLevelId];
         RoleData maxLvRoleData = RoleData.GetRoleDataDic()[maxLevelId];
         //玩家最高属性
         RoleData palyerMaxProperty = RoleData.GetRoleDataDic()[110120];//用于计算比率
@@ -75,7 +75,7 @@ public class PropertyItem : MonoBehaviour
             m_NextLvTxt.text = addOneRoleData.hp.ToString();
             // Matching ids mean there is no next level to compare, so the current and next bars
             // empty and the top bar fills.
-            if (temp1 == roleId)
+            if (nextLevelId == roleId)
             {
                 m_CurLvProgress.fillAmount = 0.0f;
                 m_NextLvProgress.fillAmount = 0.0f;
@@ -94,7 +94,7 @@ public class PropertyItem : MonoBehaviour
         {
             m_CurLvTxt.text = curRoleData.attack.ToString();
             m_NextLvTxt.text = addOneRoleData.attack.ToString();
-            if (temp1 == roleId)
+            if (nextLevelId == roleId)
             {
                 m_CurLvProgress.fillAmount = 0.0f;
                 m_NextLvProgress.fillAmount = 0.0f;
@@ -111,7 +111,7 @@ public class PropertyItem : MonoBehaviour
         {
             m_CurLvTxt.text = string.Format("{0}%", curRoleData.critRate.ToString());
             m_NextLvTxt.text = string.Format("{0}%", addOneRoleData.critRate.ToString());
-            if (temp1 == roleId)
+            if (nextLevelId == roleId)
             {
                 m_CurLvProgress.fillAmount = 0.0f;
                 m_NextLvProgress.fillAmount = 0.0f;
