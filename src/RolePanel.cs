@@ -76,8 +76,7 @@ public class RolePanel : AbstractPanel {
         {
             for (int i=0;i<info.effArray.Length;i++)
             {
-                GameObject eff = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/DLEffects/" + info.effArray[i])) 
-			    as GameObject;
+                GameObject eff = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/DLEffects/" + info.effArray[i]));
                     eff.name = "Eff_" + info.key + "_" + info.effArray[i];
 			    eff.transform.parent = roleSwitch.GetRoleGameObject().transform.Find("Eff");
 			    eff.transform.localPosition = Vector3.zero;
