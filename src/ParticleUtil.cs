@@ -19,7 +19,7 @@ public class ParticleUtil
 		float time = 0;
 		foreach (var item in pss) {
 			if (item is ParticleSystem) {
-				var ps = item;
+				var ps = item as ParticleSystem;
 				if (ps.emission.enabled) {
 					float psTime = 0;
 					// A looping system scores -1, which never beats the running maximum. Loops
