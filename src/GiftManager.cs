@@ -26,7 +26,7 @@ public class GiftManager : SingletonMono<GiftManager>
         }
 
         /// <summary>
-        /// Item codes for ShowGift's arg, as RoleInfoPanel passes them (1 diamonds, 2 gold).
+        /// Item codes for ShowGift's arg.
         /// </summary>
         public class Arg
         {

@@ -146,11 +146,11 @@ public class MainPanel : AbstractPanel
 
         if (DataCenter.Instance.Get_PlayerData().pGuidId == 0)
         {
-            SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.主界面,-1,1);
+            SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.主界面,-1,GiftManager.PopGiftEvent.Arg.DIAMOND);
         }
         if (DataCenter.Instance.Get_PlayerData().pGuidId == 1)
         {
-            SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.主界面, -1, 2);
+            SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.主界面, -1, GiftManager.PopGiftEvent.Arg.GOLD);
         }
     }
     IEnumerator DelayedShowSignPanel()

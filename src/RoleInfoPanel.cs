@@ -286,7 +286,7 @@ public class RoleInfoPanel : AbstractPanel {
 					TipPanel tp = (TipPanel)Singleton<UIManager>.Instance.ShowPanel("TipPanel");
 					tp.SetContent(string.Empty, "钻石数量不足", ()=>
 					              {
-											SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.货物, -1, 1);
+											SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.货物, -1, GiftManager.PopGiftEvent.Arg.DIAMOND);
 									});
 				}
 			}
@@ -303,7 +303,7 @@ public class RoleInfoPanel : AbstractPanel {
 					TipPanel tp = (TipPanel)Singleton<UIManager>.Instance.ShowPanel("TipPanel");
 					tp.SetContent(string.Empty, "金币数量不足", ()=>
 					              {
-											SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.货物, -1, 2);
+											SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.货物, -1, GiftManager.PopGiftEvent.Arg.GOLD);
 									});
 				}
 			}
@@ -337,7 +337,7 @@ public class RoleInfoPanel : AbstractPanel {
 					TipPanel tp = (TipPanel)Singleton<UIManager>.Instance.ShowPanel("TipPanel");
 					tp.SetContent(string.Empty, "钻石数量不足", ()=>
 					              {
-										SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.货物, -1, 1);
+										SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.货物, -1, GiftManager.PopGiftEvent.Arg.DIAMOND);
 									});
 				}
 			}
@@ -355,7 +355,7 @@ public class RoleInfoPanel : AbstractPanel {
 					TipPanel tp = (TipPanel)Singleton<UIManager>.Instance.ShowPanel("TipPanel");
 					tp.SetContent(string.Empty, "金币数量不足", ()=>
 					              {
-											SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.货物, -1, 2);
+											SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.货物, -1, GiftManager.PopGiftEvent.Arg.GOLD);
 									});
 				}
 			}

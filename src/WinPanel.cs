@@ -224,11 +224,11 @@ public class WinPanel : AbstractPanel {
         DataCenter.Instance.Set_PlayerData(MyData);
         if (MyData.pLevelId == 2)
         {
-            SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.胜利界面, -1, 2);
+            SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.胜利界面, -1, GiftManager.PopGiftEvent.Arg.GOLD);
         }
         if (MyData.pLevelId >= 3)
         {
-            SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.胜利界面, -1, 3);
+            SingletonMono<GiftManager>.Instance.ShowGift(GiftManager.PopGiftEvent.Event.胜利界面, -1, GiftManager.PopGiftEvent.Arg.ENERY);
         }
     }
 
