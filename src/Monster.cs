@@ -795,8 +795,8 @@ public class Monster : Role
 
 
     /// <param name="strikeType">攻击类型</param>
-    /// <param name="atkType">0,1,2</param>
-    public override bool Strike(int hp, int strikeType, int atkType, bool isNormalAtk)
+    /// <param name="atkDir">0,1,2</param>
+    public override bool Strike(int hp, int strikeType, int atkDir, bool isNormalAtk)
     {
         if (!IsBehaviourDeath())
         {
