@@ -144,16 +144,16 @@ public class GetPanel : AbstractPanel {
     }
 
     /// <summary>
-    /// imgPath holds the item type label passed in by ConfigToList, not a path.
+    /// typeName holds the item type label passed in by ConfigToList.
     /// </summary>
     public class ItemInfo {
         public string imageName;
-        public string imgPath;
+        public string typeName;
         public Sprite sprite;
         public string num;
 
-        public ItemInfo(string tImgPath, string tNum, string tImageName, Sprite tSprite) {
-            imgPath = tImgPath;
+        public ItemInfo(string tTypeName, string tNum, string tImageName, Sprite tSprite) {
+            typeName = tTypeName;
             imageName = tImageName;
             num = tNum;
             sprite = tSprite;
