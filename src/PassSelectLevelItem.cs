@@ -28,8 +28,8 @@ public class PassSelectLevelItem : MonoBehaviour {
 	}
 
     /// <summary>
-    /// The second argument is the stage position and the third the stage id, which is the reverse
-    /// of the field names. State 0 is locked, 1 is selected, anything else is open.
+    /// The second argument is the stage position and the third the stage id. State 0 is locked, 1
+    /// is selected, anything else is open.
     /// </summary>
     public void SetData(int _modelId,int _levelId,int _ConfigId,int _state,int _startCount) {
         m_iModelId = _modelId;
