@@ -644,7 +644,7 @@ public class Player : Role
         // Damage numbers are pooled: reuse a finished one, else clone the template text.
         if (m_StoppedHarmAnimationList.Count <= 0)
         {
-            copy = Instantiate(m_HarmTxt.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            copy = Instantiate(m_HarmTxt.gameObject, Vector3.zero, Quaternion.identity);
             RectTransform tran = copy.GetComponent<RectTransform>();
 
             // worldPositionStays is true only when the clone has no RectTransform; the local

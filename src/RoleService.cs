@@ -20,7 +20,7 @@ public class RoleService : SingletonNoMono<RoleService>
 
         GameObject roleGo = Resources.Load<GameObject>(string.Format
             ("{0}{1}", m_CharacterPath, DataCenter.Instance.Get_LevelData().pPlayerSrcId.ToString()));
-        roleGo = GameObject.Instantiate(roleGo, Vector3.zero, Quaternion.identity) as GameObject;
+        roleGo = GameObject.Instantiate(roleGo, Vector3.zero, Quaternion.identity);
 
         RectTransform rectT = roleGo.GetComponent<RectTransform>();
         roleGo.transform.localScale = Vector3.one;
